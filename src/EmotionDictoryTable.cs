@@ -1,0 +1,3 @@
+//Emotion表
+public class EmotionDictoryTable{
+}

@@ -1,0 +1,3 @@
+//emotionstate状态表
+public class EmotionState {
+}

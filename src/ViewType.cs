@@ -1,0 +1,27 @@
+/// <summary>
+/// EndView marks the end of the list and is not a screen.
+/// </summary>
+public enum ViewType
+{
+	Main,               //主界面
+	Pass,               //关卡选择
+    GetGuQuan,          //获取骨券
+
+    EndView,
+}
+
+
+/// <summary>
+/// EndChangeView marks the end of the list and is not a transition.
+/// </summary>
+public enum ChangeViewType
+{
+    Main,           //前往 主界面
+    Pass,          //前往 关卡选择
+    MainToPass,    //主界面  到  关卡界面
+    PassToMain,
+    PassToGameObj,      //关卡界面  到  游戏界面
+    GetGuQuanToLastView,//获得骨券转到上一个界面
+
+    EndChangeView,
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class WYFenbianlvObjSimple : WYFenbianlvObj
+{
+    public WYFenbianlvModel fenbianlvModel;
+
+    void Awake()
+    {
+        setFbl(fenbianlvModel);
+    }
+}
