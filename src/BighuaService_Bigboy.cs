@@ -1,4 +1,3 @@
-using Fading;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using RedBlueGames;
-using SimpleJSON;
 
 /// <summary>
 /// All behaviour comes from ViewWindowService.

@@ -2,8 +2,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
-using WYEventHandler;
-using WYGameFrameDevelopKit;
 
 /// <summary>
 /// Drives every move between the main menu, the level-select view and a level, and keeps

@@ -1,4 +1,3 @@
-using WYGameFrameDevelopKit;
 using UnityEngine;
 
 public class HotKeyService : MonoBehaviour {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using WYGameFrameDevelopKit;
 
 /// <summary>
 /// Holds the shared object pools in one scene-wide instance.

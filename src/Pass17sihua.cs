@@ -2,12 +2,8 @@ using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
 using Excel;
-using SimpleJson;
 using UnityEngine.Video;
-using DragonBones;
 using UnityEngine.SceneManagement;
-using PDollarGestureRecognizer;
-using Leap;
 
 /// <summary>
 /// Flower animation window: plays the flower on the side opposite the cut one, captions

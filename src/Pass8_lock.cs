@@ -1,4 +1,3 @@
-using ADV;
 using UnityEngine;
 
 public class Pass8_lock : ViewWindowService

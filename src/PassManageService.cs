@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using LM;
 
 /// <summary>
 /// 过关管理器

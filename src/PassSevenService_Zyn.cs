@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.Events;
 using System.Collections.Generic;
-using ES3Internal;
 using System.Net.NetworkInformation;
 using DG.Tweening;
 

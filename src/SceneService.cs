@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using LM;
 
 /// <summary>
 /// 场景总管理器

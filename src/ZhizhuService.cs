@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using DG.Tweening;
 using System.Collections.Generic;
-using DG;
 /// <summary>
 /// 843使用插针跳转的脚本
 /// </summary>
