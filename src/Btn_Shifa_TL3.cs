@@ -10,7 +10,7 @@ public class Btn_Shifa_TL3 : Btn_Shifa
         if (_event != null)
         {
             PassTL3_Service_New.instance.MoveCamrea(60,true);
-            _event();
+            _event.Invoke();
             Init();
         }
     }

@@ -9,7 +9,7 @@ public class Btn_Shifa_TL4 : Btn_Shifa
     {
         if (_event != null)
         {
-            _event();
+            _event.Invoke();
             Init();
         }
     }

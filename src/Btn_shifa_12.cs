@@ -11,7 +11,7 @@ public class Btn_shifa_12 : Btn_Shifa
         if (_event != null)
         {
             Pass12Service_New.instance.MoveCamrea(300,true);
-            _event();
+            _event.Invoke();
             Init();
         }
     }

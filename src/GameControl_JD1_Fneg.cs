@@ -85,7 +85,7 @@ public class GameControl_JD1_Fneg : GameControl_
     public void Btn_Left()
     {
         GameSoundManager.instance.playOneShot(GameSoundManager.instance.audioDic.audioClip_one_button);
-        ItemsAni.SmallAni_Scale1(_Btns[0]);
+        ItemsAni.SmallAni_Scale1(_Btns[0],.3f);
         _curDirction = 0;
         FlowersHideBool(_curDirction);
     }
@@ -93,7 +93,7 @@ public class GameControl_JD1_Fneg : GameControl_
     public void Btn_Right()
     {
         GameSoundManager.instance.playOneShot(GameSoundManager.instance.audioDic.audioClip_one_button);
-        ItemsAni.SmallAni_Scale1(_Btns[1]);
+        ItemsAni.SmallAni_Scale1(_Btns[1],.3f);
         _curDirction = 1;
         FlowersHideBool(_curDirction);
     }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
@@ -97,6 +98,18 @@ public class JumpGameDely : ItemsAni
             this.transform.gameObject.SetActive(false);
         });
     }
+    /// <summary>
+    /// The button's scene click (the mini-game's Click_jump) runs only after the skip window's sure.
+    /// </summary>
+    private void Start()
+    {
+        UIButton _button = GetComponent<UIButton>();
+        if (_button == null || _button.onClick.Count == 0) return;
+        List<EventDelegate> _skipEvent = new List<EventDelegate>(_button.onClick);
+        _button.onClick.Clear();
+        _button.onClick.Add(new EventDelegate(() => SceneService.instance.getSkipMiniGameService().OpenShow(() => EventDelegate.Execute(_skipEvent))));
+    }
+
     /// <summary>
     /// Disabling always resets and hides, so the next show starts from _startPos.
     /// </summary>

@@ -69,6 +69,11 @@ public class MainViewService : MonoBehaviour
         DeskService.instance.setGoonGame();
     }
 
+    public void buttonClick_newGame()
+    {
+        TishiManageService.instance.getNewGameTCService().OpenShow();
+    }
+
     /// <summary>
     /// Hides the top bar and the start button and shows the donation panel in their place.
     /// </summary>

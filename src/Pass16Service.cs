@@ -215,7 +215,7 @@ public class Pass16Service : PassManageService
         // no animation.
         data.isGameOver = true;
         npcBT.SetActive(false);
-        hua.OpenShow(animTime:0);//直接进入
+        hua.OpenShow(0,false);//直接进入
     }
     public override void closePass()
     {

@@ -8,7 +8,7 @@ public class Pass19ShiFa : Btn_Shifa
         // action is set.
         if (_event != null)
         {
-            _event();
+            _event.Invoke();
             Init();
         }
     }

@@ -219,7 +219,7 @@ public class Pass9Service : PassManageService
         // pathOver unlocks it when the path ends.
         if (data.isbagua)
         {
-            GameSoundManager.instance.playOneShot(GameSoundManager.instance.audioDic.audioClip_one_lizifeixing, needLoop:true, volume: 1);
+            GameSoundManager.instance.playOneShot(GameSoundManager.instance.audioDic.audioClip_one_lizifeixing, true, 1);
             mainPanel.clipOffset = new Vector2(0, 0);
             mainScrollView.transform.localPosition = new Vector3(0, 0, 0);
             mainScrollView.enabled = false;

@@ -397,7 +397,7 @@ public class PassTwoService : PassManageService
         // Snaps to the exact end values, because the last tween update can stop short of -1024.
         mainPanel.transform.localPosition = new Vector3(1024, mainPanel.transform.localPosition.y, 0);
         mainPanel.clipOffset = new Vector2(-1024, mainPanel.clipOffset.y);
-        zCService.PlayShow();
+        zCService.PlayShow(null);
     }
     private void updataZynAlpha(float _value)
     {
@@ -628,7 +628,7 @@ public class PassTwoService : PassManageService
         {
             return;
         }
-        tishiThink_biggirlHx.init();
+        tishiThink_biggirlHx.init(false);
     }
     public void pressEvent_enterMengjing()
     {

@@ -3,8 +3,9 @@
 /// </summary>
 public enum ViewType
 {
-	Main,               //主界面
-	Pass,               //关卡选择
+	MainView,           //主界面
+	ChosePassView,      //关卡选择
+	PassView,           //关卡
     GetGuQuan,          //获取骨券
 
     EndView,
@@ -22,6 +23,13 @@ public enum ChangeViewType
     PassToMain,
     PassToGameObj,      //关卡界面  到  游戏界面
     GetGuQuanToLastView,//获得骨券转到上一个界面
+    MainToChosePass,
+    PassToChosePass,
+    ChosePassToMain,
+    ChosePassToPass,
+    ResetPass,
+    PassOver,
+    DashangOpenShow,
 
     EndChangeView,
 }

@@ -209,5 +209,6 @@ public class WYDefaultList : MonoBehaviour
     {
         once,
         everyTime,
+        inView,
     }
 }

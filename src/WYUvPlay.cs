@@ -361,7 +361,7 @@ public class WYUvPlay : MonoBehaviour
         {
             if (runModel.allEndHander != null)
             {
-                runModel.allEndHander();
+                runModel.allEndHander.Invoke();
             }
             if (runModel.allEndPlayNextAnimation != null)
             {
@@ -375,7 +375,7 @@ public class WYUvPlay : MonoBehaviour
         {
             if (runModel.countEndHander != null)
             {
-                runModel.countEndHander();
+                runModel.countEndHander.Invoke();
             }
         }
     }
