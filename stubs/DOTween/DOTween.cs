@@ -46,7 +46,7 @@ namespace DG.Tweening
 		{
 			if (cb == null) return;
 			try { cb(); }
-			catch (Exception e) { Debug.LogWarning("DOTween safe mode: an error inside a tween callback was taken care of > " + e); }
+			catch (Exception e) { Host.Errors.Add("tween callback: " + e); Debug.LogWarning("DOTween safe mode: an error inside a tween callback was taken care of > " + e); }
 		}
 
 		internal float Ease01(float t)

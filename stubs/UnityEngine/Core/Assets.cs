@@ -25,9 +25,16 @@ namespace UnityEngine
 	public static class Resources
 	{
 		internal static readonly List<(string path, Object asset)> registered = new List<(string, Object)>();
+		// assets the host builds on their first load (Host.RegisterResource with a builder)
+		internal static readonly Dictionary<string, Func<Object>> builders = new Dictionary<string, Func<Object>>();
 
 		internal static Object Find(string path, Type type)
 		{
+			if (builders.TryGetValue(path, out Func<Object> build))
+			{
+				builders.Remove(path);
+				Host.RegisterResource(path, build());
+			}
 			foreach (var (p, asset) in registered)
 			{
 				if (p != path || Object.IsNull(asset)) continue;

@@ -40,6 +40,7 @@ namespace UnityEngine
 		public static bool isDebugBuild { get { return true; } }
 		static void Write(string prefix, object message)
 		{
+			if (prefix != "" && (prefix == "Error: " || message is Exception)) Host.Errors.Add(prefix + message);
 			if (unityLogger.logEnabled) Console.WriteLine(prefix + (message ?? "Null"));
 		}
 		public static void Log(object message) { Write("", message); }

@@ -16,6 +16,8 @@ namespace UnityEngine
 		public static int FillDepth = 3;
 		public static readonly List<string> OpenedUrls = new List<string>();
 		public static bool QuitRequested;
+		// every error and script exception logged since the last Reset, even while logging is off
+		public static readonly List<string> Errors = new List<string>();
 		// each frame, before Start/Update: for the stand-in parts that move on their own (physics, media)
 		public static event Action FrameTick;
 		// after Reset: for stand-in parts that keep static state
@@ -26,16 +28,20 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
-			foreach (GameObject go in GameObject.all.ToArray())
-				if (!go.destroyed && go.transform.parentRaw == null) Object.DestroyImmediate(go);
+			// OnDestroy handlers may make new objects (a manager coming back): a few passes, then the rest goes silently
+			for (int pass = 0; pass < 3 && GameObject.all.Count > 0; pass++)
+				foreach (GameObject go in GameObject.all.ToArray())
+					if (!go.destroyed && go.transform.parentRaw == null) Object.DestroyImmediate(go);
+			foreach (GameObject go in GameObject.all) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
+			GameObject.all.Clear();
 			foreach (ScriptableObject so in ScriptableObject.all.ToArray()) Object.DestroyImmediate(so);
 			Loop.Clear();
-			Resources.registered.Clear();
+			Resources.registered.Clear(); Resources.builders.Clear();
 			scenes.Clear(); sceneOrder.Clear();
 			SceneManager.Reset();
 			Time.Reset();
 			PlayerPrefs.ClearCache();
-			OpenedUrls.Clear();
+			OpenedUrls.Clear(); Errors.Clear();
 			QuitRequested = false;
 			FrameTime = 1f / 30f; DefaultCount = 3; FillDepth = 3;
 			Debug.unityLogger.logEnabled = true;
@@ -88,6 +94,9 @@ namespace UnityEngine
 			}
 			Resources.registered.Insert(0, (path, asset));
 		}
+
+		// an asset built on its first load
+		public static void RegisterResource(string path, Func<Object> build) { Resources.builders[path] = build; }
 
 		// ---- input ----
 		public static void Click(GameObject go)
@@ -151,6 +160,17 @@ namespace UnityEngine
 		}
 		public static void Fill(Component c) { Fill(c, c.transform, FillDepth); }
 
+		// a prefab: a root built like Build, but asleep and out of the scene as an asset is
+		public static T Prefab<T>(string name = null) where T : Component { return (T)Prefab(typeof(T), name); }
+		public static Component Prefab(Type type, string name = null)
+		{
+			var go = new GameObject(name ?? type.Name, false) { isAsset = true };
+			Component c = go.AddComponent(type);
+			Fill(c, c.transform, FillDepth);
+			go.SetActive(true);
+			return c;
+		}
+
 		const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		static bool IsGame(Type t) { return t.Assembly != Clone.Stubs; }
 
@@ -207,7 +227,8 @@ namespace UnityEngine
 				Object found = at?.root.gameObject.GetComponentInChildren(t, true) ?? Object.FindObjectOfType(t, true);
 				if (found != null) return found;
 			}
-			if (t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || t.IsAbstract) return null;
+			if (t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || t.IsAbstract
+				|| (t != typeof(GameObject) && t.GetConstructor(Fields & ~BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null) == null)) return null;
 			if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
 			{
 				if (at == null || t == typeof(RectTransform)) return null;

@@ -14,7 +14,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get; set; } = Vector3.zero;
 		public Quaternion localRotation { get; set; } = Quaternion.identity;
 		public Vector3 localScale { get; set; } = Vector3.one;
-		public bool hasChanged { get; set; }
 
 		// ---- hierarchy ----
 		public Transform parent { get { return parentRaw; } set { SetParent(value, true); } }

@@ -1,0 +1,127 @@
+// The host's part of the game: builds the objects of the start scene and of the game scene
+// "DryadSophisticate" the way their scenes hold them, and registers the level prefabs. Only the
+// fields the game's paths read are wired; the rest are filled with blank objects by the engine
+// stand-in (Host.Build/Host.Prefab). Used by Program and by the tests.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+public static partial class GameWorld
+{
+    /// <summary>The version file the update-server stand-in serves, one online version for every platform.</summary>
+    public static string VersionJson(string version)
+    {
+        string p = "{\"version\":\"" + version + "\",\"downUrl\":\"\"}";
+        string t = "{\"android\":" + p + ",\"ios\":" + p + "}";
+        return "{\"debug\":" + t + ",\"release\":" + t + "}";
+    }
+
+    public static CheckService checkService;
+    public static GameObject beginButton;
+
+    /// <summary>Host settings: where the game reads its data and saves, and the device it runs on.</summary>
+    public static void Setup(string dataPath, string savePath)
+    {
+        Host.Reset();
+        Application.dataPath = dataPath;
+        Application.persistentDataPath = savePath;
+        Directory.CreateDirectory(savePath);
+        // The game ships for Android; CheckApp reads the Android entry of the version file.
+        Application.platform = RuntimePlatform.Android;
+        Host.RegisterScene("DryadSophisticate", BuildGameScene);
+    }
+
+    /// <summary>The start scene; checkUrl is where the update server's version file is.</summary>
+    public static void BuildStartScene(string checkUrl)
+    {
+        new GameObject("Main Camera").AddComponent<Camera>().tag = "MainCamera";
+        Host.Build<YMMgr>();
+        GameConfig config = Host.Prefab<GameConfig>("GameConfig");
+
+        GameObject root = new GameObject("CheckScene");
+        root.SetActive(false);
+        checkService = root.AddComponent<CheckService>();
+        Host.Fill(checkService);
+        checkService.gameConfigPre = config.gameObject;
+        checkService.checkApp.CheckUrl = checkUrl;
+        checkService.testTween.enabled = false;
+        // The begin button sits on the start picture shown after the intro.
+        beginButton = new GameObject("BeginButton");
+        beginButton.transform.SetParent(checkService.dryadDiObj.transform, false);
+        Wire(beginButton, checkService, "CkeckAppVersion");
+        Wire(checkService.checkApp.updateBtObj, checkService.checkApp, "ButtonClick_UpdataVersion");
+        Wire(checkService.gameLoadingService.mainObj, checkService.gameLoadingService, "buttonClick_skip");
+        root.SetActive(true);
+    }
+
+    /// <summary>The game scene: the desk, the services and the panel prefabs SceneService instantiates.</summary>
+    public static void BuildGameScene()
+    {
+        new GameObject("Main Camera").AddComponent<Camera>().tag = "MainCamera";
+        RegisterItemTable();
+        RegisterLevels();
+
+        GameObject root = new GameObject("Game");
+        root.SetActive(false);
+        Add<DataService>(root);
+        Add<GameSoundManager>(root);
+        Add<InventoryManager>(root);
+        Add<LoadingService>(root).mainObj.SetActive(false);
+        Add<CameraManagerService>(root);
+        Add<GuidanceNotesService>(root);
+        WYTishiManageService tishi = Add<WYTishiManageService>(root);
+        tishi.tishiTCPref = Host.Prefab<WYTishiTCService>().gameObject;
+        tishi.tishiFCPref = Host.Prefab<WYTishiFCService>().gameObject;
+        Add<HotKeyService>(root).noWindows = null;
+        InventoyUIManager inventoryUI = Add<InventoyUIManager>(root);
+        foreach (InventoryItemUI slot in inventoryUI.itemUIs)
+        {
+            new GameObject("inventory").AddComponent<UISprite>().transform.SetParent(slot.transform, false);
+            new GameObject("bg_choose").transform.SetParent(slot.transform, false);
+        }
+        inventoryUI.mainObj.SetActive(false);
+
+        DeskService desk = Add<DeskService>(root);
+        desk.overEvent_changeView.overEvent.AddListener(desk.ChangeView_now);
+        Add<TestEnterPass>(root).mainObj.SetActive(false);
+
+        SceneService scene = Add<SceneService>(root);
+        MainViewService mainView = Host.Prefab<MainViewService>();
+        Wire(mainView.state1, mainView, "buttonClick_startGame");
+        scene.mainViewObjPref = mainView.gameObject;
+        scene.chosePassObjPref = Host.Prefab<ChosePassService>().gameObject;
+        scene.soundObjPref = Host.Prefab<SettingSoundTCService>().gameObject;
+        scene.passTishiObjPref = Host.Prefab<PassTishiTCService>().gameObject;
+        scene.passCommonObjPref = Host.Prefab<PassCommonService>().gameObject;
+        scene.successObjPref = Host.Prefab<SuccessEffectService>().gameObject;
+        scene.guidePref = Host.Prefab<GuideNav>().gameObject;
+        scene.topPref = Host.Prefab<TopService>().gameObject;
+        scene.tishiAfterObjPref = Host.Prefab<TishiAfterService>().gameObject;
+        scene._IteminfoPref = Host.Prefab<ItemInfoCallOtherService>().gameObject;
+        typeof(SceneService).GetField("skipMiniGameObjPref", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .SetValue(scene, Host.Prefab<SkipMiniGameSercive>().gameObject);
+        root.SetActive(true);
+    }
+
+    static T Add<T>(GameObject root) where T : Component
+    {
+        return Host.Build<T>(null, root.transform);
+    }
+
+    /// <summary>A scene's button wiring: a click on go runs target's method.</summary>
+    public static UIButton Wire(GameObject go, MonoBehaviour target, string method)
+    {
+        UIButton button = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();
+        EventDelegate.Add(button.onClick, new EventDelegate(target, method));
+        return button;
+    }
+
+    /// <summary>The item table, made from the shipped spreadsheet by the game's own importer.</summary>
+    static void RegisterItemTable()
+    {
+        ExcelDataAsset table = ScriptableObject.CreateInstance<ExcelDataAsset>();
+        table.excelDatas = ExcelTool.CreatInventoryArrayWithExcel(ExcelConfig.excelPath + "inventory.xlsx");
+        Host.RegisterResource("ExcelAsset/inventory", table);
+    }
+}
