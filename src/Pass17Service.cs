@@ -20,7 +20,7 @@ public class Pass17Service : PassManageService
     [Header("场景")]
     public GameObject huaBT;        //花丛入口
     public GameObject exjBT;        //二小姐撕花入口
-    public GameObject[] tuUse;      //放好的道具1700-1704
+    public GameObject tu1700, tu1701, tu1702, tu1703, tu1704;     //放好的道具
     public GameObject over;
     public EndingWindow ending;
     public ZCService zCService;
@@ -165,7 +165,7 @@ public class Pass17Service : PassManageService
     /// </summary>
     public void init_exj()
     {
-        if (data.propHadPickupDic[1702]) data.isExjDonghua = true;
+        if (data.use1702 || data.propList.Contains(1702)) data.isExjDonghua = true;
         init_hua();
     }
 
@@ -180,14 +180,12 @@ public class Pass17Service : PassManageService
     /// </summary>
     void init_use()
     {
-        bool[] uses = { data.use1700, data.use1701, data.use1702, data.use1703, data.use1704 };
-        bool isAll = true;
-        for (int i = 0; i < uses.Length; i++)
-        {
-            tuUse[i].SetActive(uses[i]);
-            isAll &= uses[i];
-        }
-        if (isAll && !data.isGameOver)
+        tu1700.SetActive(data.use1700);
+        tu1701.SetActive(data.use1701);
+        tu1702.SetActive(data.use1702);
+        tu1703.SetActive(data.use1703);
+        tu1704.SetActive(data.use1704);
+        if (data.use1700 && data.use1701 && data.use1702 && data.use1703 && data.use1704 && !data.isGameOver)
         {
             data.isGameOver = true;
             Over();

@@ -22,6 +22,7 @@ public class PassCommonService : MonoBehaviour
         juqingBT.onClick.Add(new EventDelegate(buttonClick_close));
         nextBT.onClick.Add(new EventDelegate(buttonClick_next));
         overEvent_result.overEvent.AddListener(showResult);
+        mainObj.SetActive(false);
     }
 
     public void openShow(bool _isJuqing, string _str = "")

@@ -17,6 +17,7 @@ public class PassTishiTCService : MonoBehaviour
     {
         sureBT.onClick.Add(new EventDelegate(buttonClick_sure));
         cancelBT.onClick.Add(new EventDelegate(buttonClick_cancel));
+        mainObj.SetActive(false);
     }
 
     public void OpenShow(string _content, UnityAction _sureEvent)

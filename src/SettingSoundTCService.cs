@@ -17,6 +17,7 @@ public class SettingSoundTCService : MonoBehaviour
         musicSlider.onChange.Add(new EventDelegate(onChange_music));
         soundSlider.onChange.Add(new EventDelegate(onChange_sound));
         closeBT.onClick.Add(new EventDelegate(buttonClick_close));
+        mainObj.SetActive(false);
     }
 
     /// <summary>

@@ -90,6 +90,7 @@ public class WYSocketService : MonoBehaviour
 	/// messages go out.
 	/// </summary>
 	public void connectCallback(IAsyncResult asyncConnect){
+		if(!mSocket.Connected){isReconnShibai=true;return;}
 		UnityEngine.Debug.Log("connectSuccess1");
 		loginSocket();
 		heartbeatLastTime = WYTimeChange.getNowTimeMilliseconds();
@@ -168,9 +169,8 @@ public class WYSocketService : MonoBehaviour
 				mSocket=null;
 			}
 			if(connThread !=null){
-				// Join runs before Abort, so this waits for the connect thread to finish.
+				// Waits for the connect thread to finish (Thread.Abort after it was a no-op, and throws on .NET).
 				connThread.Join();
-				connThread.Abort();
 			}
 			sendMesStr.Clear();
 			receiveMesStr.Clear();
@@ -190,7 +190,7 @@ public class WYSocketService : MonoBehaviour
 	protected virtual void endReceive(IAsyncResult iar){
 		ReceiveFlag=true;
 		Socket remote = (Socket)iar.AsyncState;
-		int recv = remote.EndReceive(iar);
+		int recv; try{ recv = remote.EndReceive(iar); }catch(Exception){ return; }
 		if (recv > 0){
 			// A 1024-byte read can end inside a message or a multi-byte UTF-8 character; message
 			// splitting happens in WYMessageProcessing.
@@ -198,7 +198,7 @@ public class WYSocketService : MonoBehaviour
 			lock(receiveMesStr){
 				receiveMesStr.Add(stringData);
 			}
-		}startReceive();
+		startReceive();}
 	}
 
 	protected void FixedUpdate()

@@ -1,0 +1,76 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+using Xunit;
+
+// Job 29: ExcelTool reads a real .xlsx (written here as minimal SpreadsheetML) into ExcelData rows.
+public class ExcelToolTests
+{
+	// rows of cells; a null cell is left out of the sheet (a blank cell)
+	static string WriteXlsx(params object[][] rows)
+	{
+		string path = Path.Combine(Path.GetTempPath(), "calls_" + Guid.NewGuid().ToString("N") + ".xlsx");
+		var sheet = new StringBuilder("<worksheet xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\"><sheetData>");
+		for (int r = 0; r < rows.Length; r++)
+		{
+			sheet.Append("<row r=\"" + (r + 1) + "\">");
+			for (int c = 0; c < rows[r].Length; c++)
+			{
+				object v = rows[r][c];
+				string at = " r=\"" + (char)('A' + c) + (r + 1) + "\"";
+				if (v is string s) sheet.Append("<c" + at + " t=\"inlineStr\"><is><t>" + s + "</t></is></c>");
+				else if (v != null) sheet.Append("<c" + at + "><v>" + v + "</v></c>");
+			}
+			sheet.Append("</row>");
+		}
+		sheet.Append("</sheetData></worksheet>");
+		const string rel = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
+		using (ZipArchive zip = ZipFile.Open(path, ZipArchiveMode.Create))
+		{
+			void Put(string name, string xml) { using (var w = new StreamWriter(zip.CreateEntry(name).Open())) w.Write(xml); }
+			Put("[Content_Types].xml", "<Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\">"
+				+ "<Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/>"
+				+ "<Default Extension=\"xml\" ContentType=\"application/xml\"/>"
+				+ "<Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/>"
+				+ "<Override PartName=\"/xl/worksheets/sheet1.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/></Types>");
+			Put("_rels/.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\">"
+				+ "<Relationship Id=\"rId1\" Type=\"" + rel + "/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>");
+			Put("xl/workbook.xml", "<workbook xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\" xmlns:r=\"" + rel + "\">"
+				+ "<sheets><sheet name=\"inventory\" sheetId=\"1\" r:id=\"rId1\"/></sheets></workbook>");
+			Put("xl/_rels/workbook.xml.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\">"
+				+ "<Relationship Id=\"rId1\" Type=\"" + rel + "/worksheet\" Target=\"worksheets/sheet1.xml\"/></Relationships>");
+			Put("xl/worksheets/sheet1.xml", sheet.ToString());
+		}
+		return path;
+	}
+
+	[Fact]
+	public void CreatInventoryArrayWithExcel_SkipsHeader_OneItemPerRow()
+	{
+		string path = WriteXlsx(new object[] { "id", "name", "icon" }, new object[] { 101, "茶壶", "icon_tea" }, new object[] { 205, "Letter", "icon_letter" });
+		ExcelData[] items = ExcelTool.CreatInventoryArrayWithExcel(path);
+		Assert.Equal(2, items.Length);
+		Assert.Equal((101, "茶壶", "icon_tea"), (items[0].Id, items[0].Name, items[0].Icon));
+		Assert.Equal((205, "Letter", "icon_letter"), (items[1].Id, items[1].Name, items[1].Icon));
+	}
+
+	[Fact]
+	public void ReadExcel_GivesEveryRowAndColumnOfTheFirstSheet()
+	{
+		string path = WriteXlsx(new object[] { "id", "name", "icon", "note" }, new object[] { 7, "Key" });
+		int cols = 0, rows = 0;
+		var data = ExcelTool.ReadExcel(path, ref cols, ref rows);
+		Assert.Equal((4, 2), (cols, rows));
+		Assert.Equal("note", data[0][3].ToString());
+		Assert.Equal("Key", data[1][1].ToString());
+		Assert.Equal("", data[1][2].ToString());
+	}
+
+	[Fact]
+	public void CreatInventoryArrayWithExcel_BlankIdCellThrows()
+	{
+		string path = WriteXlsx(new object[] { "id", "name", "icon" }, new object[] { null, "Nameless", "icon_x" });
+		Assert.Throws<FormatException>(() => ExcelTool.CreatInventoryArrayWithExcel(path));
+	}
+}
