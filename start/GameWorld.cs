@@ -19,6 +19,8 @@ public static partial class GameWorld
 
     public static CheckService checkService;
     public static GameObject beginButton;
+    /// <summary>The main menu's new-game button, in the menu prefab (the live menu holds a copy at the same path).</summary>
+    public static GameObject newGameButton;
 
     /// <summary>Host settings: where the game reads its data and saves, and the device it runs on.</summary>
     public static void Setup(string dataPath, string savePath)
@@ -73,6 +75,7 @@ public static partial class GameWorld
         WYTishiManageService tishi = Add<WYTishiManageService>(root);
         tishi.tishiTCPref = Host.Prefab<WYTishiTCService>().gameObject;
         tishi.tishiFCPref = Host.Prefab<WYTishiFCService>().gameObject;
+        Add<TishiManageService>(root).tishiNewGamePref = Host.Prefab<NewGameTCService>().gameObject;
         Add<HotKeyService>(root).noWindows = null;
         InventoyUIManager inventoryUI = Add<InventoyUIManager>(root);
         foreach (InventoryItemUI slot in inventoryUI.itemUIs)
@@ -89,6 +92,9 @@ public static partial class GameWorld
         SceneService scene = Add<SceneService>(root);
         MainViewService mainView = Host.Prefab<MainViewService>();
         Wire(mainView.state1, mainView, "buttonClick_startGame");
+        newGameButton = new GameObject("NewGameButton");
+        newGameButton.transform.SetParent(mainView.state1.transform.parent, false);
+        Wire(newGameButton, mainView, "buttonClick_newGame");
         scene.mainViewObjPref = mainView.gameObject;
         scene.chosePassObjPref = Host.Prefab<ChosePassService>().gameObject;
         scene.soundObjPref = Host.Prefab<SettingSoundTCService>().gameObject;
