@@ -51,6 +51,8 @@ public class ClickMoveAnimation : MonoBehaviour
 
     public void buttonClick_click()
     {
+        setNextPosId();
+        move();
         checkButtonState();
     }
 

@@ -72,7 +72,7 @@ public class RayButtonService : MonoBehaviour
         {
             mouseInput();
         }
-        else if (IsAndroid || IsiOS)
+        else
         {
             fingerInput();
         }

@@ -72,8 +72,16 @@ public static partial class GameWorld
         Add<LoadingService>(root).mainObj.SetActive(false);
         Add<CameraManagerService>(root);
         Add<GuidanceNotesService>(root);
+        // the pools of the characters' thought bubbles (level 1) and the zither's floating notes (level 2)
+        ObjPoolService pools = Add<ObjPoolService>(root);
+        pools.tishiThinkPool.prefab = Host.Prefab<TishiAnimation_Think>().gameObject;
+        pools.tishiThinkPool.componentName = "TishiAnimation_Think";
+        pools.qinqipaoModelPool.prefab = Host.Prefab<QinqipaoModel>().gameObject;
+        pools.qinqipaoModelPool.componentName = "QinqipaoModel";
         WYTishiManageService tishi = Add<WYTishiManageService>(root);
-        tishi.tishiTCPref = Host.Prefab<WYTishiTCService>().gameObject;
+        WYTishiTCService dialog = Host.Prefab<WYTishiTCService>();
+        for (int i = 0; i < dialog.buttons.Length; i++) dialog.buttons[i] = Host.Build<WYTishiButtonModel>("button" + i, dialog.mainObj.transform);
+        tishi.tishiTCPref = dialog.gameObject;
         tishi.tishiFCPref = Host.Prefab<WYTishiFCService>().gameObject;
         Add<TishiManageService>(root).tishiNewGamePref = Host.Prefab<NewGameTCService>().gameObject;
         Add<HotKeyService>(root).noWindows = null;
@@ -87,6 +95,7 @@ public static partial class GameWorld
 
         DeskService desk = Add<DeskService>(root);
         desk.overEvent_changeView.overEvent.AddListener(desk.ChangeView_now);
+        desk.isOpneFPFunction = true; // the scene's setting: a focus loss saves the progress and the level
         Add<TestEnterPass>(root).mainObj.SetActive(false);
 
         SceneService scene = Add<SceneService>(root);
@@ -96,10 +105,20 @@ public static partial class GameWorld
         newGameButton.transform.SetParent(mainView.state1.transform.parent, false);
         Wire(newGameButton, mainView, "buttonClick_newGame");
         scene.mainViewObjPref = mainView.gameObject;
-        scene.chosePassObjPref = Host.Prefab<ChosePassService>().gameObject;
+        Host.DefaultCount = 9; // the level map: nine rooms and their colour tweens, an introduction each
+        ChosePassService chosePass = Host.Prefab<ChosePassService>();
+        Host.DefaultCount = 3;
+        chosePass.passIntroductionStrs = new string[9];
+        for (int i = 0; i < 9; i++) chosePass.passIntroductionStrs[i] = "room introduction " + i;
+        chosePass.hua_uv.lie = chosePass.hua_uv.hang = 1; // the flower's sheet: one frame
+        foreach (ChosePassModel room in chosePass.chosePassModels) Wire(room.btn_unLockObj, room, "buttonClick_unLock");
+        Wire(chosePass.enterBT.gameObject, chosePass, "buttonClick_enter");
+        scene.chosePassObjPref = chosePass.gameObject;
         scene.soundObjPref = Host.Prefab<SettingSoundTCService>().gameObject;
         scene.passTishiObjPref = Host.Prefab<PassTishiTCService>().gameObject;
-        scene.passCommonObjPref = Host.Prefab<PassCommonService>().gameObject;
+        PassCommonService common = Host.Prefab<PassCommonService>();
+        common.overEvent_result = Host.Build<OverEventService>("overEvent_result", common.transform); // its own, not the desk's
+        scene.passCommonObjPref = common.gameObject;
         scene.successObjPref = Host.Prefab<SuccessEffectService>().gameObject;
         scene.guidePref = Host.Prefab<GuideNav>().gameObject;
         scene.topPref = Host.Prefab<TopService>().gameObject;

@@ -11,37 +11,29 @@ public class ExcelToolTests
 	static string WriteXlsx(params object[][] rows)
 	{
 		string path = Path.Combine(Path.GetTempPath(), "calls_" + Guid.NewGuid().ToString("N") + ".xlsx");
-		var sheet = new StringBuilder("<worksheet xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\"><sheetData>");
+		var sheet = new StringBuilder();
 		for (int r = 0; r < rows.Length; r++)
 		{
 			sheet.Append("<row r=\"" + (r + 1) + "\">");
 			for (int c = 0; c < rows[r].Length; c++)
 			{
-				object v = rows[r][c];
-				string at = " r=\"" + (char)('A' + c) + (r + 1) + "\"";
-				if (v is string s) sheet.Append("<c" + at + " t=\"inlineStr\"><is><t>" + s + "</t></is></c>");
-				else if (v != null) sheet.Append("<c" + at + "><v>" + v + "</v></c>");
+				string at = "<c r=\"" + (char)('A' + c) + (r + 1) + "\"";
+				if (rows[r][c] is string s) sheet.Append(at + " t=\"inlineStr\"><is><t>" + s + "</t></is></c>");
+				else if (rows[r][c] != null) sheet.Append(at + "><v>" + rows[r][c] + "</v></c>");
 			}
 			sheet.Append("</row>");
 		}
-		sheet.Append("</sheetData></worksheet>");
-		const string rel = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
-		using (ZipArchive zip = ZipFile.Open(path, ZipArchiveMode.Create))
-		{
-			void Put(string name, string xml) { using (var w = new StreamWriter(zip.CreateEntry(name).Open())) w.Write(xml); }
-			Put("[Content_Types].xml", "<Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\">"
-				+ "<Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/>"
-				+ "<Default Extension=\"xml\" ContentType=\"application/xml\"/>"
-				+ "<Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/>"
-				+ "<Override PartName=\"/xl/worksheets/sheet1.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/></Types>");
-			Put("_rels/.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\">"
-				+ "<Relationship Id=\"rId1\" Type=\"" + rel + "/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>");
-			Put("xl/workbook.xml", "<workbook xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\" xmlns:r=\"" + rel + "\">"
-				+ "<sheets><sheet name=\"inventory\" sheetId=\"1\" r:id=\"rId1\"/></sheets></workbook>");
-			Put("xl/_rels/workbook.xml.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\">"
-				+ "<Relationship Id=\"rId1\" Type=\"" + rel + "/worksheet\" Target=\"worksheets/sheet1.xml\"/></Relationships>");
-			Put("xl/worksheets/sheet1.xml", sheet.ToString());
-		}
+		const string pkg = "http://schemas.openxmlformats.org/package/2006/", doc = "http://schemas.openxmlformats.org/officeDocument/2006/relationships",
+			ml = "http://schemas.openxmlformats.org/spreadsheetml/2006/main", ct = "application/vnd.openxmlformats-";
+		using ZipArchive zip = ZipFile.Open(path, ZipArchiveMode.Create);
+		void Put(string name, string xml) { using var w = new StreamWriter(zip.CreateEntry(name).Open()); w.Write(xml); }
+		Put("[Content_Types].xml", "<Types xmlns=\"" + pkg + "content-types\"><Default Extension=\"rels\" ContentType=\"" + ct + "package.relationships+xml\"/>"
+			+ "<Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/xl/workbook.xml\" ContentType=\"" + ct + "officedocument.spreadsheetml.sheet.main+xml\"/>"
+			+ "<Override PartName=\"/xl/worksheets/sheet1.xml\" ContentType=\"" + ct + "officedocument.spreadsheetml.worksheet+xml\"/></Types>");
+		Put("_rels/.rels", "<Relationships xmlns=\"" + pkg + "relationships\"><Relationship Id=\"rId1\" Type=\"" + doc + "/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>");
+		Put("xl/workbook.xml", "<workbook xmlns=\"" + ml + "\" xmlns:r=\"" + doc + "\"><sheets><sheet name=\"inventory\" sheetId=\"1\" r:id=\"rId1\"/></sheets></workbook>");
+		Put("xl/_rels/workbook.xml.rels", "<Relationships xmlns=\"" + pkg + "relationships\"><Relationship Id=\"rId1\" Type=\"" + doc + "/worksheet\" Target=\"worksheets/sheet1.xml\"/></Relationships>");
+		Put("xl/worksheets/sheet1.xml", "<worksheet xmlns=\"" + ml + "\"><sheetData>" + sheet + "</sheetData></worksheet>");
 		return path;
 	}
 

@@ -103,6 +103,8 @@ namespace UnityEngine
 		{
 			if (v == null) return null;
 			if (v is Object o) return map.TryGetValue(o, out Object m) ? m : o;
+			// a listener on an object of the copied tree calls the copy, as a scene's persistent call does
+			if (v is Delegate d && d.Target is Object dt && map.TryGetValue(dt, out Object dm)) return Delegate.CreateDelegate(d.GetType(), dm, d.Method);
 			Type t = v.GetType();
 			if (t.IsArray && t.GetArrayRank() == 1)
 			{
