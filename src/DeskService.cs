@@ -378,8 +378,8 @@ public class DeskService : MonoBehaviour
 
     private void setView_passToChosePass()
     {
-        this.desk.curViewType = ViewType.ChosePassView;
         this.leavePass();
+        this.desk.curViewType = ViewType.ChosePassView;
         InventoyUIManager.instance.CloseShow();
         SceneService.instance.getTopService().closShow();
         SceneService.instance.GetItemInfoCallOtherService().HideInfoPal();

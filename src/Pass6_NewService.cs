@@ -44,6 +44,7 @@ public class Pass6_NewService : PassManageService {
         PropInit();
         MiniViewInit();
         MiniVieClose();
+        ShowFireTool();
     }
 
     public override void openPass(){

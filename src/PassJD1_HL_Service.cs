@@ -64,9 +64,7 @@ public class PassJD1_HL_Service : ViewWindowService ,IInit{
         if (data_New ._is_useitem1402)
         {
             _propuse.init(1);
-            // Unlike CloseShow and PropInit, this check ignores _propHandPicDic, so reopening can
-            // click the item button again.
-            if (!data_New._propList.Contains(1403)) { 
+            if (!data_New._propList.Contains(1403)&&!data_New._propHandPicDic[1403]) { 
             _propbutoon.buttonClick_click();
             }
         }

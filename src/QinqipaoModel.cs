@@ -38,7 +38,7 @@ public class QinqipaoModel : MonoBehaviour {
     }
 
     private void overAnimation() {
-        ObjPoolService.instance.touchEffectModelPool.wDestroy(this, 0);
+        ObjPoolService.instance.qinqipaoModelPool.wDestroy(this, 0);
     }
 
 

@@ -74,6 +74,8 @@ public static partial class GameWorld
         Add<GuidanceNotesService>(root);
         // the pools of the characters' thought bubbles (level 1) and the zither's floating notes (level 2)
         ObjPoolService pools = Add<ObjPoolService>(root);
+        pools.tishiThinkPool = Host.Build<WYPoolModelForComponent>("tishiThinkPool", pools.transform);
+        pools.qinqipaoModelPool = Host.Build<WYPoolModelForComponent>("qinqipaoModelPool", pools.transform);
         pools.tishiThinkPool.prefab = Host.Prefab<TishiAnimation_Think>().gameObject;
         pools.tishiThinkPool.componentName = "TishiAnimation_Think";
         pools.qinqipaoModelPool.prefab = Host.Prefab<QinqipaoModel>().gameObject;
@@ -104,6 +106,7 @@ public static partial class GameWorld
         newGameButton = new GameObject("NewGameButton");
         newGameButton.transform.SetParent(mainView.state1.transform.parent, false);
         Wire(newGameButton, mainView, "buttonClick_newGame");
+        Wire(Part(mainView.dashang.transform, "enter"), mainView, "Click_EnterPass");
         scene.mainViewObjPref = mainView.gameObject;
         Host.DefaultCount = 9; // the level map: nine rooms and their colour tweens, an introduction each
         ChosePassService chosePass = Host.Prefab<ChosePassService>();
@@ -113,6 +116,7 @@ public static partial class GameWorld
         chosePass.hua_uv.lie = chosePass.hua_uv.hang = 1; // the flower's sheet: one frame
         foreach (ChosePassModel room in chosePass.chosePassModels) Wire(room.btn_unLockObj, room, "buttonClick_unLock");
         Wire(chosePass.enterBT.gameObject, chosePass, "buttonClick_enter");
+        Wire(Part(chosePass.introductionObj.transform, "enter"), chosePass, "buttonClick_enter");
         scene.chosePassObjPref = chosePass.gameObject;
         scene.soundObjPref = Host.Prefab<SettingSoundTCService>().gameObject;
         scene.passTishiObjPref = Host.Prefab<PassTishiTCService>().gameObject;
@@ -123,7 +127,34 @@ public static partial class GameWorld
         scene.guidePref = Host.Prefab<GuideNav>().gameObject;
         scene.topPref = Host.Prefab<TopService>().gameObject;
         scene.tishiAfterObjPref = Host.Prefab<TishiAfterService>().gameObject;
-        scene._IteminfoPref = Host.Prefab<ItemInfoCallOtherService>().gameObject;
+        // The album: the pages are the only children of their holder; a page prefab of eight slots (closed
+        // look, open look with the picture); two page arrows (an active and an inactive look each).
+        ItemInfoCallOtherService album = Host.Prefab<ItemInfoCallOtherService>();
+        ItemInfoPalService pages = album._IteminfoMainPal._ItemInfoPalService;
+        GameObject Part(Transform parent, string name) { GameObject go = new GameObject(name); go.transform.SetParent(parent, false); return go; }
+        pages._ItemInfoBtnService.transform.SetParent(pages.transform.parent, false);
+        pages._ItemInfoShowPalService.transform.SetParent(pages.transform.parent, false);
+        Wire(Part(album._IteminfoMainPal.transform, "close"), album._IteminfoMainPal, "ClosePalCall");
+        Wire(pages._ItemInfoShowPalService.gameObject, pages._ItemInfoShowPalService, "CloseShowPal");
+        ItemInfoBtnService arrows = pages._ItemInfoBtnService;
+        arrows._BtnR = Part(arrows.transform, "next").AddComponent<ItemInfoBtn>();
+        arrows._BtnR._Id = 1;
+        Host.Fill(arrows);
+        Host.Fill(pages._ItemInfoShowPalService);
+        foreach (ItemInfoBtn arrow in new[] { arrows._BtnL, arrows._BtnR }) { Part(arrow.transform, "on").AddComponent<UIButton>(); Part(arrow.transform, "off"); }
+        ItemInfoPagePalService page = Part(Host.Assets, "page").AddComponent<ItemInfoPagePalService>();
+        page._list_ItemInfos = new List<ItemInfoService>();
+        for (int i = 0; i < ItemInfoPalService._MaxCount; i++)
+        {
+            GameObject slot = Part(page.transform, "slot" + i);
+            Part(slot.transform, "closed");
+            GameObject open = Part(slot.transform, "open");
+            open.AddComponent<UIButton>();
+            Part(Part(open.transform, "frame").transform, "picture").AddComponent<UISprite>();
+            page._list_ItemInfos.Add(slot.AddComponent<ItemInfoService>());
+        }
+        pages._ItemInfoPageObj = page.gameObject;
+        scene._IteminfoPref = album.gameObject;
         typeof(SceneService).GetField("skipMiniGameObjPref", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
             .SetValue(scene, Host.Prefab<SkipMiniGameSercive>().gameObject);
         root.SetActive(true);

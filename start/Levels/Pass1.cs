@@ -31,8 +31,6 @@ public static partial class GameWorld
         pass.data.propIdBeginValue = 100;
         pass.data.propIdEndValue = 108;
         pass.juqingStr = "醒来时，身边一片漆黑……";
-        // the level's own fade event (the filler would point the field at the desk's one in the scene)
-        pass.clickEvent_changeView = Child(root, "changeView").AddComponent<OverEventService>();
         pass.clickEvent_changeView.overEvent.AddListener(pass.changeView_now);
 
         // the stove: four log slots, then the flint

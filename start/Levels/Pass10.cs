@@ -108,6 +108,7 @@ public static partial class GameWorld
         line.gameObject.AddComponent<LineRenderer>();
         pillars._lineObj = line.gameObject;
         Kit1012.Drop(pillars._list_zhuzi);
+        Kit1012.Drop(new[] { pillars._zhongzhuanzhuzi });
         pillars._list_zhuzi = new List<pass10zhuziservice>();
         var byId = new Dictionary<int, pass10zhuziservice>();
         for (int id = 1; id <= 12; id++)
@@ -180,7 +181,8 @@ public static partial class GameWorld
         public static void Drop<T>(IEnumerable<T> items) where T : Component
         {
             foreach (T c in items)
-                UnityEngine.Object.DestroyImmediate(c.gameObject);
+                if (c != null)
+                    UnityEngine.Object.DestroyImmediate(c.gameObject);
         }
 
         public static PropButtonService Prop(Transform parent, int id)
@@ -206,6 +208,8 @@ public static partial class GameWorld
                 else
                     result[i] = Prop(parent, ids[i]);
             }
+            for (int i = ids.Length; i < have.Length; i++)
+                UnityEngine.Object.DestroyImmediate(have[i].gameObject);
             return result;
         }
 
@@ -222,11 +226,11 @@ public static partial class GameWorld
             return use;
         }
 
+        /// <summary>An item animation (the filled field is its abstract base, left empty) on a sprite.</summary>
         public static T Ani<T>(Transform parent, string name) where T : ItemsAni
         {
             T a = Host.Build<T>(name, parent);
-            if (typeof(T) == typeof(Pass11CahanAni) || typeof(T) == typeof(Pass11ShanShanAni))
-                a.gameObject.AddComponent<UISprite>();
+            a.gameObject.AddComponent<UISprite>();
             return a;
         }
 

@@ -20,8 +20,7 @@ public static partial class GameWorld
         TishiAnimation_Think[] npcs = { pass.think_Dsy, pass.think_Fr, pass.think_Yh };
         foreach (TishiAnimation_Think npc in npcs)
         {
-            npc.mainObj.SetActive(false);
-            Wire(npc.mainObj, npc, "Click_duihua");
+            LvThink(npc);
             LvOn<Pass13Service>(npc.nextEvent, p => p.Click_duihua());
         }
         float[] pos = { 0, -400, -200, -200, 0 };
@@ -87,6 +86,15 @@ public static partial class GameWorld
         e.AddListener(() => call((P)PassManageService.instance_base));
     }
 
+    /// <summary>A speech bubble: its parts inside its hidden main object; a tap on a dialogue line goes on.</summary>
+    static void LvThink(TishiAnimation_Think think)
+    {
+        foreach (Transform part in think.transform)
+            if (part != think.mainObj.transform) part.SetParent(think.mainObj.transform, false);
+        think.mainObj.SetActive(false);
+        Wire(think.DuihuaSprite.gameObject, think, "Click_duihua");
+    }
+
     static GameObject LvChild(Transform parent, string name)
     {
         GameObject go = new GameObject(name);
@@ -94,9 +102,17 @@ public static partial class GameWorld
         return go;
     }
 
+    /// <summary>A popup's parts sit in its main object, shown and hidden with it.</summary>
+    static void LvContent(ViewWindowService w)
+    {
+        foreach (Transform part in w.transform)
+            if (part.gameObject != w.mainObj && part.gameObject != w.returnObj) part.SetParent(w.mainObj.transform, false);
+    }
+
     /// <summary>A popup: its own open and close fade events and its close button.</summary>
     static void LvWindow<P>(ViewWindowService w, Func<P, ViewWindowService> live) where P : PassManageService
     {
+        LvContent(w);
         w.overEvent_open = Host.Build<OverEventService>("overEvent_open", w.transform);
         w.overEvent_close = Host.Build<OverEventService>("overEvent_close", w.transform);
         LvOn<P>(w.overEvent_open.overEvent, p => live(p).ChangeView_open());

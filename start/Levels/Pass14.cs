@@ -21,11 +21,10 @@ public static partial class GameWorld
         TishiAnimation_Think[] says = { exj, exj, dsy, dsy, jfr, jfr };
         PassJD1_Chatservice chat = pass._JD1_chatService;
         chat._chat1.Clear();
+        foreach (TishiAnimation_Think think in new[] { dsy, exj, jfr })
+            LvThink(think);
         for (int i = 0; i < says.Length; i++)
-        {
-            says[i].mainObj.SetActive(false);
             chat._chat1.Add(new ChatModule_pass11_1 { _Think = says[i], _chatcontent = "line " + i, _spriitename = "think" + i });
-        }
         JD1_exjService exjs = pass._JD1_exjService;
         Wire(exjs._ChatBox.gameObject, chat, "PlayChat");
         Wire(exjs._list_dunpais[0], exjs, "Btn_Click_Dunpai");

@@ -20,6 +20,7 @@ public static partial class GameWorld
         data.isOpen_yigui = new bool[4];
         data.isGameOver_Yigijiemis = new bool[4];
         pass.juqingStr = "夜深了，母亲的房里只点着一盏烛台。";
+        Lv34.Drop(new[] { pass._zc });
         pass._zc = Lv34.Zc(root);
         pass.clickEvent_changeView = Lv34.New<OverEventService>(root, "clickEvent_changeView");
         Lv34.Set(pass, "gameOverPos", new Vector3(-600, 0, 0));
@@ -39,6 +40,7 @@ public static partial class GameWorld
         Lv34.Set(pass, "windowPref", Lv34.Window(Host.Prefab<BigWindowService_Jfr>()).gameObject);
 
         // the wardrobes: the puzzle on the door, the door, and the open wardrobe's door
+        Lv34.Drop(pass.yiguiModels);
         pass.yiguiModels = new YiGuiModel_Pass3[4];
         for (int i = 0; i < 4; i++)
         {
@@ -54,6 +56,7 @@ public static partial class GameWorld
         // the box, the windows, the shrine table, the painting
         Wire(pass.xzCloseObj, pass, "buttonClick_enterBigXz");
         Wire(pass.xzOpenObj, pass, "buttonClick_enterBigXz");
+        Lv34.Drop(pass.chuanghuServices);
         pass.chuanghuServices = new ChuanghuService[2];
         for (int i = 0; i < 2; i++)
         {
@@ -75,6 +78,8 @@ public static partial class GameWorld
 
         // the table with the apple and the cake
         pass3zhuiziService table = pass._zhuoziservice;
+        Lv34.Drop(table.propButtons);
+        Lv34.Drop(pass.propButtonServices);
         table.propButtons = new[] { Lv34.Prop(table.transform, 303), Lv34.Prop(table.transform, 313) };
         Lv34.Button(table.transform, "apple", table, "Btn_ClickApple");
         Lv34.Button(table.transform, "cabing", table, "Btn_ClickCaBing");
@@ -104,6 +109,8 @@ public static partial class GameWorld
     {
         TiaoMaqiGameService t = Lv34.Window(Host.Prefab<TiaoMaqiGameService>());
         Transform board = t.mainObj.transform;
+        Lv34.Drop(t.maqiGeziModels);
+        Lv34.Drop(t.maqiModels);
         t.maqiGeziModels = new MaqiGeziModel[36];
         for (int i = 0; i < 36; i++)
         {
@@ -132,6 +139,9 @@ public static partial class GameWorld
     {
         FindHoleGameService f = Lv34.Window(Host.Prefab<FindHoleGameService>());
         Transform view = f.mainObj.transform;
+        Lv34.Drop(Lv34.Get<Transform[]>(f, "rotationTransforms"));
+        Lv34.Drop(Lv34.Get<Transform[]>(f, "pathTransforms"));
+        Lv34.Drop(Lv34.Get<UIButton[]>(f, "zhuanpanBtns"));
         UIButton[] dials = new UIButton[2];
         Transform[] wheels = new Transform[2];
         for (int i = 0; i < 2; i++)
@@ -154,6 +164,7 @@ public static partial class GameWorld
     static MoveLockGameService MoveLock3()
     {
         MoveLockGameService m = Lv34.Window(Host.Prefab<MoveLockGameService>());
+        Lv34.Drop(Lv34.Get<MoveLockModel[]>(m, "moveLockModels"));
         MoveLockModel[] locks = new MoveLockModel[4];
         for (int i = 0; i < 4; i++)
         {
@@ -161,6 +172,7 @@ public static partial class GameWorld
             l.transform.localPosition = new Vector3(0, 1.5f * i - 2.25f, 0);
             l.index = i;
             l.nameStr = l.moveObj.name = "suo" + i;
+            Lv34.Drop(new[] { l.polygonCollider2D });
             l.polygonCollider2D = l.moveObj.AddComponent<PolygonCollider2D>();
             l.maxDis = 0.3f;
             l.endLPos = new Vector3(1 + 0.5f * i, 0, 0);
@@ -182,6 +194,7 @@ public static partial class GameWorld
         a.configValue_up = new[] { 0, 5, 10, 5 };
         a.configValue_down = new[] { 0, 1, 2, 3, 4, 5, 4, 3, 2, 1 };
         a.endValues = new[] { 6, 2, 8 };
+        Lv34.Drop(a.suanZhouModels);
         a.suanZhouModels = new SuanZhouModel[3];
         for (int i = 0; i < 3; i++)
         {
@@ -210,6 +223,7 @@ public static partial class GameWorld
     static BigXiangziService Box3()
     {
         BigXiangziService b = Lv34.Window(Host.Prefab<BigXiangziService>());
+        Lv34.Drop(Lv34.Get<UIButton[]>(b, "yeziBtns"));
         UIButton[] leaves = new UIButton[4];
         for (int i = 0; i < 4; i++)
             leaves[i] = Lv34.Button(b.closeObj.transform, i.ToString(), b, "buttonClick_yezi", true).GetComponent<UIButton>();
@@ -227,6 +241,7 @@ public static partial class GameWorld
     static SztService Szt3()
     {
         SztService s = Lv34.Window(Host.Prefab<SztService>());
+        Lv34.Drop(s.drawerModels);
         s.drawerModels = new DrawerModel[2];
         for (int i = 0; i < 2; i++)
         {
@@ -253,6 +268,7 @@ public static partial class GameWorld
         z.propZitiaoBtService = Lv34.Prop(z.showPropZitiaoObj.transform, 301);
         z.propZitiaoBtService.overEvent.AddListener(z.finishEvent_pickupZitiao);
         z.edgePosTransforms = new[] { Lv34.Child(z.transform, "edge0", new Vector3(-5, -0.1f, 0)).transform, Lv34.Child(z.transform, "edge1", new Vector3(-2, 0.1f, 0)).transform };
+        Lv34.Drop(z.zitieModels);
         z.zitieModels = new ZitieModel[4];
         for (int i = 0; i < 4; i++)
         {
@@ -260,6 +276,7 @@ public static partial class GameWorld
             piece.transform.localPosition = new Vector3(0, 1.2f * i - 1.8f, 0);
             piece.index = i;
             piece.nameStr = piece.moveObj.name = "zipiece" + i;
+            Lv34.Drop(new[] { piece.polygonCollider2D });
             piece.polygonCollider2D = piece.moveObj.AddComponent<PolygonCollider2D>();
             piece.maxDis = 0.3f;
             piece.endLPos = new Vector3(3, 0, 0);
@@ -275,6 +292,7 @@ public static partial class GameWorld
     static GuahuaGameService Guahua3()
     {
         GuahuaGameService g = Lv34.Window(Host.Prefab<GuahuaGameService>());
+        Lv34.Drop(g.guahuaModels);
         g.guahuaModels = new GuahuaModel[4];
         for (int i = 0; i < 4; i++)
         {
@@ -320,6 +338,9 @@ public static partial class GameWorld
     {
         SixuPintuGameService s = Lv34.Window(Host.Prefab<SixuPintuGameService>());
         Transform view = s.mainObj.transform;
+        Lv34.Drop(s.secondSplitTpModels);
+        Lv34.Drop(s.thirdSplitTpModels);
+        Lv34.Drop(s._lables);
         s.gameObj = Lv34.Objs(view, "game", 2);
         s.qipanObjs = new[] { Lv34.Child(s.gameObj[0].transform, "qipan").gameObject, Lv34.Child(s.gameObj[1].transform, "qipan").gameObject };
         s.secondSplitTpModels = Tiles3(s.qipanObjs[0].transform, 16);
@@ -349,7 +370,7 @@ public static partial class GameWorld
 }
 
 /// <summary>Prefab-building helpers of levels 3 and 4.</summary>
-static class Lv34
+static partial class Lv34
 {
     public static GameObject Child(Transform parent, string name, Vector3 localPos = default)
     {
@@ -364,6 +385,12 @@ static class Lv34
         GameObject[] objs = new GameObject[n];
         for (int i = 0; i < n; i++) objs[i] = Child(parent, name + i);
         return objs;
+    }
+
+    /// <summary>Removes blank objects the host filled in that the wiring replaces (touch targets must not linger).</summary>
+    public static void Drop(System.Collections.IEnumerable old)
+    {
+        foreach (Object o in old) Object.DestroyImmediate(o is Component c ? c.gameObject : o);
     }
 
     /// <summary>A fresh component on a new child, its serialized fields filled.</summary>
@@ -449,14 +476,21 @@ static class Lv34
         return uv;
     }
 
-    /// <summary>The level's eye-closing transition.</summary>
+    /// <summary>The level's transitions: the eye closing and opening (two frame sheets) and the white flash.</summary>
     public static ZCService Zc(Transform parent)
     {
-        ZCService zc = New<ZCService>(parent, "zc");
-        zc._playend = Uv(New<WYUvPlay>(zc.transform, "playend"), false);
-        zc._playstart = Uv(New<WYUvPlay>(zc.transform, "playstart"), false);
-        zc._playend.gameObject.SetActive(false);
-        zc._playstart.gameObject.SetActive(false);
+        ZCService zc = Child(parent, "zc").AddComponent<ZCService>();
+        WYUvPlay Sheet(string name)
+        {
+            WYUvPlay uv = Uv(Child(zc.transform, name).AddComponent<WYUvPlay>(), false);
+            uv.rawImage = uv.gameObject.AddComponent<UITexture>();
+            uv.gameObject.SetActive(false);
+            return uv;
+        }
+        zc._playend = Sheet("playend");
+        zc._playstart = Sheet("playstart");
+        zc._baiguang = Child(zc.transform, "baiguang");
+        zc.tweenAlpha = zc._baiguang.AddComponent<TweenAlpha>();
         zc._baiguang.SetActive(false);
         return zc;
     }

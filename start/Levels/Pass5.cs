@@ -185,7 +185,7 @@ public class Lv56Call : MonoBehaviour
 }
 
 /// <summary>Prefab parts for levels 5 and 6.</summary>
-static class Lv56
+static partial class Lv56
 {
 	public static GameObject Child(Transform parent, string name)
 	{
@@ -268,6 +268,7 @@ static class Lv56
 	{
 		view.overEvent_open = Fresh<OverEventService>(view.transform, "overEvent_open");
 		view.overEvent_close = Fresh<OverEventService>(view.transform, "overEvent_close");
+		view.mainObj.SetActive(false);
 		view.overEvent_open.overEvent.AddListener(view.ChangeView_open);
 		view.overEvent_close.overEvent.AddListener(view.ChangeView_close);
 		GameWorld.Wire(view.returnObj, view, "ButtonClick_Close");

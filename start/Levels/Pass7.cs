@@ -29,7 +29,7 @@ public static partial class GameWorld
 		BigWindowService_Zyn win = pass.winService;
 		Scene789.Window(win);
 		Scene789.Use(win.useprop, win.UseProp_true, null, 700, 701, 703);
-		win.think = Scene789.Bubble(win.transform, "think", null);
+		win.think = Scene789.Bubble(win.mainObj.transform, "think", null);
 		Wire(win.guhe, win, "Click_guhe");
 
 		// the cabinet the note 704 opens, the bed and its two pillows
@@ -230,9 +230,52 @@ public static class Scene789
 		}
 	}
 
+	/// <summary>A blank part the host made for a field that is wired anew: gone from the prefab.</summary>
+	public static void Drop(Component stray)
+	{
+		if (stray != null) Object.DestroyImmediate(stray.gameObject);
+	}
+
+	/// <summary>A persistent call with an int argument: a listener that runs target.method(arg).</summary>
+	public static UnityAction Call(GameObject at, MonoBehaviour target, string method, int arg)
+	{
+		Call789 call = at.AddComponent<Call789>();
+		call.target = target;
+		call.method = method;
+		call.arg = arg;
+		return call.Call;
+	}
+
+	/// <summary>One wheel of ten symbols on a vertical scroll view; when it stops, lockView.changeValue(index).</summary>
+	public static RollerLockService Roller(Transform parent, int index, MonoBehaviour lockView)
+	{
+		RollerLockService roller = Child(parent, "roller" + index).AddComponent<RollerLockService>();
+		roller.index = index;
+		roller.scrollViewPanel_suo = Child(roller.transform, "wheel").AddComponent<UIPanel>();
+		roller.suo_scrollView = roller.scrollViewPanel_suo.gameObject.AddComponent<UIScrollView>();
+		roller.suo_scrollView.movement = UIScrollView.Movement.Vertical;
+		roller.suo_WrapContent = Child(roller.scrollViewPanel_suo.transform, "symbols").AddComponent<UIWrapContent>();
+		Objects(roller.suo_WrapContent.transform, "symbol", roller.itemCount);
+		roller.overEvent.AddListener(Call(roller.gameObject, lockView, "changeValue", index));
+		return roller;
+	}
+
 	public static void SetField(object target, string field, object value)
 	{
 		target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.FlattenHierarchy)
 			.SetValue(target, value);
+	}
+}
+
+/// <summary>A scene's persistent call with an int argument (see Scene789.Call).</summary>
+public class Call789 : MonoBehaviour
+{
+	public MonoBehaviour target;
+	public string method;
+	public int arg;
+
+	public void Call()
+	{
+		target.GetType().GetMethod(method).Invoke(target, new object[] { arg });
 	}
 }

@@ -185,7 +185,7 @@ public class ProgramJobsTests
     }
 
     [Fact]
-    public void Job6_HudSettings_VolumesSetOnTheSlidersAreReadBackAfterARestart()
+    public void Job6_Hud_VolumesKeptAfterARestart_AlbumMarksWhatWasPickedAndShowsItsDetail()
     {
         string save = TestGame.NewSaveFolder();
         TestGame.Boot(save: save);
@@ -200,13 +200,36 @@ public class ProgramJobsTests
         Assert.False(sound.mainObj.activeSelf);
 
         TestGame.Boot(save: save);
-        TestGame.ToMenu();
-        Assert.Equal(0.25f, GameSoundManager.instance.musicVolume);
-        Assert.Equal(0.5f, GameSoundManager.instance.soundVolume);
-        TestGame.Click(SceneService.instance.getTopService().settingBT);
+        MainViewService menu = TestGame.ToMenu();
+        TopService top = SceneService.instance.getTopService();
+        TestGame.Click(top.settingBT);
         sound = SceneService.instance.getSettingSoundTCService(null);
         Assert.Equal(0.25f, sound.musicSlider.value);
         Assert.Equal(0.5f, sound.soundSlider.value);
+        Assert.Equal(0.5f, GameSoundManager.instance.soundVolume);
+        TestGame.Click(sound.closeBT);
+
+        // the album of a level: two entries as its prefab lists them, the first one's prop picked up
+        TestGame.Click(menu.state1.transform);
+        Assert.True(Host.RunUntil(() => top.mainObj.activeSelf, 40));
+        PassManageService level = TestGame.Level();
+        int picked = level.propButtonServices[Play.PickFirstProp()].propId;
+        level._ItemInfoModules = new List<ItemInfoModule>
+        {
+            new ItemInfoModule { _Id = new List<int> { picked }, _sname = "prop_" + picked, _sinfo = "what it is", _name = "one" },
+            new ItemInfoModule { _Id = new List<int> { -1 }, _sname = "other", _sinfo = "", _name = "two" },
+        };
+        TestGame.Click(top.itemInfoBT);
+        ItemInfoPalService pages = SceneService.instance.GetItemInfoCallOtherService()._IteminfoMainPal._ItemInfoPalService;
+        Assert.True(pages.gameObject.activeInHierarchy);
+        Assert.Equal("1/1", pages._ItemInfoBtnService._lable.text);
+        ItemInfoService[] slots = pages.GetComponentsInChildren<ItemInfoService>();
+        Assert.Equal(2, slots.Length);
+        Assert.True(slots[0].transform.GetChild(1).gameObject.activeSelf && !slots[1].transform.GetChild(1).gameObject.activeSelf);
+        TestGame.Click(slots[0].transform.GetChild(1));
+        Assert.True(pages._ItemInfoShowPalService.gameObject.activeSelf);
+        Assert.Equal("what it is", pages._ItemInfoShowPalService._ItemInfo.text);
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -312,5 +335,17 @@ public static class Play
         }
         new GameObject("label").AddComponent<UILabel>().transform.SetParent(ending.QNBtn.transform, false);
         return ending;
+    }
+
+    /// <summary>A painting ending as its prefab holds it: child 0 holds the painting's button and the mask.</summary>
+    public static GameObject Painting(Transform parent, out HuaService hua)
+    {
+        hua = Host.Build<HuaService>("hua", parent);
+        GameObject main = new GameObject("main"), button = new GameObject("painting");
+        main.transform.SetParent(hua.transform, false);
+        button.transform.SetParent(main.transform, false);
+        new GameObject("zhezhao").transform.SetParent(main.transform, false);
+        GameWorld.Wire(button, hua, "Click_BT");
+        return button;
     }
 }

@@ -99,12 +99,29 @@ namespace UnityEngine
 			}
 		}
 
+		static object Listener(object target, Dictionary<Object, Object> map)
+		{
+			if (target is Object o) return map.TryGetValue(o, out Object m) ? m : null;
+			if (target is Delegate d) return d.Target == null || !(Listener(d.Target, map) is object to) ? null : Delegate.CreateDelegate(d.GetType(), to, d.Method);
+			if (!target.GetType().IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute), false)) return null;
+			object copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(target.GetType());
+			bool moved = false;
+			foreach (FieldInfo f in target.GetType().GetFields(Fields))
+			{
+				object v = f.GetValue(target), n = v == null || v is string ? null : Listener(v, map);
+				moved |= n != null;
+				f.SetValue(copy, n ?? v);
+			}
+			return moved ? copy : null;
+		}
+
 		static object CopyValue(object v, Dictionary<Object, Object> map, int depth)
 		{
 			if (v == null) return null;
 			if (v is Object o) return map.TryGetValue(o, out Object m) ? m : o;
-			// a listener on an object of the copied tree calls the copy, as a scene's persistent call does
-			if (v is Delegate d && d.Target is Object dt && map.TryGetValue(dt, out Object dm)) return Delegate.CreateDelegate(d.GetType(), dm, d.Method);
+			// a listener on an object of the copied tree (or a lambda over such objects, a persistent call with
+			// its argument) calls the copy, as a scene's persistent call does
+			if (v is Delegate && Listener(v, map) is object dm) return dm;
 			Type t = v.GetType();
 			if (t.IsArray && t.GetArrayRank() == 1)
 			{

@@ -98,6 +98,14 @@ namespace UnityEngine
 		// an asset built on its first load
 		public static void RegisterResource(string path, Func<Object> build) { Resources.builders[path] = build; }
 
+		// the player leaves or returns to the game: OnApplicationFocus to every script, as the device does
+		public static void Focus(bool hasFocus)
+		{
+			foreach (GameObject go in GameObject.all.ToArray())
+				if (!go.destroyed && go.transform.parentRaw == null && go.activeInHierarchy)
+					go.BroadcastMessage("OnApplicationFocus", hasFocus, SendMessageOptions.DontRequireReceiver);
+		}
+
 		// ---- input ----
 		public static void Click(GameObject go)
 		{
@@ -222,9 +230,10 @@ namespace UnityEngine
 		static Object MakeObject(Type t, string name, Transform at, int depth, bool single)
 		{
 			// a single field of a game script type points at the one already in the scene, as a scene would
+			// (a prefab's only within the prefab: an asset cannot point into a scene)
 			if (single && IsGame(t) && typeof(Component).IsAssignableFrom(t))
 			{
-				Object found = at?.root.gameObject.GetComponentInChildren(t, true) ?? Object.FindObjectOfType(t, true);
+				Object found = at?.root.gameObject.GetComponentInChildren(t, true) ?? (at != null && at.root.gameObject.isAsset ? null : Object.FindObjectOfType(t, true));
 				if (found != null) return found;
 			}
 			if (t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || t.IsAbstract

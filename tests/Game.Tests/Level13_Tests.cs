@@ -1,0 +1,209 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Level 13 (Pass13Service): the opening talk, the candles lit at the stone, the table of five items,
+// the closing talk and the credits that end the run.
+[Collection("engine")]
+public class Level13_Tests
+{
+    Pass13Service pass;
+
+    TishiAnimation_Think Bubble()
+    {
+        return new[] { pass.think_Dsy, pass.think_Fr, pass.think_Yh }.FirstOrDefault(t => t.mainObj.activeInHierarchy);
+    }
+
+    // taps the bubble showing, count times, each time after waiting for the line
+    void Talk(int count)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            Assert.True(Host.RunUntil(() => Bubble() != null, 5), "a line is showing");
+            Tap(Bubble().DuihuaSprite.gameObject);
+        }
+    }
+
+    static void Tap(GameObject go, float seconds = 1)
+    {
+        Host.Click(go);
+        Host.Run(seconds);
+    }
+
+    void Place(string name)
+    {
+        Tap(pass.mainObj.transform.Find(name).gameObject);
+    }
+
+    void Pick(int id)
+    {
+        TestGame.Click(pass.propButtonServices.First(p => p.propId == id).button);
+    }
+
+    static void Use(int id, Component target)
+    {
+        if (InventoryManager.instance.curChooseItem?.Inventory.Id != id)
+            TestGame.Click(InventoyUIManager.instance.itemUIs.First(s => s.item != null && s.item.Inventory.Id == id), 0.1f);
+        TestGame.Click(target);
+    }
+
+    static bool Holds(int id)
+    {
+        return InventoryManager.instance.inventoryItemList.Any(i => i.Inventory.Id == id);
+    }
+
+    void TakeCandles()
+    {
+        Talk(3);
+        Assert.True(Host.RunUntil(() => pass.desk.activeInHierarchy, 5), "the table after the talk");
+        Place("zhulin");
+        Pick(1300);
+        Pick(1301);
+        Tap(pass.zlService.returnObj);
+    }
+
+    // the talk, then every prop of the level gathered and both candles lit
+    void Gather()
+    {
+        TakeCandles();
+        Place("guoshu");
+        Tap(pass.gsService.bT, 2);
+        Tap(pass.gsService.returnObj);
+        Place("taoshu");
+        Pick(1303);
+        Tap(pass.tsService.returnObj);
+        Pick(1304);
+        Place("shitou");
+        Use(1300, pass.stService.useLazhu);
+        Use(1301, pass.stService.useLazhu);
+        Tap(pass.stService.returnObj);
+        foreach (int id in new[] { 1302, 1303, 1304, 1305, 1306 })
+            Assert.True(Holds(id), "holds " + id);
+    }
+
+    // the table's places in useService: left lamp, right lamp, 1302, 1303, 1304
+    static readonly int[] table = { 1305, 1306, 1302, 1303, 1304 };
+
+    [Fact]
+    public void Plays_from_the_talk_to_the_end_of_the_run()
+    {
+        pass = TestGame.EnterLevel<Pass13Service>(13);
+        Gather();
+        Tap(pass.desk);
+        for (int i = 0; i < 5; i++)
+            Use(table[i], pass.useService[i]);
+        Tap(pass.szService.returnObj);
+        Talk(2);
+        Assert.True(Host.RunUntil(() => pass.ending.mainObj.activeSelf, 5), "the credits");
+
+        Host.Click(pass.ending.QNBtn.gameObject);
+        Assert.Equal(2, DeskService.instance.mainData.passStateDic[13]);
+        Assert.True(Host.RunUntil(TestGame.MenuShown, 5), "back to the menu");
+        // the run is over: a new save, marked as past the first run
+        Assert.Equal(0, DeskService.instance.mainData.curLeave);
+        Assert.Equal(PassStateDictoryTable.locking, DeskService.instance.mainData.passStateDic[13]);
+        Assert.Equal(1, PlayerPrefs.GetInt("finish"));
+        Assert.True(DeskService.instance.mainData.oneWeekOver);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void The_table_shows_after_the_opening_talk_and_the_npcs_replay_it()
+    {
+        pass = TestGame.EnterLevel<Pass13Service>(13);
+        Talk(2);
+        Assert.False(pass.desk.activeInHierarchy);
+        Talk(1);
+        Assert.True(Host.RunUntil(() => pass.desk.activeInHierarchy, 5));
+        Assert.True(pass.data.duihuaOver);
+        Assert.Null(Bubble());
+
+        Tap(pass.duihuaBT[0], 2);
+        Assert.Equal("line 0", Bubble().label.text);
+        Talk(3);
+        Assert.Null(Bubble());
+        Assert.True(pass.desk.activeInHierarchy);
+    }
+
+    [Fact]
+    public void The_stone_lights_a_candle_and_refuses_other_items()
+    {
+        pass = TestGame.EnterLevel<Pass13Service>(13);
+        TakeCandles();
+        Place("zhulin");
+        Assert.False(pass.zlService.mainObj.activeSelf);
+        Place("guoshu");
+        Tap(pass.gsService.bT, 2);
+        Tap(pass.gsService.returnObj);
+        Place("shitou");
+
+        Use(1302, pass.stService.useLazhu);
+        Assert.True(Holds(1302));
+        Assert.False(Holds(1305) || Holds(1306));
+
+        Use(1301, pass.stService.useLazhu);
+        Assert.True(Holds(1306));
+        Assert.False(Holds(1301) || Holds(1305));
+        Use(1300, pass.stService.useLazhu);
+        Assert.True(Holds(1305));
+        Assert.False(pass.stService.useLazhu.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void The_table_takes_each_item_at_its_place_and_ends_once_all_five_sit()
+    {
+        pass = TestGame.EnterLevel<Pass13Service>(13);
+        Gather();
+        Tap(pass.desk);
+        Use(1306, pass.useService[0]);
+        Use(1302, pass.useService[3]);
+        Assert.False(pass.data.useLZL || pass.data.use1303);
+        Assert.True(Holds(1306) && Holds(1302));
+
+        for (int i = 0; i < 4; i++)
+            Use(table[i], pass.useService[i]);
+        Assert.False(pass.szService.useL.activeSelf);
+        Assert.True(pass.szService.lzL.activeSelf);
+        Tap(pass.szService.returnObj);
+        Assert.False(pass.data.isGameOver);
+        Assert.False(pass.over.activeSelf);
+        Assert.True(pass.tuL.activeSelf && pass.tuR.activeSelf && pass.tu1303.activeSelf);
+        Assert.False(pass.tu1304.activeSelf);
+
+        Tap(pass.desk);
+        Use(1304, pass.useService[4]);
+        Tap(pass.szService.returnObj);
+        Assert.True(pass.data.isGameOver);
+        Assert.True(pass.over.activeSelf);
+        Assert.True(Host.RunUntil(() => Bubble() != null, 5));
+        Assert.Equal("line 3", Bubble().label.text);
+    }
+
+    [Fact]
+    public void A_level_left_half_way_reopens_as_it_was_saved()
+    {
+        string save = TestGame.NewSaveFolder();
+        pass = TestGame.EnterLevel<Pass13Service>(13, save);
+        TakeCandles();
+        Place("shitou");
+        Use(1300, pass.stService.useLazhu);
+        Tap(pass.stService.returnObj);
+        Tap(pass.desk);
+        Use(1305, pass.useService[0]);
+        Tap(pass.szService.returnObj);
+        DeskService.instance.setPassToMainView();
+        Assert.True(Host.RunUntil(TestGame.MenuShown, 5));
+
+        pass = TestGame.EnterLevel<Pass13Service>(13, save);
+        Assert.False(SceneService.instance.getPassCommonService().mainObj.activeSelf);
+        Assert.True(pass.desk.activeInHierarchy);
+        Assert.Null(Bubble());
+        Assert.True(pass.tuL.activeSelf);
+        Assert.False(pass.tuR.activeSelf);
+        Assert.True(Holds(1301));
+        Assert.False(Holds(1300) || Holds(1305));
+        Place("zhulin");
+        Assert.False(pass.zlService.mainObj.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+}
