@@ -64,7 +64,7 @@ public class BigBedGameService : ViewWindowService,IInit
 			dsyFn_TwRs[0].enabled = true;
 			dsyFn_TwRs[1].enabled = true;
 			dsyFn_Et_TwS.enabled = true;
-			dsyFn_Et_TwS.enabled = true;
+			dsyFn_Et_TwP.enabled = true;
 		}
 		zitiaoObj.SetActive (false);
 		// The note always goes back to its start point and stays hidden until it is used.

@@ -180,7 +180,7 @@ public class Gamecontrol_PassTL3_think : GameControl_
 
         if (_curCoolr < 3)
         {
-            _LinesBool[_curCoolr] = true;
+            _LinesBool[_curid] = true;
         }
         for (int i = 0; i < _pointcookies.Count; i++)
         {
@@ -188,7 +188,7 @@ public class Gamecontrol_PassTL3_think : GameControl_
         }
         DOTween.To(() => _overlines[_curid].alpha, _xx => _overlines[_curid].alpha = _xx, 1, 0.35f);
         _pointcookies.Clear();
-        _linshiLinesPanduan.Remove(_curCoolr);
+        _linshiLinesPanduan.Remove(_curid);
         _curCoolr = -1;
         return true;
     }

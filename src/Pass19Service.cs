@@ -332,6 +332,7 @@ public class Pass19Service : PassManageService
                         think_Oldmansay.init("...清...廉...正...直...", TishiAnimation_Think.ShowType.Dubai, false);
                     }, () =>
                     {
+                        data.dataInfo.isGameOver = true;
                         blackTaohua.OpenShow(810.0f, true);
                     }));
                 }

@@ -238,7 +238,7 @@ public class TongjingService : ViewWindowService, IInit
     {
         r1 = DOTween.Sequence();
         float r1A = 0;
-        r2.SetAutoKill(false);
+        r1.SetAutoKill(false);
         // One linear 360° turn in 4 s, restarted on completion so the bagua spins endlessly.
         r1.Append(DOTween.To(() => r1A, x => r1A = x, 360, 4).SetEase(Ease.Linear).OnUpdate(() =>
         {

@@ -21,10 +21,10 @@ public static partial class GameWorld
         Wire(pass.npcBT, pass, "Enter_npc");
         foreach (string m in new[] { "Enter_hua", "Enter_qipan", "Enter_ssh", "Enter_tishi" })
             Wire(LvChild(scene, m), pass, m);
-        L16Window(pass.huaService, p => p.huaService);
-        L16Window(pass.npcService, p => p.npcService);
-        L16Window(pass.qipanService, p => p.qipanService);
-        L16Window(pass.sshService, p => p.sshService);
+        Lv1619Window<Pass16Service>(pass.huaService, p => p.huaService);
+        Lv1619Window<Pass16Service>(pass.npcService, p => p.npcService);
+        Lv1619Window<Pass16Service>(pass.qipanService, p => p.qipanService);
+        Lv1619Window<Pass16Service>(pass.sshService, p => p.sshService);
         LvLayout(pass.tishiService);
 
         // The flower opens a step a tap; the bean 1602 lies in the open one.
@@ -82,7 +82,7 @@ public static partial class GameWorld
     }
 
     /// <summary>A popup with its parts inside its main object, its fade events and close button.</summary>
-    static void L16Window(ViewWindowService w, System.Func<Pass16Service, ViewWindowService> live)
+    static void Lv1619Window<P>(ViewWindowService w, System.Func<P, ViewWindowService> live) where P : PassManageService
     {
         foreach (Transform part in w.transform)
             if (part != w.mainObj.transform && part != w.returnObj.transform) part.SetParent(w.mainObj.transform, false);

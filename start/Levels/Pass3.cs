@@ -23,6 +23,8 @@ public static partial class GameWorld
         Lv34.Drop(new[] { pass._zc });
         pass._zc = Lv34.Zc(root);
         pass.clickEvent_changeView = Lv34.New<OverEventService>(root, "clickEvent_changeView");
+        Lv34.Drop(new[] { pass.mainScrollView });
+        pass.mainScrollView = pass.mainPanel.gameObject.AddComponent<UIScrollView>(); // the panel scrolls the room
         Lv34.Set(pass, "gameOverPos", new Vector3(-600, 0, 0));
 
         // the pop-up mini-games, each its own prefab

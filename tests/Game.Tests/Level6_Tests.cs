@@ -242,6 +242,14 @@ public class Level6_Tests
 		Assert.False(pass._WaterService.propUseButton.gameObject.activeSelf);
 		OpenAltar();
 		Assert.True(altar._nitus.activeSelf && altar._shuis.activeSelf);
+		// the lit altar's bagua turns on, loop after loop (4 s each)
+		float angle = altar._bagua.transform.localEulerAngles.z;
+		for (int i = 0; i < 14; i++)
+		{
+			Host.Run(1);
+			Assert.NotEqual(angle, altar._bagua.transform.localEulerAngles.z);
+			angle = altar._bagua.transform.localEulerAngles.z;
+		}
 		Assert.Equal(new[] { 2, 5, 0, 0 }, altar._gamecontol._list_fuwens.Select(r => r.GetCurIndex));
 		SetRunes(GameWorld.Pass6Runes);
 		Assert.True(Data._is_tongjingjiemiOver);
