@@ -72,7 +72,7 @@ public class RayButtonService : MonoBehaviour
         {
             mouseInput();
         }
-        else
+        else if (IsAndroid || IsiOS)
         {
             fingerInput();
         }

@@ -81,11 +81,13 @@ public static partial class GameWorld
         pass.useService = new[] { ssh.useprop, npc.use1604.GetComponent<PropUseButtonService>() };
     }
 
-    /// <summary>A popup with its parts inside its main object, its fade events and close button.</summary>
+    /// <summary>A popup, closed: its parts inside its main object, its fade events and close button.</summary>
     static void Lv1619Window<P>(ViewWindowService w, System.Func<P, ViewWindowService> live) where P : PassManageService
     {
         foreach (Transform part in w.transform)
             if (part != w.mainObj.transform && part != w.returnObj.transform) part.SetParent(w.mainObj.transform, false);
         LvWindow(w, live);
+        w.mainObj.SetActive(false);
+        w.returnObj.SetActive(false);
     }
 }

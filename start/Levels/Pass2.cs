@@ -316,7 +316,6 @@ public static partial class GameWorld
         Wire(reply.biBtObj, reply, "buttonClick_pen");
         foreach (GameObject page in reply.xinziObjs) Wire(page, reply, "buttonClick_xin");
         reply.handAndBiTransforms = Points(reply.mainObj.transform, "handAndBi", 9);
-        reply.mobangTransform = Points(reply.mainObj.transform, "mobang", 2);
         Set(pass, "bigDeskPref", desk.gameObject);
 
         BiggirlKpGameService cards = Window<BiggirlKpGameService>();

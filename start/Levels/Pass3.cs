@@ -6,8 +6,8 @@
 // Wardrobe 0 holds the six-queens board, 1 the dials and ball, 2 the sliding lock, 3 the abacus; each
 // solved one frees one character of the painting (308 - i), the four make the copybook, the copybook
 // gives the note, the note and the matchbox on the candle stand burn the letter and end the level.
+using System.Reflection;
 using UnityEngine;
-using UnityEngine.Events;
 
 public static partial class GameWorld
 {
@@ -410,25 +410,19 @@ static partial class Lv34
         return go;
     }
 
-    public static void Set(object o, string field, object value)
+    static FieldInfo Field(object o, string name)
     {
         for (System.Type t = o.GetType(); t != null; t = t.BaseType)
         {
-            System.Reflection.FieldInfo f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
-            if (f != null) { f.SetValue(o, value); return; }
+            FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+            if (f != null) return f;
         }
-        throw new System.MissingFieldException(o.GetType().Name, field);
+        throw new System.MissingFieldException(o.GetType().Name, name);
     }
 
-    public static T Get<T>(object o, string field)
-    {
-        for (System.Type t = o.GetType(); t != null; t = t.BaseType)
-        {
-            System.Reflection.FieldInfo f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
-            if (f != null) return (T)f.GetValue(o);
-        }
-        throw new System.MissingFieldException(o.GetType().Name, field);
-    }
+    /// <summary>Sets or reads a serialized field, private ones too (the prefab holds them).</summary>
+    public static void Set(object o, string field, object value) { Field(o, field).SetValue(o, value); }
+    public static T Get<T>(object o, string field) { return (T)Field(o, field).GetValue(o); }
 
     /// <summary>A prop to pick up; its button is its own child "button".</summary>
     public static PropButtonService Prop(Transform parent, int id)

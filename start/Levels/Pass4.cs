@@ -1,13 +1,14 @@
 // Level 4's prefab wiring (Pass4Service): the study with the bookshelf, the antique shelf, the
-// cupboard box, three curtains, the writing desk, the lady and the family (characters named as in
-// level 2: the mother, the steward's wife, the maid, the second son).
+// cupboard box, three curtains, the writing desk, the lady and the family (the Pass2_* services DSY,
+// JFR, LLY, EXJ and their talk).
 // Props 400-405: key 400 (in the lane behind the antiques), lotus leaf 401 (the lady's close-up),
 // ink block 402 (the cupboard box), letter knife 404 (the family register in the box), dead paper 405
 // (the lady's picture, once the three curtains are up).
 // The chain: antiques -> key -> box -> ink and knife; curtains -> the lady's picture -> lotus and paper;
-// the desk: torn paper, water, ink, the pen writes, the knife opens the letter; reading it starts the
-// mother's thought -> the rotating lock; then the talk; the paper to the maid -> the mandarin ducks in
-// order -> the last word moves to the eldest daughter and ends the level. The books in order show a book.
+// the desk: torn paper, water, ink, the pen writes, the knife opens the letter; reading it brings DSY's
+// thought -> the rotating lock; then the talk; the paper to LLY -> DSY's second thought -> the mandarin
+// ducks in order -> the last word moves to the eldest daughter and ends the level. The books in order
+// slide a book out of the shelf.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -105,8 +106,8 @@ public static partial class GameWorld
         }
         pass._gamecontrol_lianzi = curtains;
 
-        // the family and their talk: a picture, the mother's thought (the rotating lock), three lines, the
-        // mother's thought after the paper (the mandarin ducks), the last word
+        // the family and their talk: a picture, DSY's thought (the rotating lock), three lines, DSY's thought
+        // after the paper (the mandarin ducks), the last word
         Wire(pass._Pass2_dsyService.gameObject, pass._Pass2_dsyService, "Btn_ClickDSY");
         Wire(pass._Pass2_jfrService.gameObject, pass._Pass2_jfrService, "Btn_EnterLFR");
         Wire(pass._Pass2_llyService.gameObject, pass._Pass2_llyService, "Btn_ClickLLY");
@@ -133,7 +134,7 @@ public static partial class GameWorld
             new ChatModule_pass11_1 { _Think = talk, _chatcontent = "原来如此……去看看大小姐吧。" },
         };
 
-        // the rotating lock behind the mother's thought: four rings, a tap on ring k turns rings 0..k back one step
+        // the rotating lock behind DSY's thought: four rings, a tap on ring k turns rings 0..k back one step
         Think2Service think = pass._Think2Service;
         Lv34.Window(think);
         Lv34.Button(think.mainObj.transform, "enter", think, "Btn_EnterMinigame");
