@@ -247,15 +247,16 @@ public static partial class GameWorld
                 yield return t.GetChild(i);
         }
 
-        /// <summary>A line of talk with its own bubble; a tap on the bubble closes it and goes on.</summary>
-        public static ChatModule_pass11_1 Chat(Transform parent, string name)
+        /// <summary>A line of talk with its own bubble; a tap on the bubble (if tap) closes it and goes on.</summary>
+        public static ChatModule_pass11_1 Chat(Transform parent, string name, bool tap = true)
         {
             TishiAnimation_Think think = Host.Build<TishiAnimation_Think>(name, parent);
             foreach (Transform part in new List<Transform>(Children(think.transform)))
                 if (part != think.mainObj.transform)
                     part.SetParent(think.mainObj.transform, false);
             think.mainObj.SetActive(false);
-            Wire(think.DuihuaSprite.gameObject, think, "Click_duihua");
+            if (tap)
+                Wire(think.DuihuaSprite.gameObject, think, "Click_duihua");
             return new ChatModule_pass11_1 { _Think = think, _chatcontent = name };
         }
 
