@@ -8,49 +8,29 @@ public static partial class GameWorld
     static partial void Wire1(PassOneService pass)
     {
         Transform root = pass.transform;
-        GameObject Child(Transform parent, string name)
-        {
-            GameObject go = new GameObject(name);
-            go.transform.SetParent(parent, false);
-            return go;
-        }
-        GameObject Button(Transform parent, string name, MonoBehaviour target, string method)
-        {
-            GameObject go = Child(parent, name);
-            Wire(go, target, method);
-            return go;
-        }
-        PropButtonService Prop(Transform parent, string name, int id)
-        {
-            PropButtonService prop = Child(parent, name).AddComponent<PropButtonService>();
-            Host.Fill(prop);
-            prop.propId = id;
-            return prop;
-        }
-
         pass.data.propIdBeginValue = 100;
         pass.data.propIdEndValue = 108;
         pass.juqingStr = "醒来时，身边一片漆黑……";
         pass.clickEvent_changeView.overEvent.AddListener(pass.changeView_now);
 
         // the stove: four log slots, then the flint
-        pass.mucaiObjs = new[] { pass.mucaiObjs[0], pass.mucaiObjs[1], pass.mucaiObjs[2], Child(root, "mucaiObjs3") };
+        pass.mucaiObjs = new[] { pass.mucaiObjs[0], pass.mucaiObjs[1], pass.mucaiObjs[2], Kit.Child(root, "mucaiObjs3") };
         Wire(pass.enterHuoluViewBtn.gameObject, pass, "buttonClick_enterHuoluView");
-        Button(pass.huoluBig_Obj.transform, "stove", pass, "buttonClick_bigHuoLu");
-        Button(pass.huoluBig_Obj.transform, "leave", pass, "buttonClick_leaveHuoluView");
+        Kit.Button(pass.huoluBig_Obj.transform, "stove", pass, "buttonClick_bigHuoLu");
+        Kit.Button(pass.huoluBig_Obj.transform, "leave", pass, "buttonClick_leaveHuoluView");
 
         // the elder son, thirsty; the younger daughter, wanting a shield; the lady
         Wire(pass.dashaoyeHeadBtn.gameObject, pass, "buttonClick_enterDashaoyeView1");
-        Button(pass.dashaoyeBigObj.transform, "leave", pass, "buttonClick_leaveDashaoyeView");
+        Kit.Button(pass.dashaoyeBigObj.transform, "leave", pass, "buttonClick_leaveDashaoyeView");
         Wire(pass.shou_erxiaojie[0], pass, "buttonClick_Erxiaojie");
-        Button(root, "jifuren", pass, "buttonClick_Jifuren");
+        Kit.Button(root, "jifuren", pass, "buttonClick_Jifuren");
         pass.dashaoyeThinkStr = new[] { "好渴啊……", "有热茶就好了", "先给我倒杯茶，再陪你玩！" };
         pass.erxiaojieThinkStr = new[] { "哥哥老欺负我！", "我要一面盾牌！" };
         pass.jifurenThinkStr = new[] { "这两个孩子，整天打闹。" };
 
         // the letter
         Wire(pass.emailObj, pass, "buttonClick_enterEmailView");
-        Button(pass.emailBigObj.transform, "leave", pass, "buttonClick_leaveEmailView");
+        Kit.Button(pass.emailBigObj.transform, "leave", pass, "buttonClick_leaveEmailView");
 
         // the desk: the tray under the cup takes the vine, the kettle pours when hot
         Wire(pass.tuoPanObj, pass, "buttonClick_tuoPan");
@@ -60,29 +40,29 @@ public static partial class GameWorld
 
         // the vine close-up
         Wire(pass.tengtiaoSmallObj, pass, "buttonClick_eneterTengtiaoView");
-        Button(pass.tengtiaoBigObj.transform, "leave", pass, "buttonClick_leaveTengtiaoView");
+        Kit.Button(pass.tengtiaoBigObj.transform, "leave", pass, "buttonClick_leaveTengtiaoView");
 
         pass.propButtonServices = new[]
         {
-            Prop(pass.dashaoyeBigObj.transform, "flint", 100),
-            Prop(pass.dunpaiObjOnDesk.transform, "shield", 101),
-            Prop(root, "wood102", 102),
-            Prop(pass.tengtiaoBigObj.transform, "vine", 103),
-            Prop(root, "wood104", 104),
-            Prop(root, "wood105", 105),
-            Prop(root, "wood106", 106),
+            Kit.Prop(pass.dashaoyeBigObj.transform, 100, "flint"),
+            Kit.Prop(pass.dunpaiObjOnDesk.transform, 101, "shield"),
+            Kit.Prop(root, 102, "wood102"),
+            Kit.Prop(pass.tengtiaoBigObj.transform, 103, "vine"),
+            Kit.Prop(root, 104, "wood104"),
+            Kit.Prop(root, 105, "wood105"),
+            Kit.Prop(root, 106, "wood106"),
             pass.chahuService,
             pass.cupService,
         };
 
         // the new-player guide: a confirm plane, three pages and the arrows
         Pass1XinshouYD guide = pass.XinshouYD;
-        Button(guide.YinDaoPlane.transform, "ok", guide, "OkBtn");
-        Button(guide.YinDaoPlane.transform, "no", guide, "NoBtn");
-        Button(guide.BtnObj.transform, "left", guide, "LeftBtn");
-        Button(guide.BtnObj.transform, "right", guide, "RightBtn");
-        Button(guide.BtnObj.transform, "quit", guide, "QuietBtn");
+        Kit.Button(guide.YinDaoPlane.transform, "ok", guide, "OkBtn");
+        Kit.Button(guide.YinDaoPlane.transform, "no", guide, "NoBtn");
+        Kit.Button(guide.BtnObj.transform, "left", guide, "LeftBtn");
+        Kit.Button(guide.BtnObj.transform, "right", guide, "RightBtn");
+        Kit.Button(guide.BtnObj.transform, "quit", guide, "QuietBtn");
         for (int i = 0; i < 3; i++)
-            Child(guide.BgObj.transform, "page" + i).AddComponent<UITexture>();
+            Kit.Child(guide.BgObj.transform, "page" + i).AddComponent<UITexture>();
     }
 }

@@ -15,14 +15,14 @@ public static partial class GameWorld
 
     static partial void Wire12(Pass12Service_New pass)
     {
-        Kit1012.FillDeep(pass);
+        Kit.FillDeep(pass);
         pass.data._propBeginValue = 1200;
         pass.data._propEndValue = 1204;
         pass.propButtonServices = Kit1012.Props(pass.propButtonServices, pass.mainObj.transform, 1200);
-        Wire(Kit1012.Child(pass.mainObj.transform, "Btn_EnterShujia"), pass, "Btn_EnterShujia");
-        Kit1012.Hua(pass._Hua);
-        Kit1012.Zc(pass._zc);
-        Kit1012.Shifa(pass._shifa_12);
+        Kit.MethodButtons(pass.mainObj.transform, pass, "Btn_EnterShujia");
+        Kit.Painting(pass._Hua);
+        Kit.Eyes(pass._zc, 4, 4, 0.03f);
+        Kit.SpellButton(pass._shifa_12);
         Pass12ChatService chat = pass._chatservice;
         Kit1012.Chats(chat._LFR, chat.transform, 6);
 
@@ -33,19 +33,19 @@ public static partial class GameWorld
         {
             if (i >= dxj._items.Count)
             {
-                dxj._items.Add(Kit1012.Child(dxj.transform, "_items" + i));
-                dxj._itemani.Add(Kit1012.Child(dxj.transform, "_itemani" + i).AddComponent<Animator>());
+                dxj._items.Add(Kit.Child(dxj.transform, "_items" + i));
+                dxj._itemani.Add(Kit.Child(dxj.transform, "_itemani" + i).AddComponent<Animator>());
                 dxj._useanis.Add(Host.Build<UseItemAni>("_useanis" + i, dxj.transform));
             }
             dxj._item_end_pos.Add(new Vector3(-150 + 100 * i, 50, 0));
         }
         GameControl_qipao_pass12 bubbles = dxj._game;
-        Kit1012.Drop(bubbles._listlanshu);
+        Kit.Drop(bubbles._listlanshu);
         bubbles._listlanshu = new List<Npc_dxj_paopao_lunshu>();
         for (int r = 0; r < Pass12BubbleRounds.Length; r++)
         {
             Npc_dxj_paopao_lunshu round = Host.Build<Npc_dxj_paopao_lunshu>("round" + r, bubbles.transform);
-            Kit1012.Drop(round._listpaopao);
+            Kit.Drop(round._listpaopao);
             round._listpaopao = new List<Npc_dxj_paopaop_pass12>();
             round._curstring = Pass12BubbleRounds[r];
             for (int b = 0; b < round._curstring; b++)
@@ -64,39 +64,35 @@ public static partial class GameWorld
         // LFR: a tap is her talk; the talisman shows after the bolt game and is put on her
         Npc_lfr_Service lfr = pass._Npc_llr_Service;
         Wire(lfr.gameObject, chat, "Btn_Click_LFR");
-        lfr.prop = Kit1012.Prop(lfr.transform, 1204);
-        lfr.propUse = Kit1012.Use(lfr._llrstate[1].transform, Kit1012.Live(lfr, l => l.Btn_UseItem_1204_End()), Kit1012.Live(lfr, l => l.Btn_UseItem_1204_Fail()), 1204);
+        lfr.prop = Kit.Prop(lfr.transform, 1204);
+        lfr.propUse = Kit.Use(lfr._llrstate[1].transform, Kit.Live<Pass12Service_New>(p => p._Npc_llr_Service.Btn_UseItem_1204_End()),
+            Kit.Live<Pass12Service_New>(p => p._Npc_llr_Service.Btn_UseItem_1204_Fail()), 1204);
 
         // the bookshelf: box 1 opens with a tap, box 2 by its roller lock
         Pass12ShujiaService shelf = pass._Pass12ShujiaService;
-        Kit1012.View(shelf);
+        Kit.Window(shelf, nest: true);
         Wire(shelf._close1, shelf, "OpenBox1");
         Wire(shelf._close2, shelf, "Enter_Box2Game");
-        Kit1012.Drop(shelf.propButtons);
-        shelf.propButtons = new[] { Kit1012.Prop(shelf._open1.transform, 1201), Kit1012.Prop(shelf._open2.transform, 1202), Kit1012.Prop(shelf.mainObj.transform, 1203) };
+        Kit.Drop(shelf.propButtons);
+        shelf.propButtons = new[] { Kit.Prop(shelf._open1.transform, 1201), Kit.Prop(shelf._open2.transform, 1202), Kit.Prop(shelf.mainObj.transform, 1203) };
         GameControl_Pass12_Shujia wheels = shelf._game;
         wheels._startString = new List<int>(Pass12LockStart);
         wheels._curstring = new List<int>(Pass12LockCode);
         for (int i = 0; i < wheels._list_moulde.Count; i++)
         {
-            RollerLockService wheel = wheels._list_moulde[i];
-            wheel.index = i;
-            wheel.suo_scrollView = wheel.scrollViewPanel_suo.gameObject.AddComponent<UIScrollView>();
-            wheel.suo_scrollView.movement = UIScrollView.Movement.Vertical;
             int index = i;
-            wheel.overEvent.AddListener(Kit1012.Live(wheels, w => w.GameOver_Interface(index)));
+            Kit.Wheel(wheels._list_moulde[i], i, Kit.Live<Pass12Service_New>(p => p._Pass12ShujiaService._game.GameOver_Interface(index)));
         }
 
         // the bolt game the spell button opens: two rows of three bolts, three levers
         Pass12MenshuanService bolts = pass._Pass12MenshuanService;
-        Kit1012.View(bolts);
+        Kit.Window(bolts, nest: true);
         GameControl_Pass12menshuan game = bolts._game;
-        foreach (string m in new[] { "Btn_addnull", "Changenull", "Backnull" })
-            Wire(Kit1012.Child(game.transform, m), game, m);
+        Kit.MethodButtons(game.transform, game, "Btn_addnull", "Changenull", "Backnull");
         foreach (pass12_mushuan_service bolt in game._l1.Concat(game._l2))
         {
-            Kit1012.Child(bolt.transform, "have");
-            Kit1012.Child(bolt.transform, "null");
+            Kit.Child(bolt.transform, "have");
+            Kit.Child(bolt.transform, "null");
         }
     }
 }

@@ -12,7 +12,7 @@ public static partial class GameWorld
         pass.data._propBeginValue = 1400;
         pass.data._propEndValue = 1404;
         Transform scene = pass.mainObj.transform;
-        LvZc(pass._zc);
+        Kit.Eyes(pass._zc, 1, 1, 0.1f, hidden: true);
 
         // The talk: the three NPCs' bubbles; a tap on the young lady or the master talks.
         TishiAnimation_Think dsy = Host.Build<TishiAnimation_Think>("think_dsy", scene);
@@ -22,7 +22,7 @@ public static partial class GameWorld
         PassJD1_Chatservice chat = pass._JD1_chatService;
         chat._chat1.Clear();
         foreach (TishiAnimation_Think think in new[] { dsy, exj, jfr })
-            LvThink(think);
+            Kit.Bubble(think);
         for (int i = 0; i < says.Length; i++)
             chat._chat1.Add(new ChatModule_pass11_1 { _Think = says[i], _chatcontent = "line " + i, _spriitename = "think" + i });
         JD1_exjService exjs = pass._JD1_exjService;
@@ -34,8 +34,7 @@ public static partial class GameWorld
 
         // The spell button that opens the flowers, and the clothes in the tree that open the climb.
         ShifaService shifa = pass._Shifa;
-        Wire(LvChild(shifa.transform, "bt"), shifa, "ClickBT");
-        LvChild(shifa.transform, "partc");
+        Kit.SpellButton(shifa);
         dsys._yishu.AddComponent<UISprite>();
         dsys._yishucurve = AnimationCurve.EaseInOut(0, 0, 1, 1);
         dsys._endPos = new Vector3(420, 160, 0);
@@ -43,17 +42,17 @@ public static partial class GameWorld
 
         // JM1: the flowers go in the order of their arrows (0 left, 1 right).
         PassJD1_FengService feng = pass._JD1_fengService;
-        LvWindow<PassJD1_Service_New>(feng, p => p._JD1_fengService);
+        Kit.Window(feng, nest: true);
         feng._jump = Host.Build<JumpGameDely>("jump", feng.mainObj.transform);
         GameControl_JD1_Fneg flowers = feng._game;
-        flowers._list_smallFlowers.Add(LvChild(flowers.transform, "flower3"));
+        flowers._list_smallFlowers.Add(Kit.Child(flowers.transform, "flower3"));
         flowers._curstrngs.AddRange(new[] { 0, 1, 1, 0 });
         Wire(flowers._Btns[0].gameObject, flowers, "Btn_Left");
         Wire(flowers._Btns[1].gameObject, flowers, "Btn_Right");
 
         // JM2: four rows of four places; the foot climbs a row each time it stands under the heart.
         PassJD1_JM2_Service jm2 = pass._JD1_jm2Service;
-        LvWindow<PassJD1_Service_New>(jm2, p => p._JD1_jm2Service);
+        Kit.Window(jm2, nest: true);
         jm2._jump = Host.Build<JumpGameDely>("jump", jm2.mainObj.transform);
         GameControl_JD1_Jm2 climb = jm2._game;
         var rows = new[] { climb._group0, climb._group1, climb._group2, climb._group3 };
@@ -62,53 +61,44 @@ public static partial class GameWorld
             rows[row].Clear();
             for (int col = 0; col < 4; col++)
             {
-                Transform place = LvChild(climb.transform, "place" + row + col).transform;
+                Transform place = Kit.Child(climb.transform, "place" + row + col).transform;
                 place.localPosition = new Vector3(col * 100, 300 - row * 100, 0);
                 rows[row].Add(place);
             }
         }
-        Wire(LvChild(jm2.mainObj.transform, "left"), climb, "Btn_Left");
-        Wire(LvChild(jm2.mainObj.transform, "right"), climb, "Btn_Right");
+        Wire(Kit.Child(jm2.mainObj.transform, "left"), climb, "Btn_Left");
+        Wire(Kit.Child(jm2.mainObj.transform, "right"), climb, "Btn_Right");
 
         // The props lying in the scene and in the popups, and the places they are used on.
         PassJD1_HB2_Service hb2 = pass._JD1_hb2Service;
-        LvWindow<PassJD1_Service_New>(hb2, p => p._JD1_hb2Service);
-        hb2._ZhuziProp = LvProp(hb2.mainObj.transform, 1401);
-        hb2.propUseButton = LvUse<PassJD1_Service_New>(hb2.mainObj.transform, p => p._JD1_hb2Service.Btn_UseItem_1400_End(), 1400);
-        LvOn<PassJD1_Service_New>(hb2.propUseButton.failureEvent, p => p._JD1_hb2Service.Btn_UseItem_1400_Fial());
+        Kit.Window(hb2, nest: true);
+        hb2._ZhuziProp = Kit.PropWithButtonInMain(hb2.mainObj.transform, 1401);
+        hb2.propUseButton = Kit.Use<PassJD1_Service_New>(hb2.mainObj.transform, p => p._JD1_hb2Service.Btn_UseItem_1400_End(), 1400);
+        Kit.On<PassJD1_Service_New>(hb2.propUseButton.failureEvent, p => p._JD1_hb2Service.Btn_UseItem_1400_Fial());
         PassJD1_HL_Service hl = pass._JD1_hlService;
-        LvWindow<PassJD1_Service_New>(hl, p => p._JD1_hlService);
-        hl._propbutoon = LvProp(hl.mainObj.transform, 1403);
-        hl._propuse = LvUse<PassJD1_Service_New>(hl.mainObj.transform, p => p._JD1_hlService.Btn_UseItem_1402_End(), 1402);
-        LvOn<PassJD1_Service_New>(hl._propuse.failureEvent, p => p._JD1_hlService.Btn_UseItem_1402_Fail());
+        Kit.Window(hl, nest: true);
+        hl._propbutoon = Kit.PropWithButtonInMain(hl.mainObj.transform, 1403);
+        hl._propuse = Kit.Use<PassJD1_Service_New>(hl.mainObj.transform, p => p._JD1_hlService.Btn_UseItem_1402_End(), 1402);
+        Kit.On<PassJD1_Service_New>(hl._propuse.failureEvent, p => p._JD1_hlService.Btn_UseItem_1402_Fail());
         PassJD1_JS_Service js = pass._JD1_jsService;
-        LvWindow<PassJD1_Service_New>(js, p => p._JD1_jsService);
-        js.propButton = LvProp(js.mainObj.transform, 1404);
+        Kit.Window(js, nest: true);
+        js.propButton = Kit.PropWithButtonInMain(js.mainObj.transform, 1404);
         Wire(js._ZZ, js, "Btn_ClickMesh");
-        pass.propButtonServices = new[] { LvProp(scene, 1400), hb2._ZhuziProp, LvProp(scene, 1402), hl._propbutoon, js.propButton };
+        pass.propButtonServices = new[] { Kit.PropWithButtonInMain(scene, 1400), hb2._ZhuziProp, Kit.PropWithButtonInMain(scene, 1402), hl._propbutoon, js.propButton };
 
         // The barber takes the pole, then the rope.
         PassJD1_HB1_Service hb1 = pass._JD1_hb1Service;
-        LvWindow<PassJD1_Service_New>(hb1, p => p._JD1_hb1Service);
-        Wire(LvChild(hb1.mainObj.transform, "jfr"), hb1, "Btn_ClickJFR");
+        Kit.Window(hb1, nest: true);
+        Wire(Kit.Child(hb1.mainObj.transform, "jfr"), hb1, "Btn_ClickJFR");
 
         // The places in the scene that open the popups.
-        Wire(LvChild(scene, "jfr"), pass, "Btn_EnterHB1");
-        Wire(LvChild(scene, "hubian"), pass, "Btn_EnterHB2");
-        Wire(LvChild(scene, "huolu"), pass, "Btn_EnterHL");
-        Wire(LvChild(scene, "zhizhu"), pass, "Btn_EnterJS");
+        Wire(Kit.Child(scene, "jfr"), pass, "Btn_EnterHB1");
+        Wire(Kit.Child(scene, "hubian"), pass, "Btn_EnterHB2");
+        Wire(Kit.Child(scene, "huolu"), pass, "Btn_EnterHL");
+        Wire(Kit.Child(scene, "zhizhu"), pass, "Btn_EnterJS");
 
         // The painting.
         pass._JD1_hb3Service.returnObj = null;
-        LvHua(pass._JD1_hb3Service._hua);
-    }
-
-    /// <summary>The painting: its picture holds the button that ends the level and a mask.</summary>
-    static void LvHua(HuaService hua)
-    {
-        GameObject main = LvChild(hua.transform, "main");
-        Wire(LvChild(main.transform, "bt"), hua, "Click_BT");
-        LvChild(main.transform, "zhezhao");
-        main.SetActive(false);
+        Kit.Painting(pass._JD1_hb3Service._hua).SetActive(false);
     }
 }

@@ -12,18 +12,17 @@ public static partial class GameWorld
         pass.data.propIdBeginValue = 1500;
         pass.data.propIdEndValue = 1518;
         Transform scene = pass.mainObj.transform;
-        LvZc(pass.zCService);
-        LvHua(pass.huaService);
-        Wire(LvChild(pass.shifa.transform, "bt"), pass.shifa, "ClickBT");
-        LvChild(pass.shifa.transform, "partc");
+        Kit.Eyes(pass.zCService, 1, 1, 0.1f, hidden: true);
+        Kit.Painting(pass.huaService).SetActive(false);
+        Kit.SpellButton(pass.shifa);
 
         // The master's states 0-5 and the furnace's 0 idle, 1 wrong brew, 2 boiling, 3 pouring, 4 done.
-        pass.dsyState = LvChildren(scene, "dsy", 6);
-        pass.yaolu = LvChildren(scene, "yaolu", 5);
+        pass.dsyState = Kit.Objects(scene, "dsy", 6);
+        pass.yaolu = Kit.Objects(scene, "yaolu", 5);
         Wire(pass.dsyState[0], pass, "Click_Dsy");
-        Wire(LvChild(scene, "yn"), pass, "Click_yn");
-        Wire(LvChild(scene, "chouti"), pass, "Enter_chouti");
-        Wire(LvChild(scene, "yaogui"), pass, "Enter_yaogui");
+        Wire(Kit.Child(scene, "yn"), pass, "Click_yn");
+        Wire(Kit.Child(scene, "chouti"), pass, "Enter_chouti");
+        Wire(Kit.Child(scene, "yaogui"), pass, "Enter_yaogui");
         Wire(pass.yaolu[0], pass, "Enter_yaolu");
 
         // The talk and the thought bubble that leads into the master's thoughts.
@@ -31,11 +30,11 @@ public static partial class GameWorld
         pass.think_yn = Host.Build<TishiAnimation_Think>("think_yn", scene);
         foreach (TishiAnimation_Think npc in new[] { pass.think_dsy, pass.think_yn })
         {
-            LvThink(npc);
-            LvOn<Pass15Service>(npc.nextEvent, p => p.Click_duihua());
+            Kit.Bubble(npc);
+            Kit.On<Pass15Service>(npc.nextEvent, p => p.Click_duihua());
         }
         Wire(pass.think_dsy.enterSixuObj, pass.think_dsy, "buttonClick_press");
-        LvOn<Pass15Service>(pass.think_dsy.pressEvent, p => p.Enter_sixu());
+        Kit.On<Pass15Service>(pass.think_dsy.pressEvent, p => p.Enter_sixu());
         pass.duihuaArr = new DuihuaData[4];
         for (int i = 0; i < 4; i++)
             pass.duihuaArr[i] = new DuihuaData { endPos = -300 * (i % 2), str = "line " + i, think = i % 2 == 0 ? pass.think_dsy : pass.think_yn };
@@ -43,24 +42,29 @@ public static partial class GameWorld
         // The props and where they are used.
         foreach (ViewWindowService w in new ViewWindowService[] { pass.choutiService, pass.feiService, pass.yaoguiService, pass.yaoluService,
             pass.scene1Service, pass.scene2Service, pass.scene3Service, pass.tishiService, pass.gameService })
-            LvLayout(w);
+            Kit.WindowByChildOrder(w, nest: true);
         Pass15chouti chouti = pass.choutiService;
         Wire(chouti.close, chouti, "Click_open");
         Wire(chouti.open, chouti, "Click_close");
-        pass.propButtonServices = new[] { LvProp(chouti.open.transform, 1500), LvProp(scene, 1517), LvProp(pass.yaolu[4].transform, 1518) };
+        pass.propButtonServices = new[]
+        {
+            Kit.PropWithButtonInMain(chouti.open.transform, 1500),
+            Kit.PropWithButtonInMain(scene, 1517),
+            Kit.PropWithButtonInMain(pass.yaolu[4].transform, 1518),
+        };
         pass.useService = new[]
         {
-            LvUse<Pass15Service>(pass.dsyState[0].transform, p => p.Use1500(), 1500),
-            LvUse<Pass15Service>(pass.yaolu[2].transform, p => p.Use1517true(), 1517),
-            LvUse<Pass15Service>(pass.dsyState[2].transform, p => p.Use1518(), 1518),
+            Kit.Use<Pass15Service>(pass.dsyState[0].transform, p => p.Use1500(), 1500),
+            Kit.Use<Pass15Service>(pass.yaolu[2].transform, p => p.Use1517true(), 1517),
+            Kit.Use<Pass15Service>(pass.dsyState[2].transform, p => p.Use1518(), 1518),
         };
 
         // The tap game: four places, one pops up at a time; a tap beside it starts over.
         Pass15fei fei = pass.feiService;
         fei.feiBT = new UIButton[4];
         for (int i = 0; i < 4; i++)
-            fei.feiBT[i] = Wire(LvChild(fei.mainObj.transform, "fei" + i), fei, "Click_true");
-        Wire(LvChild(fei.mainObj.transform, "beside"), fei, "Click_false");
+            fei.feiBT[i] = Wire(Kit.Child(fei.mainObj.transform, "fei" + i), fei, "Click_true");
+        Wire(Kit.Child(fei.mainObj.transform, "beside"), fei, "Click_false");
 
         // The herb cabinet: drawer i holds herb 1501+i, taken again and again, four at a time.
         Pass15yaogui yaogui = pass.yaoguiService;
@@ -68,15 +72,12 @@ public static partial class GameWorld
         yaogui.propBtServices = new PropButtonService[16];
         for (int i = 0; i < 16; i++)
         {
-            DrawerModel drawer = Host.Build<DrawerModel>("drawer" + i, yaogui.mainObj.transform);
-            drawer.index = i;
-            Wire(drawer.drawer_CloseObj, drawer, "buttonClick_open");
-            Wire(drawer.drawer_OpenObj, drawer, "buttonClick_close");
+            DrawerModel drawer = Kit.Drawer(yaogui.mainObj.transform, i);
             int id = i;
-            LvOn<Pass15Service>(drawer.overEvent, p => p.yaoguiService.Z_finishEvent_openDrawer(id));
+            Kit.On<Pass15Service>(drawer.overEvent, p => p.yaoguiService.Z_finishEvent_openDrawer(id));
             yaogui.drawerModels[i] = drawer;
-            PropButtonService herb = LvProp(drawer.drawer_OpenObj.transform, 1501 + i);
-            LvOn<Pass15Service>(herb.overEvent, p => p.yaoguiService.Z_check_prop_event(id));
+            PropButtonService herb = Kit.PropWithButtonInMain(drawer.drawer_OpenObj.transform, 1501 + i);
+            Kit.On<Pass15Service>(herb.overEvent, p => p.yaoguiService.Z_check_prop_event(id));
             yaogui.propBtServices[i] = herb;
         }
         Wire(yaogui.zhedang, yaogui, "Click_zhedang");
@@ -85,62 +86,39 @@ public static partial class GameWorld
         Pass15yaolu yaolu = pass.yaoluService;
         yaolu.trans = new Transform[5];
         for (int i = 0; i < 5; i++)
-            yaolu.trans[i] = LvChild(yaolu.mainObj.transform, "path" + i).transform;
-        yaolu.use = LvUse<Pass15Service>(yaolu.mainObj.transform, p => p.yaoluService.Use_YaoTrue(),
+            yaolu.trans[i] = Kit.Child(yaolu.mainObj.transform, "path" + i).transform;
+        yaolu.use = Kit.Use<Pass15Service>(yaolu.mainObj.transform, p => p.yaoluService.Use_YaoTrue(),
             1501, 1502, 1503, 1504, 1505, 1506, 1507, 1508, 1509, 1510, 1511, 1512, 1513, 1514, 1515, 1516);
 
         // The thoughts: scene 1 → 2 → 3 → the pins; each scene opens two hint pages.
         Pass15Scene3 scene3 = pass.scene3Service;
-        LvThink(scene3.think);
-        scene3.npc = LvChildren(scene3.mainObj.transform, "npc", 4);
-        pass.tishiService.btObj = LvChildren(pass.tishiService.mainObj.transform, "page", 4);
+        Kit.Bubble(scene3.think);
+        scene3.npc = Kit.Objects(scene3.mainObj.transform, "npc", 4);
+        pass.tishiService.btObj = Kit.Objects(pass.tishiService.mainObj.transform, "page", 4);
         LvNext(pass.scene1Service, p => p.scene2Service.OpenShow());
         LvNext(pass.scene2Service, p => p.scene3Service.OpenShow());
         LvNext(scene3, p => p.gameService.OpenShow());
-        Wire(LvChild(pass.scene1Service.mainObj.transform, "hint0"), pass.scene1Service, "Enter0");
-        Wire(LvChild(pass.scene1Service.mainObj.transform, "hint2"), pass.scene1Service, "Enter2");
-        Wire(LvChild(pass.scene2Service.mainObj.transform, "hint1"), pass.scene2Service, "Enter1");
-        Wire(LvChild(pass.scene2Service.mainObj.transform, "hint3"), pass.scene2Service, "Enter3");
+        Wire(Kit.Child(pass.scene1Service.mainObj.transform, "hint0"), pass.scene1Service, "Enter0");
+        Wire(Kit.Child(pass.scene1Service.mainObj.transform, "hint2"), pass.scene1Service, "Enter2");
+        Wire(Kit.Child(pass.scene2Service.mainObj.transform, "hint1"), pass.scene2Service, "Enter1");
+        Wire(Kit.Child(pass.scene2Service.mainObj.transform, "hint3"), pass.scene2Service, "Enter3");
 
         // The pins: twelve buttons and the pins they raise, one board a round.
         Pass15game game = pass.gameService;
         game.buttons = new UIButton[12];
         for (int i = 0; i < 12; i++)
         {
-            game.buttons[i] = LvChild(game.mainObj.transform, "pin" + i).AddComponent<UIButton>();
+            game.buttons[i] = Kit.Child(game.mainObj.transform, "pin" + i).AddComponent<UIButton>();
             game.buttons[i].gameObject.AddComponent<Pass15GameItem>().id = i;
         }
-        game.zhen = LvChildren(game.mainObj.transform, "zhen", 12);
-        game.ban = LvChildren(game.mainObj.transform, "ban", 3);
-    }
-
-    static GameObject[] LvChildren(Transform parent, string name, int count)
-    {
-        GameObject[] list = new GameObject[count];
-        for (int i = 0; i < count; i++)
-            list[i] = LvChild(parent, name + i);
-        return list;
-    }
-
-    /// <summary>
-    /// A popup that finds its parts by place: child 0 its content, child 1 its return object holding the
-    /// close button and the open and close fade events.
-    /// </summary>
-    static void LvLayout(ViewWindowService w)
-    {
-        LvContent(w);
-        w.mainObj.transform.SetSiblingIndex(0);
-        Transform back = w.returnObj.transform;
-        back.SetSiblingIndex(1);
-        LvChild(back, "close").AddComponent<UIButton>();
-        Host.Build<OverEventService>("overEvent_open", back);
-        Host.Build<OverEventService>("overEvent_close", back);
+        game.zhen = Kit.Objects(game.mainObj.transform, "zhen", 12);
+        game.ban = Kit.Objects(game.mainObj.transform, "ban", 3);
     }
 
     /// <summary>A button in a thought scene that opens the next one.</summary>
     static void LvNext(ViewWindowService w, System.Action<Pass15Service> open)
     {
-        UIButton next = LvChild(w.mainObj.transform, "next").AddComponent<UIButton>();
+        UIButton next = Kit.Child(w.mainObj.transform, "next").AddComponent<UIButton>();
         EventDelegate.Add(next.onClick, () => open(Pass15Service.instance));
     }
 }

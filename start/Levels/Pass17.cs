@@ -11,29 +11,29 @@ public static partial class GameWorld
         pass.data.propIdBeginValue = 1700;
         pass.data.propIdEndValue = 1704;
         Transform scene = pass.mainObj.transform;
-        LvZc(pass.zCService);
-        LvEnding(pass.ending);
-        LvLayout(pass.huaService);
-        LvLayout(pass.sihuaService);
-        LvLayout(pass.zlService);
+        Kit.Eyes(pass.zCService, 1, 1, 0.1f, hidden: true);
+        Kit.Credits(pass.ending);
+        Kit.WindowByChildOrder(pass.huaService, nest: true);
+        Kit.WindowByChildOrder(pass.sihuaService, nest: true);
+        Kit.WindowByChildOrder(pass.zlService, nest: true);
         pass.huaBT.transform.SetParent(scene, false);
         pass.exjBT.transform.SetParent(scene, false);
         Wire(pass.huaBT, pass, "Enter_hua");
         Wire(pass.exjBT, pass, "Enter_sihua");
-        Wire(LvChild(scene, "zhuling"), pass, "Enter_zhuling");
+        Wire(Kit.Child(scene, "zhuling"), pass, "Enter_zhuling");
 
         // The bush: a tap on a flower cuts it; the flower is taken by the cut, not by a tap.
         Pass17hua hua = pass.huaService;
         Wire(hua.useL, hua, "UseL");
         Wire(hua.useR, hua, "UseR");
-        hua.propL = LvProp(hua.huaL[1].transform, 1701);
-        hua.propR = LvProp(hua.huaR[1].transform, 1701);
+        hua.propL = Kit.PropWithButtonInMain(hua.huaL[1].transform, 1701);
+        hua.propR = Kit.PropWithButtonInMain(hua.huaR[1].transform, 1701);
         hua.propL.button.gameObject.SetActive(false);
         hua.propR.button.gameObject.SetActive(false);
 
         // The petal game ends in 1702.
         Pass17sihua sihua = pass.sihuaService;
-        sihua.prop1702 = LvProp(sihua.mainObj.transform, 1702);
+        sihua.prop1702 = Kit.PropWithButtonInMain(sihua.mainObj.transform, 1702);
         sihua.prop1702.button.gameObject.SetActive(false);
 
         // The five places, each showing its item once laid.
@@ -43,16 +43,21 @@ public static partial class GameWorld
         for (int i = 0; i < 5; i++)
         {
             laid[i].transform.SetParent(scene, false);
-            pass.useService[i] = LvUse(scene, uses[i], 1700 + i);
+            pass.useService[i] = Kit.Use(scene, uses[i], 1700 + i);
         }
-        pass.propButtonServices = new[] { LvProp(scene, 1700), LvProp(pass.zlService.mainObj.transform, 1703), LvProp(pass.zlService.mainObj.transform, 1704) };
+        pass.propButtonServices = new[]
+        {
+            Kit.PropWithButtonInMain(scene, 1700),
+            Kit.PropWithButtonInMain(pass.zlService.mainObj.transform, 1703),
+            Kit.PropWithButtonInMain(pass.zlService.mainObj.transform, 1704),
+        };
 
         // The closing talk: the second miss's lines; a tap anywhere goes on.
         pass.over.transform.SetParent(scene, false);
         TishiAnimation_Think exj = pass.think_exj;
         exj.transform.SetParent(pass.over.transform, false);
-        LvThink(exj);
-        LvOn<Pass17Service>(exj.nextEvent, p => p.Click_duihua());
+        Kit.Bubble(exj);
+        Kit.On<Pass17Service>(exj.nextEvent, p => p.Click_duihua());
         float[] pos = { 0, -300, -600 };
         pass.duihuaArr = new DuihuaData[3];
         for (int i = 0; i < 3; i++)

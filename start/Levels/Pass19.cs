@@ -18,17 +18,16 @@ public static partial class GameWorld
         info.propIdBeginValue = 1900;
         info.propIdEndValue = 1915;
         Transform scene = pass.mainObj.transform;
-        LvZc(pass.ZCServices);
-        LvHua(pass.blackTaohua);
-        Lv1619Window<Pass19Service>(pass.yaocai1Service, p => p.yaocai1Service);
-        Lv1619Window<Pass19Service>(pass.yaocai1Service2, p => p.yaocai1Service2);
-        Lv1619Window<Pass19Service>(pass.yaocai1Service3, p => p.yaocai1Service3);
-        Lv1619Window<Pass19Service>(pass.yaogui, p => p.yaogui);
-        Lv1619Window<Pass19Service>(pass.aoYao, p => p.aoYao);
-        Lv1619Window<Pass19Service>(pass.jianjiaService, p => p.jianjiaService);
-        Lv1619Window<Pass19Service>(pass.miGongGameService, p => p.miGongGameService);
-        foreach (string m in new[] { "ButtonClick_enterYaoCai1", "ButtonClick_enterYaoCai2", "ButtonClick_enterYaoCai3", "BtnClick_YaoGui", "BtnClick_AoYao" })
-            Wire(LvChild(scene, m), pass, m);
+        Kit.Eyes(pass.ZCServices, 1, 1, 0.1f, hidden: true);
+        Kit.Painting(pass.blackTaohua).SetActive(false);
+        Kit.Window(pass.yaocai1Service, nest: true, closed: true);
+        Kit.Window(pass.yaocai1Service2, nest: true, closed: true);
+        Kit.Window(pass.yaocai1Service3, nest: true, closed: true);
+        Kit.Window(pass.yaogui, nest: true, closed: true);
+        Kit.Window(pass.aoYao, nest: true, closed: true);
+        Kit.Window(pass.jianjiaService, nest: true, closed: true);
+        Kit.Window(pass.miGongGameService, nest: true, closed: true);
+        Kit.MethodButtons(scene, pass, "ButtonClick_enterYaoCai1", "ButtonClick_enterYaoCai2", "ButtonClick_enterYaoCai3", "BtnClick_YaoGui", "BtnClick_AoYao");
         foreach (GameObject go in new[] { pass.jianjiaBtn, pass.gancaoControl.gameObject, pass.wanHao, pass.wanHuai, pass.yao, pass.LyTexture.gameObject })
             go.transform.SetParent(scene, false);
         Wire(pass.jianjiaBtn, pass, "ButtonClick_OpenJianjia");
@@ -39,18 +38,18 @@ public static partial class GameWorld
         pass.think_O2dmansay = Host.Build<TishiAnimation_Think>("think_O2dmansay", scene);
         pass.think_dsy = Host.Build<TishiAnimation_Think>("think_dsy", scene);
         foreach (TishiAnimation_Think think in new[] { pass.think_Oldmansay, pass.think_O2dmansay, pass.think_dsy })
-            LvThink(think);
-        LvOn<Pass19Service>(pass.think_Oldmansay.nextEvent, p => p.BtnClick_ClickOldManDuiHua());
-        LvOn<Pass19Service>(pass.think_dsy.nextEvent, p => p.BtnClick_ClickOldManDuiHua());
+            Kit.Bubble(think);
+        Kit.On<Pass19Service>(pass.think_Oldmansay.nextEvent, p => p.BtnClick_ClickOldManDuiHua());
+        Kit.On<Pass19Service>(pass.think_dsy.nextEvent, p => p.BtnClick_ClickOldManDuiHua());
         pass.duihuaArr = new DuihuaData[4];
         for (int i = 0; i < 4; i++)
             pass.duihuaArr[i] = new DuihuaData { endPos = 500 - 100 * i, str = "line " + i, think = i % 2 == 0 ? pass.think_Oldmansay : pass.think_dsy };
 
         // The old man: a tap talks; the sword used on him ends his story.
-        PropUseButtonService oldman = LvUse<Pass19Service>(scene, p => p.Userdbj(), 1903);
+        PropUseButtonService oldman = Kit.Use<Pass19Service>(scene, p => p.Userdbj(), 1903);
         oldman.name = "oldman";
-        oldman.mainObj = LvChild(oldman.transform, "mark");
-        LvOn<Pass19Service>(oldman.failureEvent, p => p.BtnClick_ClickOldManDuiHua());
+        oldman.mainObj = Kit.Child(oldman.transform, "mark");
+        Kit.On<Pass19Service>(oldman.failureEvent, p => p.BtnClick_ClickOldManDuiHua());
         PropButtonService19_NotDes_GanCao gancao = pass.gancaoControl;
         gancao.propId = 1915;
         gancao.button.transform.SetParent(gancao.mainObj.transform, false);
@@ -58,7 +57,7 @@ public static partial class GameWorld
 
         // The first hint's drawer.
         FindYCTishi1Service hint = pass.yaocai1Service;
-        Wire(LvChild(hint.mainObj.transform, "drawer"), hint, "BtnCLick_OpenChouti");
+        Wire(Kit.Child(hint.mainObj.transform, "drawer"), hint, "BtnCLick_OpenChouti");
         hint.chouti.transform.SetParent(hint.mainObj.transform, false);
 
         // The herb cabinet: drawer i holds herb 1908+i, taken again and again.
@@ -68,38 +67,34 @@ public static partial class GameWorld
         yaogui.propBtServices = new PropButtonService[7];
         for (int i = 0; i < 7; i++)
         {
-            DrawerModel drawer = Host.Build<DrawerModel>("drawer" + i, yaogui.mainObj.transform);
-            drawer.index = i;
-            Wire(drawer.drawer_CloseObj, drawer, "buttonClick_open");
-            Wire(drawer.drawer_OpenObj, drawer, "buttonClick_close");
+            DrawerModel drawer = Kit.Drawer(yaogui.mainObj.transform, i);
             int id = i;
-            LvOn<Pass19Service>(drawer.overEvent, p => p.yaogui.FinishEvent_openDrawer(id));
+            Kit.On<Pass19Service>(drawer.overEvent, p => p.yaogui.FinishEvent_openDrawer(id));
             yaogui.drawerModels[i] = drawer;
-            yaogui.propBtServices[i] = LvProp(drawer.drawer_OpenObj.transform, 1908 + i);
-            LvOn<Pass19Service>(yaogui.propBtServices[i].overEvent, p => p.yaogui.Check_Prop_Event(id));
+            yaogui.propBtServices[i] = Kit.PropWithButtonInMain(drawer.drawer_OpenObj.transform, 1908 + i);
+            Kit.On<Pass19Service>(yaogui.propBtServices[i].overEvent, p => p.yaogui.Check_Prop_Event(id));
         }
 
         // The stove: the lid, the herbs, the fire, the bowls; six smokes.
         AoYaoTCService stove = pass.aoYao;
         Transform inside = stove.mainObj.transform;
         Wire(stove.lugaiBtObj, stove, "ButtonClick_OpenGai");
-        stove.propUseBtService = LvUse<Pass19Service>(inside, p => p.aoYao.FinishEvent_SuccessUseYao(), 1908, 1909, 1910, 1911, 1912, 1913, 1914, 1915);
-        PropUseButtonService fire = LvUse<Pass19Service>(inside, p => p.aoYao.BtnClick_UseFire(), 1900);
-        PropUseButtonService bowl = LvUse<Pass19Service>(stove.wanHuai.transform, p => p.aoYao.BtnClick_UseWan(), 1901);
-        LvOn<Pass19Service>(bowl.failureEvent, p => p.aoYao.Btnclick_ClickWan());
+        stove.propUseBtService = Kit.Use<Pass19Service>(inside, p => p.aoYao.FinishEvent_SuccessUseYao(), 1908, 1909, 1910, 1911, 1912, 1913, 1914, 1915);
+        PropUseButtonService fire = Kit.Use<Pass19Service>(inside, p => p.aoYao.BtnClick_UseFire(), 1900);
+        PropUseButtonService bowl = Kit.Use<Pass19Service>(stove.wanHuai.transform, p => p.aoYao.BtnClick_UseWan(), 1901);
+        Kit.On<Pass19Service>(bowl.failureEvent, p => p.aoYao.Btnclick_ClickWan());
         stove.yanwuSprites = new UISprite[6];
         for (int i = 0; i < 6; i++)
-            stove.yanwuSprites[i] = LvChild(inside, "yanwu" + i).AddComponent<UISprite>();
+            stove.yanwuSprites[i] = Kit.Child(inside, "yanwu" + i).AddComponent<UISprite>();
         stove.wanWithYao.SetActive(false);
         stove.shuiSprit.SetActive(false);
-        PropButtonService medicine = LvProp(stove.wanWithYao.transform, 1902);
-        LvOn<Pass19Service>(medicine.overEvent, p => p.aoYao.GetYao());
+        PropButtonService medicine = Kit.PropWithButtonInMain(stove.wanWithYao.transform, 1902);
+        Kit.On<Pass19Service>(medicine.overEvent, p => p.aoYao.GetYao());
 
         // The master drinks the medicine; the spell button then opens the rack and the maze.
-        PropUseButtonService dsy = LvUse<Pass19Service>(scene, p => p.HeYao(), 1902);
+        PropUseButtonService dsy = Kit.Use<Pass19Service>(scene, p => p.HeYao(), 1902);
         ShifaService shifa = pass.shifaBtn;
-        Wire(LvChild(shifa.transform, "bt"), shifa, "ClickBT");
-        LvChild(shifa.transform, "partc");
+        Kit.SpellButton(shifa);
         Wire(pass.jianjiaService.migongEnter, pass, "ButtonClick_MiGongGame");
 
         // The maze: a box body without gravity, a wall above its start, the exit up and to the right.
@@ -107,11 +102,11 @@ public static partial class GameWorld
         Transform board = maze.mainObj.transform;
         maze.btns = new UIButton[4];
         for (int i = 0; i < 4; i++)
-            maze.btns[i] = LvChild(board, new[] { "up", "down", "left", "right" }[i]).AddComponent<UIButton>();
+            maze.btns[i] = Kit.Child(board, new[] { "up", "down", "left", "right" }[i]).AddComponent<UIButton>();
         maze.player.transform.SetParent(board, false);
         maze.player.AddComponent<BoxCollider2D>().size = new Vector2(20, 20);
         maze.player.AddComponent<Rigidbody2D>().gravityScale = 0;
-        BoxCollider2D wall = LvChild(board, "wall").AddComponent<BoxCollider2D>();
+        BoxCollider2D wall = Kit.Child(board, "wall").AddComponent<BoxCollider2D>();
         wall.transform.localPosition = new Vector3(0, 30, 0);
         wall.size = new Vector2(40, 10);
         MiGongSucSer exit = Host.Build<MiGongSucSer>("exit", board);
@@ -121,10 +116,10 @@ public static partial class GameWorld
         door.isTrigger = true;
 
         // The sword falls into reach once the maze is solved.
-        PropButtonService sword = LvProp(scene, 1903);
+        PropButtonService sword = Kit.PropWithButtonInMain(scene, 1903);
         pass.sword = sword.gameObject;
 
         pass.useService = new[] { oldman, fire, bowl, dsy };
-        pass.propButtonServices = new[] { LvProp(hint.chouti.transform, 1900), LvProp(scene, 1901), medicine, sword };
+        pass.propButtonServices = new[] { Kit.PropWithButtonInMain(hint.chouti.transform, 1900), Kit.PropWithButtonInMain(scene, 1901), medicine, sword };
     }
 }

@@ -6,8 +6,6 @@
 // concubine then comes in with 206, the bookcase key; the bookcase gives 207 and 208 (the sliding-tile
 // pieces) and, solved, 209 (the other string); both strings mend the zither, played 1-3-4-6-8; the
 // lady's dream card game gives 213, the ink, to write 211, the reply, for the pigeon at the window.
-using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -15,102 +13,35 @@ public static partial class GameWorld
 {
     static partial void Wire2(PassTwoService pass)
     {
-        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-        T Get<T>(object o, string field) { return (T)o.GetType().GetField(field, Any).GetValue(o); }
-        void Set(object o, string field, object v) { o.GetType().GetField(field, Any).SetValue(o, v); }
-        GameObject Child(Transform parent, string name)
-        {
-            GameObject go = new GameObject(name);
-            go.transform.SetParent(parent, false);
-            return go;
-        }
-        GameObject Button(Transform parent, string name, MonoBehaviour target, string method)
-        {
-            GameObject go = Child(parent, name);
-            Wire(go, target, method);
-            return go;
-        }
-        T Part<T>(Transform parent, string name) where T : Component
-        {
-            T c = Child(parent, name).AddComponent<T>();
-            Host.Fill(c);
-            return c;
-        }
-        GameObject[] Objs(Transform parent, string name, int n)
-        {
-            var a = new GameObject[n];
-            for (int i = 0; i < n; i++) a[i] = Child(parent, name + i);
-            return a;
-        }
         Transform[] Points(Transform parent, string name, int n)
         {
             var a = new Transform[n];
-            for (int i = 0; i < n; i++) (a[i] = Child(parent, name + i).transform).localPosition = new Vector3(10 * i, 5 * i, 0);
+            for (int i = 0; i < n; i++) (a[i] = Kit.Child(parent, name + i).transform).localPosition = new Vector3(10 * i, 5 * i, 0);
             return a;
         }
         Vector3[] Vecs(int n) { var a = new Vector3[n]; for (int i = 0; i < n; i++) a[i] = new Vector3(20 * i, 10 * i, 0); return a; }
         // a prop lying somewhere: the whole object goes when it is picked up
         PropButtonService Prop(PropButtonService prop, Transform parent, int id)
         {
-            if (prop == null) prop = Part<PropButtonService>(parent, "prop" + id);
+            if (prop == null) prop = Kit.Part<PropButtonService>(parent, "prop" + id);
             else prop.transform.SetParent(parent, false);
             prop.propId = id;
             prop.mainObj = prop.gameObject;
             return prop;
-        }
-        // a place an item is used on: it takes the taps itself and goes once all its uses are done
-        PropUseButtonService Use(PropUseButtonService use, UnityAction success, UnityAction failure, params int[] ids)
-        {
-            use.needPropList = new List<int>(ids);
-            use.mainObj = use.gameObject;
-            if (success != null) use.successEvent.AddListener(success);
-            if (failure != null) use.failureEvent.AddListener(failure);
-            return use;
-        }
-        // a frame-sheet animation: one row of four frames, played once, then its end event
-        void Uv(WYUvPlay uv)
-        {
-            uv.lie = 4; uv.hang = 1; uv.isAwake = false;
-            uv.runModel = new WYUvModel { endFrame = 3, speed = 0.05f, isExpand = true, isEvent = true };
-        }
-        // everything of an object but its main part goes under the main part, as its scene holds it
-        void Nest(Component c, GameObject main)
-        {
-            var children = new List<Transform>();
-            for (int i = 0; i < c.transform.childCount; i++) children.Add(c.transform.GetChild(i));
-            foreach (Transform t in children)
-                if (t.gameObject != main && (!(c is ViewWindowService w) || t.gameObject != w.returnObj)) t.SetParent(main.transform, false);
-        }
-        // a pop-up view: its own fade events, its close button, shut until opened
-        T Window<T>() where T : ViewWindowService
-        {
-            T w = Host.Prefab<T>();
-            w.overEvent_close = Part<OverEventService>(w.transform, "overEvent_close");
-            w.overEvent_open.overEvent.AddListener(w.ChangeView_open);
-            w.overEvent_close.overEvent.AddListener(w.ChangeView_close);
-            Wire(w.returnObj, w, "ButtonClick_Close");
-            Nest(w, w.mainObj);
-            w.mainObj.SetActive(false);
-            w.returnObj.SetActive(false);
-            return w;
         }
         // a lock of rolling wheels: each wheel a vertical scroll view that reports its index
         void Rollers(RollerLockService[] wheels, UnityAction<int> changed)
         {
             for (int i = 0; i < wheels.Length; i++)
             {
-                RollerLockService wheel = wheels[i];
                 int k = i;
-                wheel.index = i;
-                wheel.suo_scrollView = wheel.scrollViewPanel_suo.gameObject.AddComponent<UIScrollView>();
-                wheel.suo_scrollView.movement = UIScrollView.Movement.Vertical;
-                wheel.overEvent.AddListener(() => changed(k));
+                Kit.Wheel(wheels[i], i, () => changed(k));
             }
         }
         TishiAnimation_Think Think(Transform parent, string name)
         {
-            TishiAnimation_Think think = Part<TishiAnimation_Think>(parent, name);
-            Nest(think, think.mainObj);
+            TishiAnimation_Think think = Kit.Part<TishiAnimation_Think>(parent, name);
+            Kit.Nest(think, think.mainObj);
             return think;
         }
 
@@ -120,12 +51,11 @@ public static partial class GameWorld
         data.propIdEndValue = 214;
         data.isShowHzKeys = new bool[3];
         pass.juqingStr = "大小姐被关在房中，门外似乎有人……";
-        pass.zCService._playend = Part<WYUvPlay>(pass.zCService.transform, "playend");
-        Uv(pass.zCService._playend);
-        Uv(pass.zCService._playstart);
+        pass.zCService._playend = Kit.Part<WYUvPlay>(pass.zCService.transform, "playend");
+        Kit.Eyes(pass.zCService, 4, 1, 0.05f);
 
         // ---- the room ----
-        pass.doorService = Part<ChuanghuService>(root, "door");
+        pass.doorService = Kit.Part<ChuanghuService>(root, "door");
         Wire(pass.doorService.windowCloseObj, pass.doorService, "buttonClick_openWindow");
         pass.doorService.clickEvent.AddListener(pass.recordDoorState);
         Wire(pass.chuanghuService.windowCloseObj, pass.chuanghuService, "buttonClick_openWindow");
@@ -134,8 +64,8 @@ public static partial class GameWorld
         pass.chuanghuService.enterWindowEvent.AddListener(pass.buttonClick_enterWindowView);
 
         // the bed: two pillows that slide aside, the box at its foot
-        Button(root, "bedBox", pass, "buttonClick_enterHeziView");
-        pass.zhentouMoveAnimations = new[] { Part<ClickMoveAnimation>(root, "pillow0"), Part<ClickMoveAnimation>(root, "pillow1") };
+        Kit.Button(root, "bedBox", pass, "buttonClick_enterHeziView");
+        pass.zhentouMoveAnimations = new[] { Kit.Part<ClickMoveAnimation>(root, "pillow0"), Kit.Part<ClickMoveAnimation>(root, "pillow1") };
         for (int i = 0; i < 2; i++)
         {
             ClickMoveAnimation pillow = pass.zhentouMoveAnimations[i];
@@ -148,15 +78,15 @@ public static partial class GameWorld
         }
 
         // the cabinet, locked; the drawer key opens it
-        DrawerModel cabinet = Get<DrawerModel>(pass, "drawerModel");
+        DrawerModel cabinet = Kit.GetField<DrawerModel>(pass, "drawerModel");
         cabinet.overEvent.AddListener(pass.finishEvent_openDrawer);
-        Use(Get<PropUseButtonService>(pass, "propUseCabinetKeyBtService"), pass.finishEvent_successUseDrawerKey, pass.finishEvent_failureUseDrawerKey, 205)
+        Kit.Use(Kit.GetField<PropUseButtonService>(pass, "propUseCabinetKeyBtService").gameObject, pass.finishEvent_successUseDrawerKey, pass.finishEvent_failureUseDrawerKey, 205)
             .transform.SetParent(cabinet.drawer_CloseObj.transform, false);
 
         // the young lady, her postures 0-7, the two things her poses drop, her dream
-        pass.girlStateObjs = Objs(root, "girlState", 8);
-        pass.needShowPropObj = Objs(root, "dropped", 2);
-        for (int i = 0; i < 8; i++) Button(pass.girlStateObjs[i].transform, "girl", pass, i < 6 ? "buttonClick_enterGirlView" : "buttonClick_clickBirgirl2");
+        pass.girlStateObjs = Kit.Objects(root, "girlState", 8);
+        pass.needShowPropObj = Kit.Objects(root, "dropped", 2);
+        for (int i = 0; i < 8; i++) Kit.Button(pass.girlStateObjs[i].transform, "girl", pass, i < 6 ? "buttonClick_enterGirlView" : "buttonClick_clickBirgirl2");
         pass.tishiAnimation_zyn = Think(root, "thinkZyn");
         pass.tishiThink_biggirlHx = Think(root, "thinkGirl");
         Wire(pass.tishiThink_biggirlHx.enterSixuObj, pass, "pressEvent_enterMengjing");
@@ -166,10 +96,10 @@ public static partial class GameWorld
         Wire(pass.guahuaChangeAnimation.button.gameObject, pass.guahuaChangeAnimation, "buttonClick_click");
         pass.guahuaChangeAnimation.playStyle = ClickChangeAnimation.Style.Loop;
         pass.guahuaChangeAnimation.overEvent.AddListener(pass.finishEvent_guahua);
-        Button(root, "zither", pass, "buttonClick_enterQinFushiView");
-        Button(root, "bookcaseUp", pass, "buttonClick_enterBookcase");
-        Button(root, "bookcaseDown", pass, "buttonClick_enterBookcaseDown");
-        Button(root, "desk", pass, "buttonClick_enterBigDesk");
+        Kit.Button(root, "zither", pass, "buttonClick_enterQinFushiView");
+        Kit.Button(root, "bookcaseUp", pass, "buttonClick_enterBookcase");
+        Kit.Button(root, "bookcaseDown", pass, "buttonClick_enterBookcaseDown");
+        Kit.Button(root, "desk", pass, "buttonClick_enterBigDesk");
 
         pass.propButtonServices = new[]
         {
@@ -180,69 +110,63 @@ public static partial class GameWorld
         };
 
         // ---- the pop-up views ----
-        PearlHaipinBoxService box = Window<PearlHaipinBoxService>();
+        PearlHaipinBoxService box = Kit.Window(Host.Prefab<PearlHaipinBoxService>(), nest: true, closed: true);
         for (int i = 0; i < 3; i++)
         {
             box.heiziKeyModels[i].index = i;
-            Use(box.propUseBtService[i], box.heiziKeyModels[i].finishEvent_successUseProp, null, 202 + i);
+            Kit.Use(box.propUseBtService[i].gameObject, box.heiziKeyModels[i].finishEvent_successUseProp, null, 202 + i);
         }
         Wire(box.openHeziButtonObj, box, "buttonClick_openHezi");
         Prop(box.propZcBtService, box.heziOpenStateObj.transform, 201);
-        Set(pass, "pearlHaipinBoxObjPref", box.gameObject);
+        Kit.SetField(pass, "pearlHaipinBoxObjPref", box.gameObject);
 
-        BigGirlViewService girl = Window<BigGirlViewService>();
+        BigGirlViewService girl = Kit.Window(Host.Prefab<BigGirlViewService>(), nest: true, closed: true);
         Prop(girl.propDrawKey1BtService, girl.mainObj.transform, 205);
-        Use(girl.propUseZcBtService, girl.finishEvent_usePropZcSuccess, girl.finishEvent_usePropZcFailure, 201);
+        Kit.Use(girl.propUseZcBtService.gameObject, girl.finishEvent_usePropZcSuccess, girl.finishEvent_usePropZcFailure, 201);
         Wire(girl.zhuchaiBtObj, girl, "buttonClick_enterZcJieView");
-        Button(girl.mainObj.transform, "head", girl, "buttonClick_girlHead");
-        Set(pass, "biggirlViewObjPref", girl.gameObject);
+        Kit.Button(girl.mainObj.transform, "head", girl, "buttonClick_girlHead");
+        Kit.SetField(pass, "biggirlViewObjPref", girl.gameObject);
 
-        PearlHairpinGameService hairpin = Window<PearlHairpinGameService>();
+        PearlHairpinGameService hairpin = Kit.Window(Host.Prefab<PearlHairpinGameService>(), nest: true, closed: true);
         hairpin.endValues = new[] { 3, 1, 4 };
         Rollers(hairpin.rollerLockServices, hairpin.changeValue);
         Prop(hairpin.propQsAndZcBtService, hairpin.qinshuMoveObj.transform, 200).overEvent.AddListener(hairpin.pickUpQs);
-        Set(pass, "pearlHairpinGameObjPref", hairpin.gameObject);
+        Kit.SetField(pass, "pearlHairpinGameObjPref", hairpin.gameObject);
 
-        QingshuViewService letter = Window<QingshuViewService>();
+        QingshuViewService letter = Kit.Window(Host.Prefab<QingshuViewService>(), nest: true, closed: true);
         Wire(letter.qingshuZhezhaoBtObj.gameObject, letter, "buttonClick_closeShowQingshu");
-        Set(pass, "qingshuObjPref", letter.gameObject);
+        Kit.SetField(pass, "qingshuObjPref", letter.gameObject);
 
-        BigZynViewService zyn = Window<BigZynViewService>();
+        BigZynViewService zyn = Kit.Window(Host.Prefab<BigZynViewService>(), nest: true, closed: true);
         Prop(zyn.propKeyBtService, zyn.mainObj.transform, 206);
         Wire(zyn.stateObj1, zyn, "buttonClick_zyn");
-        Set(pass, "bigZynViewObjPref", zyn.gameObject);
+        Kit.SetField(pass, "bigZynViewObjPref", zyn.gameObject);
 
-        QinFushiService zither = Window<QinFushiService>();
+        QinFushiService zither = Kit.Window(Host.Prefab<QinFushiService>(), nest: true, closed: true);
         Wire(zither.enterTanqinBtObj, zither, "buttonClick_enterTanqin");
         Wire(zither.enterSuipianBtObj, zither, "buttonClick_enterAnge");
-        Use(zither.propUseService, zither.finishEvent_successUseQinxian, zither.finishEvent_failureUseQinxian, 209, 210);
-        Set(pass, "qinFushiObjPref", zither.gameObject);
+        Kit.Use(zither.propUseService.gameObject, zither.finishEvent_successUseQinxian, zither.finishEvent_failureUseQinxian, 209, 210);
+        Kit.SetField(pass, "qinFushiObjPref", zither.gameObject);
 
-        QinAngeService_Biggril compartment = Window<QinAngeService_Biggril>();
+        QinAngeService_Biggril compartment = Kit.Window(Host.Prefab<QinAngeService_Biggril>(), nest: true, closed: true);
         compartment.endValues = new[] { 2, 3, 3, 3 };
         RollerLockService[] wheels = compartment.rollerLockServices;
-        compartment.rollerLockServices = new[] { wheels[0], wheels[1], wheels[2], Part<RollerLockService>(compartment.mainObj.transform, "rollerLockServices3") };
+        compartment.rollerLockServices = new[] { wheels[0], wheels[1], wheels[2], Kit.Part<RollerLockService>(compartment.mainObj.transform, "rollerLockServices3") };
         Rollers(compartment.rollerLockServices, compartment.changeValue);
-        Use(compartment.propUseService_hideZcAndQs, compartment.finishEvent_successUseHideXin, null, 200).transform.SetParent(compartment.hideQsAndZcObj.transform, false);
+        Kit.Use(compartment.propUseService_hideZcAndQs.gameObject, compartment.finishEvent_successUseHideXin, null, 200).transform.SetParent(compartment.hideQsAndZcObj.transform, false);
         compartment.hideQsAndZcObj.SetActive(false);
-        Set(pass, "qinLockObjPref", compartment.gameObject);
+        Kit.SetField(pass, "qinLockObjPref", compartment.gameObject);
 
-        TanQinService tanqin = Window<TanQinService>();
+        TanQinService tanqin = Kit.Window(Host.Prefab<TanQinService>(), nest: true, closed: true);
         tanqin.endValueStr = "13468";
         tanqin.ziStrs = new[] { "托", "劈", "挑", "抹", "踢", "勾", "摘", "打" };
-        tanqin.figerObjs = Objs(tanqin.mainObj.transform, "finger", 9);
+        tanqin.figerObjs = Kit.Objects(tanqin.mainObj.transform, "finger", 9);
         tanqin.tanButtons = new UIButton[8];
         for (int i = 0; i < 8; i++)
-        {
-            GameObject str = Child(tanqin.mainObj.transform, (i + 1).ToString());
-            var tap = new EventDelegate(tanqin, "buttonClick_tan");
-            tap.parameters[0].obj = str;
-            tanqin.tanButtons[i] = str.AddComponent<UIButton>();
-            EventDelegate.Add(tanqin.tanButtons[i].onClick, tap);
-        }
-        Set(pass, "tanqinObjPref", tanqin.gameObject);
+            tanqin.tanButtons[i] = Kit.SelfButton(tanqin.mainObj.transform, (i + 1).ToString(), tanqin, "buttonClick_tan").GetComponent<UIButton>();
+        Kit.SetField(pass, "tanqinObjPref", tanqin.gameObject);
 
-        BookcaseService_passTwo bookcase = Window<BookcaseService_passTwo>();
+        BookcaseService_passTwo bookcase = Kit.Window(Host.Prefab<BookcaseService_passTwo>(), nest: true, closed: true);
         bookcase.drawerModels[1].transform.SetParent(bookcase.upPartObj.transform, false);
         bookcase.drawerModels[0].transform.SetParent(bookcase.downPartObj.transform, false);
         bookcase.drawerModels[2].transform.SetParent(bookcase.downPartObj.transform, false);
@@ -252,10 +176,10 @@ public static partial class GameWorld
             bookcase.drawerModels[i].overEvent.AddListener(() => bookcase.finishEvent_openDrawer(k));
         }
         Wire(bookcase.drawerModels[1].drawer_CloseObj, bookcase.drawerModels[1], "buttonClick_open");
-        GameObject lockKey = Get<GameObject>(bookcase, "lockKeyObj");
+        GameObject lockKey = Kit.GetField<GameObject>(bookcase, "lockKeyObj");
         lockKey.transform.SetParent(bookcase.downPartObj.transform, false);
         Wire(lockKey, bookcase, "buttonClick_lockKey");
-        Use(bookcase.propUseKeyBtService, bookcase.finishEvent_successUseKey, bookcase.finishEvent_failureUseKey, 206)
+        Kit.Use(bookcase.propUseKeyBtService.gameObject, bookcase.finishEvent_successUseKey, bookcase.finishEvent_failureUseKey, 206)
             .transform.SetParent(bookcase.drawerModels[2].drawer_CloseObj.transform, false);
         bookcase.propBtServices = new[]
         {
@@ -263,28 +187,28 @@ public static partial class GameWorld
             Prop(bookcase.propBtServices[1], bookcase.drawerModels[2].drawer_OpenObj.transform, 208),
             Prop(bookcase.propBtServices[2], bookcase.drawerModels[0].drawer_OpenObj.transform, 209),
         };
-        Set(pass, "bookcaseObjPref", bookcase.gameObject);
+        Kit.SetField(pass, "bookcaseObjPref", bookcase.gameObject);
 
-        SuipianPuzzleServie tiles = Window<SuipianPuzzleServie>();
+        SuipianPuzzleServie tiles = Kit.Window(Host.Prefab<SuipianPuzzleServie>(), nest: true, closed: true);
         tiles.suipianObj = new SuipianModel[9];
         for (int i = 0; i < 9; i++)
         {
-            SuipianModel tile = tiles.suipianObj[i] = Part<SuipianModel>(tiles.showObj.transform, "tile" + i);
+            SuipianModel tile = tiles.suipianObj[i] = Kit.Part<SuipianModel>(tiles.showObj.transform, "tile" + i);
             tile.index = i;
             Wire(tile.button.gameObject, tile, "buttonCLick_suipian");
         }
         tiles.endValues = new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8 };
         tiles.closeShowId = new[] { 6, 7 };
-        Use(tiles.propUseService_suipian, tiles.finishEvent_successUseSuipian, tiles.finishEvent_failureUseSuipian, 207, 208);
-        Set(pass, "suipianPTObjPref", tiles.gameObject);
+        Kit.Use(tiles.propUseService_suipian.gameObject, tiles.finishEvent_successUseSuipian, tiles.finishEvent_failureUseSuipian, 207, 208);
+        Kit.SetField(pass, "suipianPTObjPref", tiles.gameObject);
 
-        BigDeskService_passTwo desk = Window<BigDeskService_passTwo>();
+        BigDeskService_passTwo desk = Kit.Window(Host.Prefab<BigDeskService_passTwo>(), nest: true, closed: true);
         Prop(desk.propHzKey3VtService, desk.mainObj.transform, 204);
-        Use(desk.usePropBtService, desk.finishEvent_SuccessUseProp, null, 214).transform.SetParent(desk.usePropObj.transform, false);
+        Kit.Use(desk.usePropBtService.gameObject, desk.finishEvent_SuccessUseProp, null, 214).transform.SetParent(desk.usePropObj.transform, false);
         DollService doll = desk.dollService;
-        doll.dollModel_LeftHand = Part<Doll_Hand_Model>(doll.transform, "leftHand");
-        doll.dollModel_LeftLeg = Part<Doll_Leg_Model>(doll.transform, "leftLeg");
-        Nest(doll, doll.mainObj);
+        doll.dollModel_LeftHand = Kit.Part<Doll_Hand_Model>(doll.transform, "leftHand");
+        doll.dollModel_LeftLeg = Kit.Part<Doll_Leg_Model>(doll.transform, "leftLeg");
+        Kit.Nest(doll, doll.mainObj);
         doll.endValue_QinganStr = "0,2,2,1,1";
         doll.endValue_xiaoStr = "2,1,1,0,0";
         Wire(doll.dollQuedingBtObj, doll, "buttonClick_sure");
@@ -310,22 +234,22 @@ public static partial class GameWorld
         doll.dollModel_RightLeg.datuiRotations = doll.dollModel_RightLeg.xiaotuiRotations = Vecs(2);
         doll.dollModel_LeftLeg.datuiRotations = doll.dollModel_LeftLeg.xiaotuiRotations = Vecs(2);
         HuixinService reply = desk.huixinService;
-        Nest(reply, reply.mainObj);
-        reply.propMoUseBtService = Use(Part<PropUseButtonService>(reply.mainObj.transform, "useInk"), reply.finishEvent_successUseMo, null, 213);
+        Kit.Nest(reply, reply.mainObj);
+        reply.propMoUseBtService = Kit.Use(Kit.Part<PropUseButtonService>(reply.mainObj.transform, "useInk").gameObject, reply.finishEvent_successUseMo, null, 213);
         reply.propHxBtService = Prop(null, reply.xinziObjs[2].transform, 211);
         Wire(reply.biBtObj, reply, "buttonClick_pen");
         foreach (GameObject page in reply.xinziObjs) Wire(page, reply, "buttonClick_xin");
         reply.handAndBiTransforms = Points(reply.mainObj.transform, "handAndBi", 9);
-        Set(pass, "bigDeskPref", desk.gameObject);
+        Kit.SetField(pass, "bigDeskPref", desk.gameObject);
 
-        BiggirlKpGameService cards = Window<BiggirlKpGameService>();
+        BiggirlKpGameService cards = Kit.Window(Host.Prefab<BiggirlKpGameService>(), nest: true, closed: true);
         foreach (AnimalPaiModel card in cards.animalPaiModels)
         {
-            Nest(card, card.mainObj);
+            Kit.Nest(card, card.mainObj);
             Wire(card.button.gameObject, card, "buttonClick_kapai");
         }
-        Button(cards.mainObj.transform, "table", cards, "buttonClick_clickDesk");
-        cards.showPaiObjs = Objs(cards.mainObj.transform, "showPai", 6);
+        Kit.Button(cards.mainObj.transform, "table", cards, "buttonClick_clickDesk");
+        cards.showPaiObjs = Kit.Objects(cards.mainObj.transform, "showPai", 6);
         cards.showPaiSprites = new UISprite[6];
         for (int i = 0; i < 6; i++) cards.showPaiSprites[i] = cards.showPaiObjs[i].AddComponent<UISprite>();
         cards.rotationPai3 = Vecs(3); cards.rotationPai2 = Vecs(2);
@@ -333,13 +257,13 @@ public static partial class GameWorld
         cards.posGirlHand3 = Vecs(2); cards.posGirlHand2 = Vecs(2); cards.posGirlHand1 = Vecs(2);
         cards.mokuaiPos = Vecs(2); cards.endShowPaiPos = Vecs(6);
         Prop(cards.propMokBtService, cards.mokuaiObj.transform, 213).overEvent.AddListener(cards.overEvent_pickUpMokuai);
-        Set(pass, "kapaiGameObjPref", cards.gameObject);
+        Kit.SetField(pass, "kapaiGameObjPref", cards.gameObject);
 
-        BigGirlWindowService window = Window<BigGirlWindowService>();
-        Use(window.propUseHxBtService, window.finishEvent_successUseHx, window.finishEvent_failureUseHx, 211).transform.SetParent(window.birdObj.transform, false);
-        Uv(window.wyUvPlay_bird);
-        window.wyUvPlay_flybird = Part<WYUvPlay>(window.mainObj.transform, "flybird");
-        Uv(window.wyUvPlay_flybird);
-        Set(pass, "windowObjPref", window.gameObject);
+        BigGirlWindowService window = Kit.Window(Host.Prefab<BigGirlWindowService>(), nest: true, closed: true);
+        Kit.Use(window.propUseHxBtService.gameObject, window.finishEvent_successUseHx, window.finishEvent_failureUseHx, 211).transform.SetParent(window.birdObj.transform, false);
+        Kit.Sheet(window.wyUvPlay_bird, 4, 1, 0.05f);
+        window.wyUvPlay_flybird = Kit.Part<WYUvPlay>(window.mainObj.transform, "flybird");
+        Kit.Sheet(window.wyUvPlay_flybird, 4, 1, 0.05f);
+        Kit.SetField(pass, "windowObjPref", window.gameObject);
     }
 }

@@ -7,7 +7,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
 
 public static partial class GameWorld
 {
@@ -21,16 +20,16 @@ public static partial class GameWorld
 
     static partial void Wire20(PassTL3_Service_New pass)
     {
-        Kit2021.FillDeep(pass);
+        Kit.FillDeep(pass);
         pass.data._propBeginValue = 2000;
         pass.data._propEndValue = 2004;
-        Kit2021.Drop(pass.propButtonServices);
+        Kit.Drop(pass.propButtonServices);
         pass.propButtonServices = new PropButtonService[0];
         Transform scene = pass.mainObj.transform;
-        Wire(Kit2021.Child(scene, "Btn_EnterHZ"), pass, "Btn_EnterHZ");
-        Kit2021.Zc(pass._zc);
-        Kit2021.Hua(pass._Hua);
-        Kit2021.Shifa(pass._Shifa);
+        Kit.MethodButtons(scene, pass, "Btn_EnterHZ");
+        Kit.Eyes(pass._zc, 4, 4, 0.03f);
+        Kit.Painting(pass._Hua);
+        Kit.SpellButton(pass._Shifa);
 
         // the talk: ten lines (8 the thought that opens the dot game, 9 the last words); a tap on a line or
         // on the girl goes on
@@ -40,32 +39,28 @@ public static partial class GameWorld
         for (int i = 0; i < 10; i++)
         {
             ChatModule_pass11_1 line = Kit2021.Chat(chat.transform, "chat" + i);
-            Kit2021.On<PassTL3_Service_New>(line._Think.nextEvent, p => p._ChatService.ShowChat());
+            Kit.On<PassTL3_Service_New>(line._Think.nextEvent, p => p._ChatService.ShowChat());
             chat._chat1.Add(line);
         }
         Wire(chat._chat1[8]._Think.enterSixuObj, pass, "Btn_EnterThink");
-        Wire(Kit2021.Child(scene, "girl"), chat, "ShowChat");
+        Wire(Kit.Child(scene, "girl"), chat, "ShowChat");
 
         // the box and its lock
         PassTL3_hezi1Service box = pass._PassTL3_HeziService;
-        Kit2021.View<PassTL3_Service_New>(box, p => p._PassTL3_HeziService);
+        Kit.Window(box, nest: true);
         Wire(box._close, box, "Btn_EnterGame");
         GameControl_PassTL3_Hezi wheels = box._game;
         wheels._startString = new List<int>(Pass20BoxStart);
         wheels._curstring = new List<int>(Pass20BoxCode);
         for (int i = 0; i < wheels._list_moulde.Count; i++)
         {
-            RollerLockService wheel = wheels._list_moulde[i];
-            wheel.index = i;
-            wheel.suo_scrollView = wheel.scrollViewPanel_suo.gameObject.AddComponent<UIScrollView>();
-            wheel.suo_scrollView.movement = UIScrollView.Movement.Vertical;
             int index = i;
-            Kit2021.On<PassTL3_Service_New>(wheel.overEvent, p => p._PassTL3_HeziService._game.GameOver_Interface(index));
+            Kit.Wheel(wheels._list_moulde[i], i, Kit.Live<PassTL3_Service_New>(p => p._PassTL3_HeziService._game.GameOver_Interface(index)));
         }
 
         // the hairpins: three pins of five stops, three buttons
         PassTL3_ZhuChaiService hair = pass._PassTL3_ZhuchuaiService;
-        Kit2021.View<PassTL3_Service_New>(hair, p => p._PassTL3_ZhuchuaiService);
+        Kit.Window(hair, nest: true);
         GameControl_PassTL3_zhuchai pins = hair._game;
         pins._chazi1 = pins._chazi1 ?? Host.Build<passTl3_zhuchai>("chazi1", pins.transform);
         pins._chazi2 = Host.Build<passTl3_zhuchai>("chazi2", pins.transform);
@@ -73,24 +68,24 @@ public static partial class GameWorld
         foreach (passTl3_zhuchai pin in new[] { pins._chazi1, pins._chazi2, pins._chazi3 })
             pin._list_pos = new List<float> { -100, -50, 0, 50, 100 };
         for (int k = 1; k <= 3; k++)
-            Wire(Kit2021.Child(pins.transform, "Btn_Chazi" + k), pins, "Btn_Chazi" + k);
+            Wire(Kit.Child(pins.transform, "Btn_Chazi" + k), pins, "Btn_Chazi" + k);
 
         // the heart (letter) shown after the hairpins
         Wire(pass._PassTl3_dxj_Service._xin, pass, "Btn_EnterXIn");
-        Kit2021.View<PassTL3_Service_New>(pass._PassTL3_xinService, p => p._PassTL3_xinService);
+        Kit.Window(pass._PassTL3_xinService, nest: true);
 
         // the worms: under two stones and three grass clumps
         PassTL3_propadd worms = pass._PassTL3_AddpropService;
         worms.data_New = pass.data;
-        Kit2021.Drop(worms.propButtons);
-        Kit2021.Drop(pass._list_shitou);
-        Kit2021.Drop(pass._list_caocong);
+        Kit.Drop(worms.propButtons);
+        Kit.Drop(pass._list_shitou);
+        Kit.Drop(pass._list_caocong);
         pass._list_shitou = new List<PassTL3_Shitou>();
         pass._list_caocong = new List<PassTL3_caocong>();
         worms.propButtons = new PropButtonService[5];
         for (int i = 0; i < 5; i++)
         {
-            Transform spot = Kit2021.Child(scene, "spot" + i).transform;
+            Transform spot = Kit.Child(scene, "spot" + i).transform;
             spot.localPosition = new Vector3(-600 + 150 * i, -200, 0);
             Transform under = spot;
             if (i < 2)
@@ -105,14 +100,14 @@ public static partial class GameWorld
                 PassTL3_caocong grass = Host.Build<PassTL3_caocong>("caocong" + i, spot);
                 grass.gameObject.AddComponent<UIButton>();
                 UnityEngine.Object.DestroyImmediate(grass._daoju);
-                grass._daoju = Kit2021.Child(spot, "daoju");
+                grass._daoju = Kit.Child(spot, "daoju");
                 grass._yoffice = 60;
                 under = grass._daoju.transform;
                 pass._list_caocong.Add(grass);
             }
-            PassTL3_propbutton worm = Kit2021.Prop<PassTL3_propbutton>(under, 2000 + i);
+            PassTL3_propbutton worm = Kit.PropWithButtonInMain<PassTL3_propbutton>(under, 2000 + i);
             int index = i;
-            Kit2021.On<PassTL3_Service_New>(worm.overEvent, p => p._PassTL3_AddpropService.AddProp(index));
+            Kit.On<PassTL3_Service_New>(worm.overEvent, p => p._PassTL3_AddpropService.AddProp(index));
             worms.propButtons[i] = worm;
         }
 
@@ -125,8 +120,8 @@ public static partial class GameWorld
         Pass20Wings wings = bird.gameObject.AddComponent<Pass20Wings>();
         wings.branch = Pass20Branch;
         wings.perch = Pass20Perch;
-        Kit2021.Clip(bird._Xn_Ani, "isfly1", 1f, (0.5f, "ToPerch"), (1f, "BridEn2"));
-        Kit2021.Clip(bird._Xn_Ani, "isfly2", 1.5f, (0.5f, "ToBranch"), (1.5f, "BridEn3"));
+        Kit.Clip(bird._Xn_Ani, "isfly1", 1f, (0.5f, "ToPerch"), (1f, "BridEn2"));
+        Kit.Clip(bird._Xn_Ani, "isfly2", 1.5f, (0.5f, "ToBranch"), (1.5f, "BridEn3"));
         bird._n.localPosition = new Vector3(0, -30, 0);
         Wire(bird.gameObject, bird, "BridJump");
         PassTL3_xn_shiService drop = Host.Prefab<PassTL3_xn_shiService>("shi");
@@ -134,32 +129,32 @@ public static partial class GameWorld
         drop.gameObject.AddComponent<BoxCollider>().size = new Vector3(20, 20, 20);
         drop.gameObject.AddComponent<Rigidbody>().isKinematic = true;
         bird._shiObj = drop.gameObject;
-        bird._shiTran = Kit2021.Child(scene, "drops").transform;
+        bird._shiTran = Kit.Child(scene, "drops").transform;
 
         // the butler (a drop on him starts his line, the end of it the next talk) and the ground
         PassTL3_gj_Service butler = pass._PassTL3_gj_Service;
         butler._shi_trna = bird._shiTran;
         butler._chat1 = Kit2021.Chat(butler.transform, "think_gj");
-        Kit2021.On<PassTL3_Service_New>(butler._chat1._Think.nextEvent, p => p._PassTL3_gj_Service.ChangeState());
-        Kit2021.On<PassTL3_Service_New>(butler._chat1._Think.overEvent, p => p._PassTL3_gj_Service.ChangeState());
-        GameObject hit = Kit2021.Child(scene, "gj_box");
+        Kit.On<PassTL3_Service_New>(butler._chat1._Think.nextEvent, p => p._PassTL3_gj_Service.ChangeState());
+        Kit.On<PassTL3_Service_New>(butler._chat1._Think.overEvent, p => p._PassTL3_gj_Service.ChangeState());
+        GameObject hit = Kit.Child(scene, "gj_box");
         hit.transform.localPosition = Pass20Butler;
         hit.AddComponent<BoxCollider>().isTrigger = true;
         hit.AddComponent<PassTL3_gj_box>();
-        GameObject ground = Kit2021.Child(scene, "gj_box2");
+        GameObject ground = Kit.Child(scene, "gj_box2");
         ground.transform.localPosition = new Vector3(0, -300, 0);
         ground.AddComponent<BoxCollider>().isTrigger = true;
         ground.AddComponent<PassTL3_gj_box2>();
 
         // the dot game: the grid, the colours, the line piece
         PassTL3_think_Service thought = pass._PssTL3_think_Service;
-        Kit2021.View<PassTL3_Service_New>(thought, p => p._PssTL3_think_Service);
+        Kit.Window(thought, nest: true);
         Gamecontrol_PassTL3_think dots = thought._game;
-        Kit2021.Drop(dots._list_points);
-        Kit2021.Drop(dots._list_PointS);
-        Kit2021.Drop(dots._list_PointSource);
-        Kit2021.Drop(dots._pointcookies);
-        Kit2021.Drop(new[] { dots._PointTo });
+        Kit.Drop(dots._list_points);
+        Kit.Drop(dots._list_PointS);
+        Kit.Drop(dots._list_PointSource);
+        Kit.Drop(dots._pointcookies);
+        Kit.Drop(new[] { dots._PointTo });
         dots._PointTo = null;
         dots._list_points = new List<Tl3_point>();
         dots._list_PointS = new List<Tl3_point>();
@@ -168,7 +163,7 @@ public static partial class GameWorld
         dots._list_color = new List<Color> { Color.yellow, Color.blue, Color.green };
         GameObject piece = new GameObject("line");
         piece.transform.SetParent(Host.Assets, false);
-        Kit2021.Child(piece.transform, "sprite").AddComponent<UISprite>();
+        Kit.Child(piece.transform, "sprite").AddComponent<UISprite>();
         dots._line = piece;
         for (int r = 0; r < 3; r++)
             for (int c = 0; c < 4; c++)
@@ -200,119 +195,12 @@ public static partial class GameWorld
     /// <summary>Prefab parts of levels 20 and 21.</summary>
     static class Kit2021
     {
-        /// <summary>Fills the null serialized fields of every game script in the prefab (the first fill stops at a depth).</summary>
-        public static void FillDeep(Component root)
-        {
-            foreach (MonoBehaviour c in root.GetComponentsInChildren<MonoBehaviour>(true))
-                Host.Fill(c);
-        }
-
-        public static GameObject Child(Transform parent, string name)
-        {
-            GameObject go = new GameObject(name);
-            go.transform.SetParent(parent, false);
-            return go;
-        }
-
-        /// <summary>Removes filled blanks that the wiring replaces.</summary>
-        public static void Drop<T>(IEnumerable<T> items) where T : Component
-        {
-            foreach (T c in items)
-                if (c != null)
-                    UnityEngine.Object.DestroyImmediate(c.gameObject);
-        }
-
-        /// <summary>A scene event calls into the live level (listeners added on the prefab would point at the asset).</summary>
-        public static void On<P>(UnityEvent e, Action<P> call) where P : PassManageService
-        {
-            e.AddListener(() => call((P)PassManageService.instance_base));
-        }
-
-        /// <summary>A window: its content in its main object, its own open and close fades, its return button.</summary>
-        public static void View<P>(ViewWindowService w, Func<P, ViewWindowService> live) where P : PassManageService
-        {
-            foreach (Transform part in new List<Transform>(Children(w.transform)))
-                if (part.gameObject != w.mainObj && part.gameObject != w.returnObj)
-                    part.SetParent(w.mainObj.transform, false);
-            w.overEvent_open = Host.Build<OverEventService>("overEvent_open", w.transform);
-            w.overEvent_close = Host.Build<OverEventService>("overEvent_close", w.transform);
-            On<P>(w.overEvent_open.overEvent, p => live(p).ChangeView_open());
-            On<P>(w.overEvent_close.overEvent, p => live(p).ChangeView_close());
-            Wire(w.returnObj, w, "ButtonClick_Close");
-        }
-
-        static IEnumerable<Transform> Children(Transform t)
-        {
-            for (int i = 0; i < t.childCount; i++)
-                yield return t.GetChild(i);
-        }
-
         /// <summary>A line of talk with its own bubble; a tap on the bubble (if tap) closes it and goes on.</summary>
         public static ChatModule_pass11_1 Chat(Transform parent, string name, bool tap = true)
         {
             TishiAnimation_Think think = Host.Build<TishiAnimation_Think>(name, parent);
-            foreach (Transform part in new List<Transform>(Children(think.transform)))
-                if (part != think.mainObj.transform)
-                    part.SetParent(think.mainObj.transform, false);
-            think.mainObj.SetActive(false);
-            if (tap)
-                Wire(think.DuihuaSprite.gameObject, think, "Click_duihua");
+            Kit.Bubble(think, tap);
             return new ChatModule_pass11_1 { _Think = think, _chatcontent = name };
-        }
-
-        /// <summary>A prop to pick up: its button in its main object.</summary>
-        public static T Prop<T>(Transform parent, int id) where T : PropButtonService
-        {
-            T prop = Host.Build<T>("prop" + id, parent);
-            prop.propId = id;
-            prop.button.transform.SetParent(prop.mainObj.transform, false);
-            return prop;
-        }
-
-        /// <summary>A place to use items on, hidden once every needed item is used.</summary>
-        public static PropUseButtonService Use<P>(Transform parent, Action<P> success, params int[] need) where P : PassManageService
-        {
-            PropUseButtonService use = Host.Build<PropUseButtonService>("use" + need[0], parent);
-            use.mainObj = use.gameObject;
-            use.needPropList = new List<int>(need);
-            On(use.successEvent, success);
-            return use;
-        }
-
-        /// <summary>The eye-blink transition: two 4x4 frame sheets played once, their end events on.</summary>
-        public static void Zc(ZCService zc)
-        {
-            foreach (WYUvPlay play in new[] { zc._playstart, zc._playend })
-            {
-                play.lie = 4;
-                play.hang = 4;
-                play.isAwake = false;
-                play.runModel = new WYUvModel { endFrame = 15, speed = 0.03f, isExpand = true, isEvent = true };
-            }
-        }
-
-        /// <summary>The painting: child 0 holds the painting button (child 0) and the mask (child 1).</summary>
-        public static void Hua(HuaService hua)
-        {
-            GameObject main = Child(hua.transform, "main");
-            Wire(Child(main.transform, "hua"), hua, "Click_BT");
-            Child(main.transform, "zhezhao");
-        }
-
-        /// <summary>The spell button: child 0 the button, child 1 its particles.</summary>
-        public static void Shifa(ShifaService shifa)
-        {
-            Wire(Child(shifa.transform, "bt"), shifa, "ClickBT");
-            Child(shifa.transform, "partc");
-        }
-
-        /// <summary>The clip an animator trigger starts, with its animation events (time, method).</summary>
-        public static void Clip(Animator a, string name, float length, params (float time, string method)[] events)
-        {
-            AnimationClip clip = new AnimationClip { length = length };
-            foreach ((float time, string method) in events)
-                clip.AddEvent(new AnimationEvent { time = time, functionName = method });
-            a.AddClip(name, clip);
         }
     }
 }

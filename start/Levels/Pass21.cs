@@ -15,21 +15,20 @@ public static partial class GameWorld
 
     static partial void Wire21(PassTL4_Service_New pass)
     {
-        Kit2021.FillDeep(pass);
+        Kit.FillDeep(pass);
         pass.data._propBeginValue = 2100;
         pass.data._propEndValue = 2105;
         Transform scene = pass.mainObj.transform;
-        Kit2021.Drop(pass.propButtonServices);
-        pass.propButtonServices = new PropButtonService[] { Kit2021.Prop<PropButtonService>(scene, 2101) };
-        foreach (string m in new[] { "Btn_EnterZL", "Btn_EnterTS", "Btn_EnterHS", "Btn_EnterKZZ", "Btn_EnterFinger", "Btn_EnterZZ" })
-            Wire(Kit2021.Child(scene, m), pass, m);
-        Kit2021.Zc(pass._zc);
+        Kit.Drop(pass.propButtonServices);
+        pass.propButtonServices = new PropButtonService[] { Kit.PropWithButtonInMain(scene, 2101) };
+        Kit.MethodButtons(scene, pass, "Btn_EnterZL", "Btn_EnterTS", "Btn_EnterHS", "Btn_EnterKZZ", "Btn_EnterFinger", "Btn_EnterZZ");
+        Kit.Eyes(pass._zc, 4, 4, 0.03f);
         pass._Shifa.gameObject.AddComponent<UIButton>();
 
         // the people: 0 the grandma, 1 and 2 JFR (a tap on JFR goes on with the talk), 3 the grove's grandma
         PassTL4_NpcControl npcs = pass._PassTL4_NpcControl;
         while (npcs._list_npcs.Count < 4)
-            npcs._list_npcs.Add(Kit2021.Child(scene, "npc" + npcs._list_npcs.Count));
+            npcs._list_npcs.Add(Kit.Child(scene, "npc" + npcs._list_npcs.Count));
         Wire(npcs._list_npcs[1], pass._PassTL4_JFRService, "Btn_ShowChat");
         Wire(npcs._list_npcs[2], pass._PassTL4_JFRService, "Btn_ShowChat");
 
@@ -41,51 +40,51 @@ public static partial class GameWorld
         {
             ChatModule_pass11_1 line = Kit2021.Chat(chat.transform, "chat" + i, i > 0);
             if (i >= 2)
-                Kit2021.On<PassTL4_Service_New>(line._Think.nextEvent, p => p._PassTL4_ChatService.PlayChat());
+                Kit.On<PassTL4_Service_New>(line._Think.nextEvent, p => p._PassTL4_ChatService.PlayChat());
             chat._chat1.Add(line);
         }
         // the thief: a tap starts the opening line; gone while she is chased
-        chat._Btn_llr = Kit2021.Child(scene, "exj");
+        chat._Btn_llr = Kit.Child(scene, "exj");
         Wire(chat._Btn_llr, chat._Btn_llr.AddComponent<PassTL4_ExjService>(), "Btn_ClickExj");
 
         // the chase: the thief in each of the three places
-        Pass21Chase(pass._PassTL4_ZhuLinService, p => p._PassTL4_ZhuLinService);
-        Pass21Chase(pass._PassTL4_TaoshuService, p => p._PassTL4_TaoshuService);
-        Pass21Chase(pass._PassTL4_HouShanService, p => p._PassTL4_HouShanService);
+        Pass21Chase(pass._PassTL4_ZhuLinService);
+        Pass21Chase(pass._PassTL4_TaoshuService);
+        Pass21Chase(pass._PassTL4_HouShanService);
         PassTL4_TaoshuService tree = pass._PassTL4_TaoshuService;
-        Kit2021.Drop(tree.propButtons);
-        tree.propButtons = new PropButtonService[] { Kit2021.Prop<PropButtonService>(tree.mainObj.transform, 2100), Kit2021.Prop<PropButtonService>(tree.mainObj.transform, 2104) };
+        Kit.Drop(tree.propButtons);
+        tree.propButtons = new PropButtonService[] { Kit.PropWithButtonInMain(tree.mainObj.transform, 2100), Kit.PropWithButtonInMain(tree.mainObj.transform, 2104) };
         PassTL4_HoushanService hill = pass._PassTL4_HouShanService;
-        Kit2021.Drop(hill.propButtons);
-        hill.propButtons = new PropButtonService[] { Kit2021.Prop<PropButtonService>(hill._tudui2.transform, 2102) };
-        hill.propUseButton = Kit2021.Use<PassTL4_Service_New>(hill.mainObj.transform, p => p._PassTL4_HouShanService.Btn_UseItem_2101_End(), 2101);
+        Kit.Drop(hill.propButtons);
+        hill.propButtons = new PropButtonService[] { Kit.PropWithButtonInMain(hill._tudui2.transform, 2102) };
+        hill.propUseButton = Kit.Use<PassTL4_Service_New>(hill.mainObj.transform, p => p._PassTL4_HouShanService.Btn_UseItem_2101_End(), 2101);
 
         // the pillar the axe cuts, the finger view
         PassTL4_KanzhuziService pillar = pass._PassTL4_kanzhuziService;
-        Kit2021.View<PassTL4_Service_New>(pillar, p => p._PassTL4_kanzhuziService);
-        pillar.propButton = Kit2021.Prop<PropButtonService>(pillar.mainObj.transform, 2105);
-        pillar.propUseButton = Kit2021.Use<PassTL4_Service_New>(pillar.mainObj.transform, p => p._PassTL4_kanzhuziService.Btn_Use_Dao_End(), 2100);
+        Kit.Window(pillar, nest: true);
+        pillar.propButton = Kit.PropWithButtonInMain(pillar.mainObj.transform, 2105);
+        pillar.propUseButton = Kit.Use<PassTL4_Service_New>(pillar.mainObj.transform, p => p._PassTL4_kanzhuziService.Btn_Use_Dao_End(), 2100);
         PassTL4_FingerService finger = pass._PassTL4_FingerService;
-        Kit2021.View<PassTL4_Service_New>(finger, p => p._PassTL4_FingerService);
-        finger.propButton = Kit2021.Prop<PropButtonService>(finger.mainObj.transform, 2103);
+        Kit.Window(finger, nest: true);
+        finger.propButton = Kit.PropWithButtonInMain(finger.mainObj.transform, 2103);
 
         // the table: four places, the board on its holder, the three containers the hand shuffles
         PassTL4_ZhuoZiService table = pass._PassTL4_zhuoziService;
-        Kit2021.View<PassTL4_Service_New>(table, p => p._PassTL4_zhuoziService);
-        table.propUseButton = Kit2021.Use<PassTL4_Service_New>(table.mainObj.transform, p => p._PassTL4_zhuoziService.Btn_UseItemRongqi_End(), Pass21Containers);
+        Kit.Window(table, nest: true);
+        table.propUseButton = Kit.Use<PassTL4_Service_New>(table.mainObj.transform, p => p._PassTL4_zhuoziService.Btn_UseItemRongqi_End(), Pass21Containers);
         table._banzhi.transform.SetParent(table._banzhiTrna, false);
         table._banzhiTrna.localPosition = new Vector3(0, 150, 0);
         table._handStartPos = new Vector3(-900, 0, 0);
         table._cureUp = new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.5f, 1), new Keyframe(1, 0));
         table._curedown = new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.5f, -1), new Keyframe(1, 0));
-        Kit2021.Drop(table._list_rongqi.ConvertAll(go => go.transform));
+        Kit.Drop(table._list_rongqi.ConvertAll(go => go.transform));
         table._list_rongqi = new List<GameObject>();
         table._rongqi_StartPos = new List<Vector3>();
-        Transform row = Kit2021.Child(table.mainObj.transform, "containers").transform;
+        Transform row = Kit.Child(table.mainObj.transform, "containers").transform;
         for (int i = 0; i < 4; i++)
         {
-            GameObject container = Kit2021.Child(row, "rongqi" + i);
-            Kit2021.Child(container.transform, "cup").AddComponent<UISprite>().depth = 10 + i;
+            GameObject container = Kit.Child(row, "rongqi" + i);
+            Kit.Child(container.transform, "cup").AddComponent<UISprite>().depth = 10 + i;
             if (i > 0)
             {
                 container.AddComponent<UIButton>();
@@ -96,20 +95,13 @@ public static partial class GameWorld
         }
 
         // the credits that end the run: one list per ending, the back button's label
-        EndingWindow ending = pass._window;
-        for (int i = 0; i < 4; i++)
-        {
-            GameObject list = Kit2021.Child(ending.iGrid.transform, "ending" + i);
-            list.AddComponent<UIGrid>();
-            list.AddComponent<UIDragScrollView>();
-        }
-        Kit2021.Child(ending.QNBtn.transform, "label").AddComponent<UILabel>();
+        Kit.Credits(pass._window);
     }
 
     /// <summary>A place of the chase: a window with the thief's line of its own; a tap on her goes on (the next one lights the place).</summary>
-    static void Pass21Chase(ViewWindowService view, System.Func<PassTL4_Service_New, ViewWindowService> live)
+    static void Pass21Chase(ViewWindowService view)
     {
-        Kit2021.View(view, live);
+        Kit.Window(view, nest: true);
         ChatModule_pass11_1 line = Kit2021.Chat(view.mainObj.transform, "think_dxj");
         GameObject thief;
         if (view is PassTL4_ZhuLinService a) { a._chat = line; thief = a._DXJ; }

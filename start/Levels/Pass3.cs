@@ -6,7 +6,6 @@
 // Wardrobe 0 holds the six-queens board, 1 the dials and ball, 2 the sliding lock, 3 the abacus; each
 // solved one frees one character of the painting (308 - i), the four make the copybook, the copybook
 // gives the note, the note and the matchbox on the candle stand burn the letter and end the level.
-using System.Reflection;
 using UnityEngine;
 
 public static partial class GameWorld
@@ -20,110 +19,110 @@ public static partial class GameWorld
         data.isOpen_yigui = new bool[4];
         data.isGameOver_Yigijiemis = new bool[4];
         pass.juqingStr = "夜深了，母亲的房里只点着一盏烛台。";
-        Lv34.Drop(new[] { pass._zc });
-        pass._zc = Lv34.Zc(root);
-        pass.clickEvent_changeView = Lv34.New<OverEventService>(root, "clickEvent_changeView");
-        Lv34.Drop(new[] { pass.mainScrollView });
+        Kit.Drop(pass._zc);
+        pass._zc = Kit.NewEyes(root);
+        pass.clickEvent_changeView = Kit.Part<OverEventService>(root, "clickEvent_changeView");
+        Kit.Drop(pass.mainScrollView);
         pass.mainScrollView = pass.mainPanel.gameObject.AddComponent<UIScrollView>(); // the panel scrolls the room
-        Lv34.Set(pass, "gameOverPos", new Vector3(-600, 0, 0));
+        Kit.SetField(pass, "gameOverPos", new Vector3(-600, 0, 0));
 
         // the pop-up mini-games, each its own prefab
-        Lv34.Set(pass, "tmqObjPref", Tmq3().gameObject);
-        Lv34.Set(pass, "tmqTishiObjPref", Lv34.Window(Host.Prefab<TmqTishiShowService>()).gameObject);
-        Lv34.Set(pass, "findHoleObjPref", FindHole3().gameObject);
-        Lv34.Set(pass, "moveLockObjPref", MoveLock3().gameObject);
-        Lv34.Set(pass, "abacusObjPref", Abacus3().gameObject);
-        Lv34.Set(pass, "bigBoxObjPref", Box3().gameObject);
-        Lv34.Set(pass, "sztObjPref", Szt3().gameObject);
-        Lv34.Set(pass, "zitiePref", Zitie3().gameObject);
-        Lv34.Set(pass, "guahuaObjPref", Guahua3().gameObject);
-        Lv34.Set(pass, "bigBedPref", BigBed3().gameObject);
-        Lv34.Set(pass, "sixuPref", Sixu3().gameObject);
-        Lv34.Set(pass, "windowPref", Lv34.Window(Host.Prefab<BigWindowService_Jfr>()).gameObject);
+        Kit.SetField(pass, "tmqObjPref", Tmq3().gameObject);
+        Kit.SetField(pass, "tmqTishiObjPref", Kit.Window(Host.Prefab<TmqTishiShowService>(), closed: true).gameObject);
+        Kit.SetField(pass, "findHoleObjPref", FindHole3().gameObject);
+        Kit.SetField(pass, "moveLockObjPref", MoveLock3().gameObject);
+        Kit.SetField(pass, "abacusObjPref", Abacus3().gameObject);
+        Kit.SetField(pass, "bigBoxObjPref", Box3().gameObject);
+        Kit.SetField(pass, "sztObjPref", Szt3().gameObject);
+        Kit.SetField(pass, "zitiePref", Zitie3().gameObject);
+        Kit.SetField(pass, "guahuaObjPref", Guahua3().gameObject);
+        Kit.SetField(pass, "bigBedPref", BigBed3().gameObject);
+        Kit.SetField(pass, "sixuPref", Sixu3().gameObject);
+        Kit.SetField(pass, "windowPref", Kit.Window(Host.Prefab<BigWindowService_Jfr>(), closed: true).gameObject);
 
         // the wardrobes: the puzzle on the door, the door, and the open wardrobe's door
-        Lv34.Drop(pass.yiguiModels);
+        Kit.Drop(pass.yiguiModels);
         pass.yiguiModels = new YiGuiModel_Pass3[4];
         for (int i = 0; i < 4; i++)
         {
-            YiGuiModel_Pass3 yg = Lv34.New<YiGuiModel_Pass3>(root, "yigui" + i);
+            YiGuiModel_Pass3 yg = Kit.Part<YiGuiModel_Pass3>(root, "yigui" + i);
             yg.index = i;
             Wire(yg.enterJiemiTCBt.gameObject, yg, "buttonClick_enterjiemiTC");
-            Lv34.Button(yg.transform, "door", yg, "buttonClick_open");
-            Lv34.Button(yg.openObj.transform, "close", yg, "buttonClick_close");
+            Kit.Button(yg.transform, "door", yg, "buttonClick_open");
+            Kit.Button(yg.openObj.transform, "close", yg, "buttonClick_close");
             pass.yiguiModels[i] = yg;
         }
-        Lv34.Button(root, "tmqTishi", pass, "buttonClick_a1Tishi");
+        Kit.Button(root, "tmqTishi", pass, "buttonClick_a1Tishi");
 
         // the box, the windows, the shrine table, the painting
         Wire(pass.xzCloseObj, pass, "buttonClick_enterBigXz");
         Wire(pass.xzOpenObj, pass, "buttonClick_enterBigXz");
-        Lv34.Drop(pass.chuanghuServices);
+        Kit.Drop(pass.chuanghuServices);
         pass.chuanghuServices = new ChuanghuService[2];
         for (int i = 0; i < 2; i++)
         {
-            ChuanghuService w = Lv34.New<ChuanghuService>(root, "window" + i);
+            ChuanghuService w = Kit.Part<ChuanghuService>(root, "window" + i);
             w.index = i;
             Wire(w.windowCloseObj, w, "buttonClick_openWindow");
-            Lv34.Button(w.windowOpenObj.transform, "close", w, "buttonClick_closeWindow");
-            Lv34.Button(w.windowOpenObj.transform, "look", w, "buttonClick_enterWindow");
+            Kit.Button(w.windowOpenObj.transform, "close", w, "buttonClick_closeWindow");
+            Kit.Button(w.windowOpenObj.transform, "look", w, "buttonClick_enterWindow");
             int k = i;
             w.clickEvent.AddListener(() => PassThreeService.instance.recordWindowState(k));
             w.enterWindowEvent.AddListener(pass.enterWindow);
             pass.chuanghuServices[i] = w;
         }
-        Lv34.Button(root, "szt", pass, "buttonClick_enterSzt");
-        Lv34.Button(root, "guahua", pass, "buttonClick_enterGuahua");
-        pass.zikengDiObjs = Lv34.Objs(root, "zikengDi", 4);
-        pass.zihua_Shou_Objs = Lv34.Objs(root, "zihuaShou", 4);
-        pass.zihua_Kai_Objs = Lv34.Objs(root, "zihuaKai", 4);
+        Kit.Button(root, "szt", pass, "buttonClick_enterSzt");
+        Kit.Button(root, "guahua", pass, "buttonClick_enterGuahua");
+        pass.zikengDiObjs = Kit.Objects(root, "zikengDi", 4);
+        pass.zihua_Shou_Objs = Kit.Objects(root, "zihuaShou", 4);
+        pass.zihua_Kai_Objs = Kit.Objects(root, "zihuaKai", 4);
 
         // the table with the apple and the cake
         pass3zhuiziService table = pass._zhuoziservice;
-        Lv34.Drop(table.propButtons);
-        Lv34.Drop(pass.propButtonServices);
-        table.propButtons = new[] { Lv34.Prop(table.transform, 303), Lv34.Prop(table.transform, 313) };
-        Lv34.Button(table.transform, "apple", table, "Btn_ClickApple");
-        Lv34.Button(table.transform, "cabing", table, "Btn_ClickCaBing");
-        pass.propButtonServices = new[] { Lv34.Prop(root, 302), Lv34.Prop(root, 311) };
+        Kit.Drop(table.propButtons);
+        Kit.Drop(pass.propButtonServices);
+        table.propButtons = new[] { Kit.Prop(table.transform, 303), Kit.Prop(table.transform, 313) };
+        Kit.Button(table.transform, "apple", table, "Btn_ClickApple");
+        Kit.Button(table.transform, "cabing", table, "Btn_ClickCaBing");
+        pass.propButtonServices = new[] { Kit.Prop(root, 302), Kit.Prop(root, 311) };
 
         // the bed: the broom under it knocks a piece out; the candle stand takes the matchbox
-        Lv34.Button(root, "bed", pass, "buttonClick_enterBigBed");
-        Lv34.Button(root, "exj", pass, "buttonClick_Exj");
+        Kit.Button(root, "bed", pass, "buttonClick_enterBigBed");
+        Kit.Button(root, "exj", pass, "buttonClick_Exj");
         pass.propUseSzBtService = Lv34.Use(root, "underBed", 302);
         pass.propUseSzBtService.successEvent.AddListener(pass.finishEvent_successUseSaozhou);
-        pass._QiziProp = Lv34.Prop(pass.qiziObj1.transform, 309);
-        Lv34.Child(Lv34.Child(pass.saozhouObj.transform, "broom").transform, "sprite").AddComponent<UISprite>();
-        Lv34.Set(pass, "qiziLPoss", new[] { new Vector3(-60, -120, 0), new Vector3(40, -170, 0) });
-        Lv34.Set(pass, "saozhouPoss", new[] { new Vector3(-300, -150, 0), new Vector3(-80, -150, 0) });
+        pass._QiziProp = Kit.Prop(pass.qiziObj1.transform, 309);
+        Kit.Child(Kit.Child(pass.saozhouObj.transform, "broom").transform, "sprite").AddComponent<UISprite>();
+        Kit.SetField(pass, "qiziLPoss", new[] { new Vector3(-60, -120, 0), new Vector3(40, -170, 0) });
+        Kit.SetField(pass, "saozhouPoss", new[] { new Vector3(-300, -150, 0), new Vector3(-80, -150, 0) });
         BedZhutaiService stand = pass.bedZhutaiService;
         stand.propHzzUseBtService = Lv34.Use(stand.transform, "zhutai", 304);
         stand.propHzzUseBtService.successEvent.AddListener(stand.finishEvent_successUseHzz);
         stand.propYsUseBtService = Lv34.Use(stand.transform, "fire");
         stand.propYsUseBtService.failureEvent.AddListener(stand.finishEvent_failureUseYishu);
         stand.propYsUseBtService.successEvent.AddListener(stand.finishEvent_successUseYishu);
-        Lv34.Uv(stand.shaoYishu_UvPlay, true).runModel.allEndHander.AddListener(stand.finishEvent_uvPlayEndShao);
+        Kit.Sheet(stand.shaoYishu_UvPlay, 4, 1, 0.05f, awake: true).runModel.allEndHander.AddListener(stand.finishEvent_uvPlayEndShao);
         stand.shaoYishu_UvPlay.gameObject.SetActive(false);
     }
 
     // the six-queens board: 36 cells, six pieces (two set at random), the pieces taken from the inventory
     static TiaoMaqiGameService Tmq3()
     {
-        TiaoMaqiGameService t = Lv34.Window(Host.Prefab<TiaoMaqiGameService>());
+        TiaoMaqiGameService t = Kit.Window(Host.Prefab<TiaoMaqiGameService>(), closed: true);
         Transform board = t.mainObj.transform;
-        Lv34.Drop(t.maqiGeziModels);
-        Lv34.Drop(t.maqiModels);
+        Kit.Drop(t.maqiGeziModels);
+        Kit.Drop(t.maqiModels);
         t.maqiGeziModels = new MaqiGeziModel[36];
         for (int i = 0; i < 36; i++)
         {
-            MaqiGeziModel cell = Lv34.New<MaqiGeziModel>(board, "gezi" + i);
+            MaqiGeziModel cell = Kit.Part<MaqiGeziModel>(board, "gezi" + i);
             Wire(cell.button.gameObject, cell, "ButtonClick_press");
             t.maqiGeziModels[i] = cell;
         }
         t.maqiModels = new MaqiModel[6];
         for (int i = 0; i < 6; i++)
         {
-            MaqiModel piece = Lv34.New<MaqiModel>(board, "qizi" + i);
+            MaqiModel piece = Kit.Part<MaqiModel>(board, "qizi" + i);
             piece.index = i;
             Wire(piece.button.gameObject, piece, "ButtonClick_clcik");
             t.maqiModels[i] = piece;
@@ -131,7 +130,7 @@ public static partial class GameWorld
         t.propQzUseBtService = Lv34.Use(t.transform, "qiziUse", 300, 309, 310, 311);
         t.propQzUseBtService.successEvent.AddListener(t.finishEvent_successUseQizi);
         t.propQzUseBtService.failureEvent.AddListener(t.finishEvent_failureUseQizi);
-        Lv34.Set(t, "endValues", new[] { 1, 9, 17, 18, 26, 34 });
+        Kit.SetField(t, "endValues", new[] { 1, 9, 17, 18, 26, 34 });
         t._btn_Jumpgame = Lv34.Skip(board, t, "Btn_JumpGame");
         return t;
     }
@@ -139,24 +138,24 @@ public static partial class GameWorld
     // two dials of six steps each; at step 0 both, the ball rolls along three points
     static FindHoleGameService FindHole3()
     {
-        FindHoleGameService f = Lv34.Window(Host.Prefab<FindHoleGameService>());
+        FindHoleGameService f = Kit.Window(Host.Prefab<FindHoleGameService>(), closed: true);
         Transform view = f.mainObj.transform;
-        Lv34.Drop(Lv34.Get<Transform[]>(f, "rotationTransforms"));
-        Lv34.Drop(Lv34.Get<Transform[]>(f, "pathTransforms"));
-        Lv34.Drop(Lv34.Get<UIButton[]>(f, "zhuanpanBtns"));
+        Kit.Drop(Kit.GetField<Transform[]>(f, "rotationTransforms"));
+        Kit.Drop(Kit.GetField<Transform[]>(f, "pathTransforms"));
+        Kit.Drop(Kit.GetField<UIButton[]>(f, "zhuanpanBtns"));
         UIButton[] dials = new UIButton[2];
         Transform[] wheels = new Transform[2];
         for (int i = 0; i < 2; i++)
         {
-            wheels[i] = Lv34.Child(view, "wheel" + i).transform;
-            dials[i] = Lv34.Button(wheels[i], i.ToString(), f, "buttonClick_zhuan", true).GetComponent<UIButton>();
+            wheels[i] = Kit.Child(view, "wheel" + i).transform;
+            dials[i] = Kit.SelfButton(wheels[i], i.ToString(), f, "buttonClick_zhuan").GetComponent<UIButton>();
         }
-        Lv34.Set(f, "rotationTransforms", wheels);
-        Lv34.Set(f, "zhuanpanBtns", dials);
-        Lv34.Set(f, "pathTransforms", new[]
+        Kit.SetField(f, "rotationTransforms", wheels);
+        Kit.SetField(f, "zhuanpanBtns", dials);
+        Kit.SetField(f, "pathTransforms", new[]
         {
-            Lv34.Child(view, "path0").transform, Lv34.Child(view, "path1", new Vector3(300, 0, 0)).transform,
-            Lv34.Child(view, "path2", new Vector3(300, -200, 0)).transform,
+            Kit.Child(view, "path0").transform, Kit.Child(view, "path1", new Vector3(300, 0, 0)).transform,
+            Kit.Child(view, "path2", new Vector3(300, -200, 0)).transform,
         });
         f._btn_jumpgame = Lv34.Skip(view, f, "Btn_JumpGame");
         return f;
@@ -165,26 +164,26 @@ public static partial class GameWorld
     // four locks to slide into their slots (touch drags; world units: the locks lie 1.5 apart)
     static MoveLockGameService MoveLock3()
     {
-        MoveLockGameService m = Lv34.Window(Host.Prefab<MoveLockGameService>());
-        Lv34.Drop(Lv34.Get<MoveLockModel[]>(m, "moveLockModels"));
+        MoveLockGameService m = Kit.Window(Host.Prefab<MoveLockGameService>(), closed: true);
+        Kit.Drop(Kit.GetField<MoveLockModel[]>(m, "moveLockModels"));
         MoveLockModel[] locks = new MoveLockModel[4];
         for (int i = 0; i < 4; i++)
         {
-            MoveLockModel l = Lv34.New<MoveLockModel>(m.mainObj.transform, "lock" + i);
+            MoveLockModel l = Kit.Part<MoveLockModel>(m.mainObj.transform, "lock" + i);
             l.transform.localPosition = new Vector3(0, 1.5f * i - 2.25f, 0);
             l.index = i;
             l.nameStr = l.moveObj.name = "suo" + i;
-            Lv34.Drop(new[] { l.polygonCollider2D });
+            Kit.Drop(l.polygonCollider2D);
             l.polygonCollider2D = l.moveObj.AddComponent<PolygonCollider2D>();
             l.maxDis = 0.3f;
             l.endLPos = new Vector3(1 + 0.5f * i, 0, 0);
             l.leftLimLPos = new Vector3(-5, -0.2f, 0);
             l.rightLimLPos = new Vector3(5, 0.2f, 0);
-            Lv34.Set(l, "initMinPosX", -4f);
-            Lv34.Set(l, "initMaxPosX", -2f);
+            Kit.SetField(l, "initMinPosX", -4f);
+            Kit.SetField(l, "initMaxPosX", -2f);
             locks[i] = l;
         }
-        Lv34.Set(m, "moveLockModels", locks);
+        Kit.SetField(m, "moveLockModels", locks);
         m._btn_jumpgame = Lv34.Skip(m.mainObj.transform, m, "Btn_JumpGame");
         return m;
     }
@@ -192,18 +191,18 @@ public static partial class GameWorld
     // three rods: the upper beads count 5 each (4 states), the lower ones 1 each (10 states)
     static AbacusGameService Abacus3()
     {
-        AbacusGameService a = Lv34.Window(Host.Prefab<AbacusGameService>());
+        AbacusGameService a = Kit.Window(Host.Prefab<AbacusGameService>(), closed: true);
         a.configValue_up = new[] { 0, 5, 10, 5 };
         a.configValue_down = new[] { 0, 1, 2, 3, 4, 5, 4, 3, 2, 1 };
         a.endValues = new[] { 6, 2, 8 };
-        Lv34.Drop(a.suanZhouModels);
+        Kit.Drop(a.suanZhouModels);
         a.suanZhouModels = new SuanZhouModel[3];
         for (int i = 0; i < 3; i++)
         {
-            SuanZhouModel rod = Lv34.New<SuanZhouModel>(a.mainObj.transform, "zhou" + i);
+            SuanZhouModel rod = Kit.Part<SuanZhouModel>(a.mainObj.transform, "zhou" + i);
             rod.index = i;
-            rod.upSuanzhuObjs = Lv34.Objs(rod.transform, "up", 2);
-            rod.downSuanzhuObj = Lv34.Objs(rod.transform, "down", 5);
+            rod.upSuanzhuObjs = Kit.Objects(rod.transform, "up", 2);
+            rod.downSuanzhuObj = Kit.Objects(rod.transform, "down", 5);
             rod.upPoss_begin = new[] { new Vector3(0, 100, 0), new Vector3(0, 80, 0) };
             rod.upPoss_end = new[] { new Vector3(0, 60, 0), new Vector3(0, 40, 0) };
             rod.downPoss_begin = new Vector3[5];
@@ -224,17 +223,17 @@ public static partial class GameWorld
     // the code box: four leaf buttons "0".."3", either of two codes opens it; the matchbox and a piece inside
     static BigXiangziService Box3()
     {
-        BigXiangziService b = Lv34.Window(Host.Prefab<BigXiangziService>());
-        Lv34.Drop(Lv34.Get<UIButton[]>(b, "yeziBtns"));
+        BigXiangziService b = Kit.Window(Host.Prefab<BigXiangziService>(), closed: true);
+        Kit.Drop(Kit.GetField<UIButton[]>(b, "yeziBtns"));
         UIButton[] leaves = new UIButton[4];
         for (int i = 0; i < 4; i++)
-            leaves[i] = Lv34.Button(b.closeObj.transform, i.ToString(), b, "buttonClick_yezi", true).GetComponent<UIButton>();
-        Lv34.Set(b, "yeziBtns", leaves);
-        Lv34.Set(b, "endValueStrs", new[] { "3102", "2013" });
-        Lv34.Button(b.closeObj.transform, "lid", b, "buttonClick_open");
-        Lv34.Button(b.openObj.transform, "lid", b, "buttonClick_close");
-        b.propHzzBtService = Lv34.Prop(b.openObj.transform, 304);
-        b.propQzBtService = Lv34.Prop(b.openObj.transform, 300);
+            leaves[i] = Kit.SelfButton(b.closeObj.transform, i.ToString(), b, "buttonClick_yezi").GetComponent<UIButton>();
+        Kit.SetField(b, "yeziBtns", leaves);
+        Kit.SetField(b, "endValueStrs", new[] { "3102", "2013" });
+        Kit.Button(b.closeObj.transform, "lid", b, "buttonClick_open");
+        Kit.Button(b.openObj.transform, "lid", b, "buttonClick_close");
+        b.propHzzBtService = Kit.Prop(b.openObj.transform, 304);
+        b.propQzBtService = Kit.Prop(b.openObj.transform, 300);
         b._btn_JumpGame = Lv34.Skip(b.mainObj.transform, b, "Btn_JumpGame");
         return b;
     }
@@ -242,20 +241,17 @@ public static partial class GameWorld
     // the shrine table: two drawers and the copybook
     static SztService Szt3()
     {
-        SztService s = Lv34.Window(Host.Prefab<SztService>());
-        Lv34.Drop(s.drawerModels);
+        SztService s = Kit.Window(Host.Prefab<SztService>(), closed: true);
+        Kit.Drop(s.drawerModels);
         s.drawerModels = new DrawerModel[2];
         for (int i = 0; i < 2; i++)
         {
-            DrawerModel d = Lv34.New<DrawerModel>(s.mainObj.transform, "drawer" + i);
-            d.index = i;
-            Wire(d.drawer_CloseObj, d, "buttonClick_open");
-            Wire(d.drawer_OpenObj, d, "buttonClick_close");
+            DrawerModel d = Kit.Drawer(s.mainObj.transform, i);
             int k = i;
             d.overEvent.AddListener(() => PassThreeService.instance.getSztService().finishEvent_openDrawer(k));
             s.drawerModels[i] = d;
         }
-        Lv34.Button(s.mainObj.transform, "zitie", s, "buttonClick_enterZitieView");
+        Kit.Button(s.mainObj.transform, "zitie", s, "buttonClick_enterZitieView");
         return s;
     }
 
@@ -263,22 +259,22 @@ public static partial class GameWorld
     // units; the fragments lie 1.2 apart); the note comes out when all four are in place
     static ZitieService Zitie3()
     {
-        ZitieService z = Lv34.Window(Host.Prefab<ZitieService>());
+        ZitieService z = Kit.Window(Host.Prefab<ZitieService>(), closed: true);
         z.useProp_Zi = Lv34.Use(z.mainObj.transform, "groove", 305, 306, 307, 308);
         z.useProp_Zi.successEvent.AddListener(z.finishEvent_successUseZi);
         z.useProp_Zi.failureEvent.AddListener(z.finishEvent_failureUseZi);
-        z.propZitiaoBtService = Lv34.Prop(z.showPropZitiaoObj.transform, 301);
+        z.propZitiaoBtService = Kit.Prop(z.showPropZitiaoObj.transform, 301);
         z.propZitiaoBtService.overEvent.AddListener(z.finishEvent_pickupZitiao);
-        z.edgePosTransforms = new[] { Lv34.Child(z.transform, "edge0", new Vector3(-5, -0.1f, 0)).transform, Lv34.Child(z.transform, "edge1", new Vector3(-2, 0.1f, 0)).transform };
-        Lv34.Drop(z.zitieModels);
+        z.edgePosTransforms = new[] { Kit.Child(z.transform, "edge0", new Vector3(-5, -0.1f, 0)).transform, Kit.Child(z.transform, "edge1", new Vector3(-2, 0.1f, 0)).transform };
+        Kit.Drop(z.zitieModels);
         z.zitieModels = new ZitieModel[4];
         for (int i = 0; i < 4; i++)
         {
-            ZitieModel piece = Lv34.New<ZitieModel>(z.ziModelObj.transform, "zitie" + i);
+            ZitieModel piece = Kit.Part<ZitieModel>(z.ziModelObj.transform, "zitie" + i);
             piece.transform.localPosition = new Vector3(0, 1.2f * i - 1.8f, 0);
             piece.index = i;
             piece.nameStr = piece.moveObj.name = "zipiece" + i;
-            Lv34.Drop(new[] { piece.polygonCollider2D });
+            Kit.Drop(piece.polygonCollider2D);
             piece.polygonCollider2D = piece.moveObj.AddComponent<PolygonCollider2D>();
             piece.maxDis = 0.3f;
             piece.endLPos = new Vector3(3, 0, 0);
@@ -293,15 +289,15 @@ public static partial class GameWorld
     // the painting: character i (prop 308 - i) shows once wardrobe 3 - i is solved and is uncovered by wardrobe i
     static GuahuaGameService Guahua3()
     {
-        GuahuaGameService g = Lv34.Window(Host.Prefab<GuahuaGameService>());
-        Lv34.Drop(g.guahuaModels);
+        GuahuaGameService g = Kit.Window(Host.Prefab<GuahuaGameService>(), closed: true);
+        Kit.Drop(g.guahuaModels);
         g.guahuaModels = new GuahuaModel[4];
         for (int i = 0; i < 4; i++)
         {
-            GuahuaModel m = Lv34.New<GuahuaModel>(g.mainObj.transform, "zi" + i);
+            GuahuaModel m = Kit.Part<GuahuaModel>(g.mainObj.transform, "zi" + i);
             m.index = i;
             m.propId = 308 - i;
-            m.propButtonService = Lv34.Prop(m.transform, m.propId);
+            m.propButtonService = Kit.Prop(m.transform, m.propId);
             m.propButtonService.overEvent.AddListener(m.checkPickUpProp);
             g.guahuaModels[i] = m;
         }
@@ -311,18 +307,18 @@ public static partial class GameWorld
     // the bed close-up: the mother (apple 303, note 301) and the brother (cake 313), their talk, the piece 310
     static BigBedGameService BigBed3()
     {
-        BigBedGameService bb = Lv34.Window(Host.Prefab<BigBedGameService>());
+        BigBedGameService bb = Kit.Window(Host.Prefab<BigBedGameService>(), closed: true);
         Transform view = bb.mainObj.transform;
-        Lv34.Button(view, "dsy", bb, "Btn_ClickDSY");
-        Lv34.Button(view, "lfr", bb, "Btn_ClickLFR");
-        bb.propKeyBtService = Lv34.Prop(bb.showKeyObj.transform, 310);
+        Kit.Button(view, "dsy", bb, "Btn_ClickDSY");
+        Kit.Button(view, "lfr", bb, "Btn_ClickLFR");
+        bb.propKeyBtService = Kit.Prop(bb.showKeyObj.transform, 310);
         bb.applePos = new[] { new Vector3(100, -50, 0), new Vector3(20, 30, 0) };
         bb.zitiaoPos = new[] { new Vector3(200, -200, 0), new Vector3(30, 20, 0) };
-        bb._Chabing = Lv34.New<UseItemAni>(view, "chabing");
-        bb._chatservice = Lv34.New<Pass3ChatService>(view, "chat");
-        TishiAnimation_Think lfr = Lv34.New<TishiAnimation_Think>(view, "thinkLfr");
-        TishiAnimation_Think dsy = Lv34.New<TishiAnimation_Think>(view, "thinkDsy");
-        TishiAnimation_Think talk = Lv34.New<TishiAnimation_Think>(view, "talk");
+        bb._Chabing = Kit.Part<UseItemAni>(view, "chabing");
+        bb._chatservice = Kit.Part<Pass3ChatService>(view, "chat");
+        TishiAnimation_Think lfr = Kit.Part<TishiAnimation_Think>(view, "thinkLfr");
+        TishiAnimation_Think dsy = Kit.Part<TishiAnimation_Think>(view, "thinkDsy");
+        TishiAnimation_Think talk = Kit.Part<TishiAnimation_Think>(view, "talk");
         Wire(dsy.enterSixuObj, bb, "pressEvent_enterSixu");
         bb._chatservice._chatforbed = new System.Collections.Generic.List<ChatModule_pass11_1>
         {
@@ -338,20 +334,20 @@ public static partial class GameWorld
     // the tile picture: a 4x4 board, then a 5x5 one; each tile turns a quarter per tap, all upright solves it
     static SixuPintuGameService Sixu3()
     {
-        SixuPintuGameService s = Lv34.Window(Host.Prefab<SixuPintuGameService>());
+        SixuPintuGameService s = Kit.Window(Host.Prefab<SixuPintuGameService>(), closed: true);
         Transform view = s.mainObj.transform;
-        Lv34.Drop(s.secondSplitTpModels);
-        Lv34.Drop(s.thirdSplitTpModels);
-        Lv34.Drop(s._lables);
-        s.gameObj = Lv34.Objs(view, "game", 2);
-        s.qipanObjs = new[] { Lv34.Child(s.gameObj[0].transform, "qipan").gameObject, Lv34.Child(s.gameObj[1].transform, "qipan").gameObject };
+        Kit.Drop(s.secondSplitTpModels);
+        Kit.Drop(s.thirdSplitTpModels);
+        Kit.Drop(s._lables);
+        s.gameObj = Kit.Objects(view, "game", 2);
+        s.qipanObjs = new[] { Kit.Child(s.gameObj[0].transform, "qipan").gameObject, Kit.Child(s.gameObj[1].transform, "qipan").gameObject };
         s.secondSplitTpModels = Tiles3(s.qipanObjs[0].transform, 16);
         s.thirdSplitTpModels = Tiles3(s.qipanObjs[1].transform, 25);
         s._Btns = new ItemsAni[] { Lv34.Skip(view, s, "Btn_JumpGame1"), Lv34.Skip(view, s, "Btn_JumpGame2") };
-        s._lables = new[] { Lv34.New<pass3thinlGameLableAni>(view, "lable0"), Lv34.New<pass3thinlGameLableAni>(view, "lable1") };
+        s._lables = new[] { Kit.Part<pass3thinlGameLableAni>(view, "lable0"), Kit.Part<pass3thinlGameLableAni>(view, "lable1") };
         s._overBtns = new System.Collections.Generic.List<GameObject>
         {
-            Lv34.Button(view, "next0", s, "buttonCLick_gotoNextHua"), Lv34.Button(view, "next1", s, "buttonCLick_gotoNextHua"),
+            Kit.Button(view, "next0", s, "buttonCLick_gotoNextHua"), Kit.Button(view, "next1", s, "buttonCLick_gotoNextHua"),
         };
         return s;
     }
@@ -361,7 +357,7 @@ public static partial class GameWorld
         SplitTpModel[] tiles = new SplitTpModel[n];
         for (int i = 0; i < n; i++)
         {
-            SplitTpModel tile = Lv34.New<SplitTpModel>(board, "tile" + i);
+            SplitTpModel tile = Kit.Part<SplitTpModel>(board, "tile" + i);
             tile.index = i;
             tile.rotationEulerAngles = new[] { Vector3.zero, new Vector3(0, 0, 90), new Vector3(0, 0, 180), new Vector3(0, 0, 270) };
             Wire(tile.button.gameObject, tile, "buttonClick_press");
@@ -374,120 +370,21 @@ public static partial class GameWorld
 /// <summary>Prefab-building helpers of levels 3 and 4.</summary>
 static partial class Lv34
 {
-    public static GameObject Child(Transform parent, string name, Vector3 localPos = default)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.SetParent(parent, false);
-        go.transform.localPosition = localPos;
-        return go;
-    }
-
-    public static GameObject[] Objs(Transform parent, string name, int n)
-    {
-        GameObject[] objs = new GameObject[n];
-        for (int i = 0; i < n; i++) objs[i] = Child(parent, name + i);
-        return objs;
-    }
-
-    /// <summary>Removes blank objects the host filled in that the wiring replaces (touch targets must not linger).</summary>
-    public static void Drop(System.Collections.IEnumerable old)
-    {
-        foreach (Object o in old) Object.DestroyImmediate(o is Component c ? c.gameObject : o);
-    }
-
-    /// <summary>A fresh component on a new child, its serialized fields filled.</summary>
-    public static T New<T>(Transform parent, string name) where T : Component
-    {
-        return Host.Build<T>(name, parent);
-    }
-
-    /// <summary>A button child whose click runs target's method (with the button itself as argument when withSelf).</summary>
-    public static GameObject Button(Transform parent, string name, MonoBehaviour target, string method, bool withSelf = false)
-    {
-        GameObject go = Child(parent, name);
-        UIButton b = GameWorld.Wire(go, target, method);
-        if (withSelf) b.onClick[b.onClick.Count - 1].parameters[0].obj = go;
-        return go;
-    }
-
-    static FieldInfo Field(object o, string name)
-    {
-        for (System.Type t = o.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (f != null) return f;
-        }
-        throw new System.MissingFieldException(o.GetType().Name, name);
-    }
-
-    /// <summary>Sets or reads a serialized field, private ones too (the prefab holds them).</summary>
-    public static void Set(object o, string field, object value) { Field(o, field).SetValue(o, value); }
-    public static T Get<T>(object o, string field) { return (T)Field(o, field).GetValue(o); }
-
-    /// <summary>A prop to pick up; its button is its own child "button".</summary>
-    public static PropButtonService Prop(Transform parent, int id)
-    {
-        PropButtonService prop = New<PropButtonService>(parent, "prop" + id);
-        prop.propId = id;
-        return prop;
-    }
-
     /// <summary>A place an item is used on; the click on its own object uses the chosen item.</summary>
     public static PropUseButtonService Use(Transform parent, string name, params int[] ids)
     {
-        PropUseButtonService use = New<PropUseButtonService>(parent, name);
+        PropUseButtonService use = GameWorld.Kit.Part<PropUseButtonService>(parent, name);
         use.needPropList.AddRange(ids);
         return use;
-    }
-
-    /// <summary>A pop-up: closed at first, its open and close fades and its close button.</summary>
-    public static T Window<T>(T w) where T : ViewWindowService
-    {
-        w.overEvent_open = New<OverEventService>(w.transform, "overEvent_open");
-        w.overEvent_close = New<OverEventService>(w.transform, "overEvent_close");
-        w.overEvent_open.overEvent.AddListener(w.ChangeView_open);
-        w.overEvent_close.overEvent.AddListener(w.ChangeView_close);
-        GameWorld.Wire(w.returnObj, w, "ButtonClick_Close");
-        w.mainObj.SetActive(false);
-        return w;
     }
 
     /// <summary>A skip button (shown only where the game allows skipping) that runs the mini-game's skip.</summary>
     public static JumpGameDely Skip(Transform parent, MonoBehaviour game, string method)
     {
-        JumpGameDely skip = New<JumpGameDely>(parent, "skip");
+        JumpGameDely skip = GameWorld.Kit.Part<JumpGameDely>(parent, "skip");
         GameWorld.Wire(skip.gameObject, game, method);
         skip._delayTime = 0.3f;
         skip.gameObject.SetActive(false);
         return skip;
-    }
-
-    /// <summary>A four-frame sheet played once, raising its end event.</summary>
-    public static WYUvPlay Uv(WYUvPlay uv, bool awake)
-    {
-        uv.lie = 4;
-        uv.hang = 1;
-        uv.isAwake = awake;
-        uv.runModel = new WYUvModel { beginFrame = 0, endFrame = 3, speed = 0.05f, playType = WYUvPlay.PlayType.Once, isExpand = true, isEvent = true };
-        return uv;
-    }
-
-    /// <summary>The level's transitions: the eye closing and opening (two frame sheets) and the white flash.</summary>
-    public static ZCService Zc(Transform parent)
-    {
-        ZCService zc = Child(parent, "zc").AddComponent<ZCService>();
-        WYUvPlay Sheet(string name)
-        {
-            WYUvPlay uv = Uv(Child(zc.transform, name).AddComponent<WYUvPlay>(), false);
-            uv.rawImage = uv.gameObject.AddComponent<UITexture>();
-            uv.gameObject.SetActive(false);
-            return uv;
-        }
-        zc._playend = Sheet("playend");
-        zc._playstart = Sheet("playstart");
-        zc._baiguang = Child(zc.transform, "baiguang");
-        zc.tweenAlpha = zc._baiguang.AddComponent<TweenAlpha>();
-        zc._baiguang.SetActive(false);
-        return zc;
     }
 }

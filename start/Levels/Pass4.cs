@@ -21,13 +21,13 @@ public static partial class GameWorld
         data.propIdBeginValue = 400;
         data.propIdEndValue = 405;
         pass.juqingStr = "书房里静悄悄的，墙上挂着三幅帘子。";
-        Lv34.Drop(new[] { pass._zc });
-        pass._zc = Lv34.Zc(root);
-        pass.clickEvent_changeView = Lv34.New<OverEventService>(root, "clickEvent_changeView");
-        Lv34.Drop(new[] { pass.mainScrollView });
+        Kit.Drop(pass._zc);
+        pass._zc = Kit.NewEyes(root);
+        pass.clickEvent_changeView = Kit.Part<OverEventService>(root, "clickEvent_changeView");
+        Kit.Drop(pass.mainScrollView);
         pass.mainScrollView = pass.mainPanel.gameObject.AddComponent<UIScrollView>(); // the panel scrolls the room
         pass.propButtonServices = new PropButtonService[0];
-        Lv34.Set(pass, "gameOverPos", new Vector3(-1200, 0, 0));
+        Kit.SetField(pass, "gameOverPos", new Vector3(-1200, 0, 0));
 
         pass.exchangeBookPositionPref = Books4().gameObject;
         pass.lanePref = Lane4().gameObject;
@@ -35,38 +35,38 @@ public static partial class GameWorld
         pass.cupBoardPref = Box4().gameObject;
         pass.theLadyPref = Lady4().gameObject;
         pass.milordThinkPref = Mandarins4().gameObject;
-        pass.familyTreePref = Lv34.Window(Host.Prefab<ShowFamilyTreePanel>()).gameObject;
-        pass.imperialEdictPanelPref = Lv34.Window(Host.Prefab<ShowImperialEdictPanel>()).gameObject;
+        pass.familyTreePref = Kit.Window(Host.Prefab<ShowFamilyTreePanel>(), closed: true).gameObject;
+        pass.imperialEdictPanelPref = Kit.Window(Host.Prefab<ShowImperialEdictPanel>(), closed: true).gameObject;
 
         // the bookshelf: five groups of three books, the family tree and the edict; the book that slides out
         BookShelfService shelf = pass.bookShelfService;
-        Lv34.Drop(shelf.bookGroupForShows);
+        Kit.Drop(shelf.bookGroupForShows);
         shelf.bookGroupForShows = new BookGroupForShow[5];
         for (int g = 0; g < 5; g++)
         {
-            BookGroupForShow show = Lv34.New<BookGroupForShow>(shelf.transform, "books" + g);
+            BookGroupForShow show = Kit.Part<BookGroupForShow>(shelf.transform, "books" + g);
             show.groupIndex = g;
-            show.bookObjs = Lv34.Objs(show.transform, "book", 3);
+            show.bookObjs = Kit.Objects(show.transform, "book", 3);
             Wire(show.gameObject, show, "ClickBookGroup");
             shelf.bookGroupForShows[g] = show;
         }
-        Lv34.Button(shelf.transform, "familyTree", shelf, "ButtonClick_FamilyTree");
-        Lv34.Button(shelf.transform, "edict", shelf, "ButtonClick_ImperialEdict");
-        Pass4BookAni book = Lv34.New<Pass4BookAni>(shelf.transform, "guiziBook");
+        Kit.Button(shelf.transform, "familyTree", shelf, "ButtonClick_FamilyTree");
+        Kit.Button(shelf.transform, "edict", shelf, "ButtonClick_ImperialEdict");
+        Pass4BookAni book = Kit.Part<Pass4BookAni>(shelf.transform, "guiziBook");
         book._endX = 120;
         Wire(book.gameObject, book, "Btn_Enter_GuiziBook");
         pass._bookAni = book;
-        Lv34.Window(pass.pass4GuiziBookService);
+        Kit.Window(pass.pass4GuiziBookService, closed: true);
 
         // the antique shelf: three antiques and four compartments (sizes in the colliders); solved, the lane opens
         AntiqueShelfService antiques = pass.antiqueShelfService;
         Vector2[] slots = { new Vector2(1.5f, 1.5f), new Vector2(2.5f, 1.5f), new Vector2(1.5f, 2.5f), new Vector2(3, 3) };
-        Lv34.Drop(antiques.antiques);
-        Lv34.Drop(antiques.antiqueShelfItems);
+        Kit.Drop(antiques.antiques);
+        Kit.Drop(antiques.antiqueShelfItems);
         antiques.antiqueShelfItems = new AntiqueShelfItem[4];
         for (int i = 0; i < 4; i++)
         {
-            AntiqueShelfItem item = Lv34.New<AntiqueShelfItem>(antiques.transform, "gezi" + i);
+            AntiqueShelfItem item = Kit.Part<AntiqueShelfItem>(antiques.transform, "gezi" + i);
             item.transform.localPosition = new Vector3(200 * i, 0, 0);
             item.gameObject.AddComponent<BoxCollider>().size = new Vector3(slots[i].x, slots[i].y, 1);
             Wire(item.gameObject, item, "ClickItem");
@@ -77,7 +77,7 @@ public static partial class GameWorld
         antiques.antiques = new Antique[3];
         for (int i = 0; i < 3; i++)
         {
-            Antique a = Lv34.New<Antique>(antiques.transform, "antique" + i);
+            Antique a = Kit.Part<Antique>(antiques.transform, "antique" + i);
             a.width = sizes[i].x;
             a.high = sizes[i].y;
             a.correctItem = antiques.antiqueShelfItems[i];
@@ -88,14 +88,14 @@ public static partial class GameWorld
         Wire(antiques.laneObj, antiques, "ClickLane");
 
         // the cupboard, the writing desk, the curtains
-        Lv34.Button(root, "cupboard", Lv34.New<CupBoardService>(root, "cupBoard"), "ClickCupBoard");
+        Kit.Button(root, "cupboard", Kit.Part<CupBoardService>(root, "cupBoard"), "ClickCupBoard");
         Wire(pass.writeDeskService.gameObject, pass.writeDeskService, "ClickWriteDesk");
-        GameControl_Pass4Lianzi curtains = Lv34.New<GameControl_Pass4Lianzi>(root, "curtains");
-        Lv34.Drop(curtains._list_Chuanglian);
+        GameControl_Pass4Lianzi curtains = Kit.Part<GameControl_Pass4Lianzi>(root, "curtains");
+        Kit.Drop(curtains._list_Chuanglian);
         curtains._list_Chuanglian = new List<ChuangLianService>();
         for (int i = 0; i < 3; i++)
         {
-            ChuangLianService c = Lv34.New<ChuangLianService>(curtains.transform, "curtain" + i);
+            ChuangLianService c = Kit.Part<ChuangLianService>(curtains.transform, "curtain" + i);
             c._LianziId = i;
             c._startPos = new Vector3(300 * i, 200, 0);
             c._moveOffice = 400;
@@ -113,10 +113,10 @@ public static partial class GameWorld
         Wire(pass._Pass2_llyService.gameObject, pass._Pass2_llyService, "Btn_ClickLLY");
         Pass2ChatService chat = pass._Pass2_chatService;
         chat.data = data;
-        TishiAnimation_Think picture = Lv34.New<TishiAnimation_Think>(chat.transform, "picture");
-        TishiAnimation_Think think1 = Lv34.New<TishiAnimation_Think>(chat.transform, "think1");
-        TishiAnimation_Think think2 = Lv34.New<TishiAnimation_Think>(chat.transform, "think2");
-        TishiAnimation_Think talk = Lv34.New<TishiAnimation_Think>(chat.transform, "talk");
+        TishiAnimation_Think picture = Kit.Part<TishiAnimation_Think>(chat.transform, "picture");
+        TishiAnimation_Think think1 = Kit.Part<TishiAnimation_Think>(chat.transform, "think1");
+        TishiAnimation_Think think2 = Kit.Part<TishiAnimation_Think>(chat.transform, "think2");
+        TishiAnimation_Think talk = Kit.Part<TishiAnimation_Think>(chat.transform, "talk");
         Wire(think1.mainObj, think1, "buttonClick_press");
         think1.pressEvent.AddListener(pass.Btn_EnterJM2);
         Wire(think2.mainObj, think2, "buttonClick_press");
@@ -136,53 +136,53 @@ public static partial class GameWorld
 
         // the rotating lock behind DSY's thought: four rings, a tap on ring k turns rings 0..k back one step
         Think2Service think = pass._Think2Service;
-        Lv34.Window(think);
-        Lv34.Button(think.mainObj.transform, "enter", think, "Btn_EnterMinigame");
+        Kit.Window(think, closed: true);
+        Kit.Button(think.mainObj.transform, "enter", think, "Btn_EnterMinigame");
         think._minigame.transform.SetParent(think.mainObj.transform, false);
-        Lv34.Drop(new[] { think.gameControl });
-        GameControl_Think2Service rings = Lv34.New<GameControl_Think2Service>(think._minigame.transform, "rings");
+        Kit.Drop(think.gameControl);
+        GameControl_Think2Service rings = Kit.Part<GameControl_Think2Service>(think._minigame.transform, "rings");
         think.gameControl = rings;
         rings.data = data;
         rings._curString = new List<int> { 1, 2, 3, 1 };
-        Lv34.Drop(rings._list_Clicks);
+        Kit.Drop(rings._list_Clicks);
         rings._list_Clicks = new List<Pass4Think2Click>();
         for (int i = 0; i < 4; i++)
         {
-            Pass4Think2Click ring = Lv34.New<Pass4Think2Click>(rings.transform, "ring" + i);
-            Lv34.Child(ring.transform, "button").AddComponent<UIButton>().transform.SetAsFirstSibling();
+            Pass4Think2Click ring = Kit.Part<Pass4Think2Click>(rings.transform, "ring" + i);
+            Kit.Child(ring.transform, "button").AddComponent<UIButton>().transform.SetAsFirstSibling();
             ring.Id = i;
             ring.gameControl = rings;
             ring._list_moveing = new List<GameObject>();
-            for (int k = 0; k < 4; k++) ring._list_moveing.Add(Lv34.Child(rings.transform, "place" + i + k, new Vector3(i, k, 0)));
+            for (int k = 0; k < 4; k++) ring._list_moveing.Add(Kit.Child(rings.transform, "place" + i + k, new Vector3(i, k, 0)));
             rings._list_Clicks.Add(ring);
         }
         think._jump = Lv34.Skip(think._minigame.transform, think, "JumpGame");
 
         // the family register in the box
         Pass4ZupuService register = pass._ZupuService;
-        Lv34.Window(register);
-        register._prop = Lv34.Prop(register.mainObj.transform, 404);
+        Kit.Window(register, closed: true);
+        register._prop = Kit.Prop(register.mainObj.transform, 404);
     }
 
     // the book order: five groups, each "1", "2", "3" to put in order by swapping two books at a time
     static ExchangeBookPositionPanel Books4()
     {
-        ExchangeBookPositionPanel p = Lv34.Window(Host.Prefab<ExchangeBookPositionPanel>());
+        ExchangeBookPositionPanel p = Kit.Window(Host.Prefab<ExchangeBookPositionPanel>(), closed: true);
         string[] inits = { "231", "312", "132", "213", "321" };
-        Lv34.Drop(p.bookGroups);
-        Lv34.Drop(p.outlineSprites);
+        Kit.Drop(p.bookGroups);
+        Kit.Drop(p.outlineSprites);
         p.bookGroups = new BookGroup[5];
         p._Jumps = new ItemsAni[5];
         for (int g = 0; g < 5; g++)
         {
-            BookGroup group = Lv34.New<BookGroup>(Lv34.Child(p.mainObj.transform, "shelf" + g).transform, "group");
+            BookGroup group = Kit.Part<BookGroup>(Kit.Child(p.mainObj.transform, "shelf" + g).transform, "group");
             group.initOrder = inits[g];
             group.correctOrder = "123";
-            Lv34.Drop(group.bookModels);
+            Kit.Drop(group.bookModels);
             group.bookModels = new BookModel[3];
             for (int b = 0; b < 3; b++)
             {
-                BookModel model = Lv34.New<BookModel>(group.transform, "book" + (b + 1));
+                BookModel model = Kit.Part<BookModel>(group.transform, "book" + (b + 1));
                 model.gameObject.AddComponent<UIButton>();
                 model.transform.localPosition = new Vector3(60 * b, 0, 0);
                 model.number = (b + 1).ToString();
@@ -193,42 +193,42 @@ public static partial class GameWorld
             p.bookGroups[g] = group;
         }
         p.outlineSprites = new UISprite[4];
-        for (int i = 0; i < 4; i++) p.outlineSprites[i] = Lv34.New<UISprite>(p.mainObj.transform, "outline" + i);
+        for (int i = 0; i < 4; i++) p.outlineSprites[i] = Kit.Part<UISprite>(p.mainObj.transform, "outline" + i);
         return p;
     }
 
     // the lane behind the antiques: a cover over the key
     static LanePanel Lane4()
     {
-        LanePanel p = Lv34.Window(Host.Prefab<LanePanel>());
+        LanePanel p = Kit.Window(Host.Prefab<LanePanel>(), closed: true);
         Wire(p.coverObj, p, "ClickCover");
-        p.propButtonService_key = Lv34.Prop(p.mainObj.transform, 400);
+        p.propButtonService_key = Kit.Prop(p.mainObj.transform, 400);
         return p;
     }
 
     // the cupboard box: the key opens it (its turn ends in DelockFinish); the ink block and the register inside
     static SmallBoxService Box4()
     {
-        SmallBoxService p = Lv34.Window(Host.Prefab<SmallBoxService>());
+        SmallBoxService p = Kit.Window(Host.Prefab<SmallBoxService>(), closed: true);
         p._keyani.gameObject.AddComponent<CupBoardKey>();
         p._keyani.AddClip("delock", Lv34.Clip(0.5f, "DelockFinish"));
         PropUseButtonService keyhole = Lv34.Use(p._close.transform, "keyhole", 400);
         keyhole.successEvent.AddListener(p.Btn_UseItem_400_end);
         keyhole.failureEvent.AddListener(p.Btn_UseItem_400_fail);
-        Lv34.Drop(p.propUseButtonServices);
-        Lv34.Drop(p.propButtonServices);
+        Kit.Drop(p.propUseButtonServices);
+        Kit.Drop(p.propButtonServices);
         p.propUseButtonServices = new[] { keyhole };
-        p.propButtonServices = new[] { Lv34.Prop(p._open.transform, 402) };
-        Lv34.Button(p._open.transform, "register", p, "ShowZupu");
+        p.propButtonServices = new[] { Kit.Prop(p._open.transform, 402) };
+        Kit.Button(p._open.transform, "register", p, "ShowZupu");
         return p;
     }
 
     // the lady's close-up: the lotus leaf, the curtain, and the picture that drops with the dead paper
     static TheLadyPanel Lady4()
     {
-        TheLadyPanel p = Lv34.Window(Host.Prefab<TheLadyPanel>());
-        Lv34.Prop(p._hehua.transform, 401);
-        p.propButtonService_deadPaper = Lv34.Prop(p._hua.transform, 405);
+        TheLadyPanel p = Kit.Window(Host.Prefab<TheLadyPanel>(), closed: true);
+        Kit.Prop(p._hehua.transform, 401);
+        p.propButtonService_deadPaper = Kit.Prop(p._hua.transform, 405);
         p.propButtonService_deadPaper.overEvent.AddListener(p.GetTheYishu);
         return p;
     }
@@ -236,13 +236,13 @@ public static partial class GameWorld
     // the mandarin ducks, tapped in the order 3-1-4-2
     static MilordThinkPanel Mandarins4()
     {
-        MilordThinkPanel p = Lv34.Window(Host.Prefab<MilordThinkPanel>());
-        Lv34.Drop(p.alreadyCorrectOrderModels);
+        MilordThinkPanel p = Kit.Window(Host.Prefab<MilordThinkPanel>(), closed: true);
+        Kit.Drop(p.alreadyCorrectOrderModels);
         p.alreadyCorrectOrderModels = new List<MandarinModel>();
         p.correctOrder = "3142";
         for (int i = 1; i <= 4; i++)
         {
-            MandarinModel duck = Lv34.New<MandarinModel>(p.mainObj.transform, "duck" + i);
+            MandarinModel duck = Kit.Part<MandarinModel>(p.mainObj.transform, "duck" + i);
             duck.gameObject.AddComponent<UIButton>();
             duck.number = i.ToString();
         }
@@ -253,7 +253,7 @@ public static partial class GameWorld
     // the writing desk: the torn paper (three pieces to drag into their slots), the inkstone, the pen and the letter
     static WriteDeskPanel Desk4()
     {
-        WriteDeskPanel p = Lv34.Window(Host.Prefab<WriteDeskPanel>());
+        WriteDeskPanel p = Kit.Window(Host.Prefab<WriteDeskPanel>(), closed: true);
         Transform view = p.mainObj.transform;
         p.lotusAnim.gameObject.AddComponent<LotusLeafToAddWater>();
         p.lotusAnim.AddClip("addWater", Lv34.Clip(1, "AddWaterFinish"));
@@ -263,40 +263,40 @@ public static partial class GameWorld
         AnimationClip write = Lv34.Clip(2, "PutDownBrush");
         write.AddEvent(new AnimationEvent { functionName = "WriteLabel", time = 0.5f });
         p.handAnim.AddClip("write", write);
-        Lv34.Button(view, "inkSlab", p, "ClickInkSlab");
+        Kit.Button(view, "inkSlab", p, "ClickInkSlab");
         Wire(p._pen_new, p, "Btn_UsePen");
 
         LetterService letter = p.letterService;
-        letter._list_State = new List<GameObject> { Lv34.Child(letter.transform, "sealed"), Lv34.Child(letter.transform, "opened") };
-        Lv34.Button(letter._list_State[1].transform, "read", letter, "OpenLetter");
+        letter._list_State = new List<GameObject> { Kit.Child(letter.transform, "sealed"), Kit.Child(letter.transform, "opened") };
+        Kit.Button(letter._list_State[1].transform, "read", letter, "OpenLetter");
         Wire(letter._lettercontent, letter, "CloseLetter");
         letter._daoStartPosY = 300;
         letter.propUse = Lv34.Use(letter._list_State[0].transform, "seal", 404);
         letter.propUse.successEvent.AddListener(letter.Btn_UseItem_406_End);
         letter.propUse.failureEvent.AddListener(letter.Btn_UseItem_406_Fial);
-        LetterAni letterAni = Lv34.New<LetterAni>(view, "letterAni");
+        LetterAni letterAni = Kit.Part<LetterAni>(view, "letterAni");
         letterAni._lettercontent = letter._lettercontent;
         letterAni._endX = -360;
         p._letterani = letterAni;
 
-        GameControl_Pass4BreakPapers paper = Lv34.New<GameControl_Pass4BreakPapers>(view, "breakPapers");
+        GameControl_Pass4BreakPapers paper = Kit.Part<GameControl_Pass4BreakPapers>(view, "breakPapers");
         paper._startPos.transform.position = new Vector3(-4, -2, 0);
         paper._SuipianParent = paper.gameObject;
-        Lv34.Drop(paper._list_jiance);
-        Lv34.Drop(paper._list_suipian);
-        Lv34.Drop(paper._list_cur);
+        Kit.Drop(paper._list_jiance);
+        Kit.Drop(paper._list_suipian);
+        Kit.Drop(paper._list_cur);
         paper._list_jiance = new List<BreakPapersJiance>();
         paper._list_suipian = new List<BreakPapersDrag>();
         for (int i = 0; i < 3; i++)
         {
-            BreakPapersJiance slot = Lv34.New<BreakPapersJiance>(paper._JianceParent.transform, "slot" + i);
+            BreakPapersJiance slot = Kit.Part<BreakPapersJiance>(paper._JianceParent.transform, "slot" + i);
             slot.transform.position = new Vector3(1 + 2 * i, 1, 0);
             slot.gameObject.AddComponent<BoxCollider>().isTrigger = true;
             slot._curId = i;
             slot.gameControl_Pass4BreakPapers = paper;
             paper._list_jiance.Add(slot);
 
-            BreakPapersDrag piece = Lv34.New<BreakPapersDrag>(paper.transform, "piece" + i);
+            BreakPapersDrag piece = Kit.Part<BreakPapersDrag>(paper.transform, "piece" + i);
             piece.SpId = i;
             piece.gameControl_Pass4BreakPapers = paper;
             piece._xMax = 8;

@@ -19,7 +19,7 @@ public static partial class GameWorld
 		pass.data.propIdBeginValue = 800;
 		pass.data.propIdEndValue = 811;
 		pass.mainScrollView = pass.mainPanel.gameObject.AddComponent<UIScrollView>();
-		pass.clickEvent_changeView = Scene789.Event(root, "changeView", pass.changeView_now);
+		pass.clickEvent_changeView = Kit.OverEvent(root, "changeView", pass.changeView_now);
 		Scene789.Eyes(pass.zCService);
 
 		// scene 1: the father, the second daughter with her moon cake, the son, the eldest daughter
@@ -27,58 +27,58 @@ public static partial class GameWorld
 		pass.s1_Think_exj = Scene789.Bubble(s1, "exjThink", null);
 		pass.s1_think_dsy = Scene789.Bubble(s1, "dsyThink", null);
 		pass.s1_think_dxj = Scene789.Bubble(s1, "dxjThink", pass.ClickDxjDuihua);
-		Scene789.Button(s1, "exj", pass, "Click_s1_exj");
-		Scene789.Button(s1, "dsy", pass, "Click_dsy");
-		Scene789.Button(s1, "dsyRoom", pass, "Enter_Dsy");
-		Scene789.Button(s1, "mooncakes", pass, "Enter_Yuebing");
-		Scene789.Button(s1, "mortar", pass, "Click_taoshu");
+		Kit.Button(s1, "exj", pass, "Click_s1_exj");
+		Kit.Button(s1, "dsy", pass, "Click_dsy");
+		Kit.Button(s1, "dsyRoom", pass, "Enter_Dsy");
+		Kit.Button(s1, "mooncakes", pass, "Enter_Yuebing");
+		Kit.Button(s1, "mortar", pass, "Click_taoshu");
 		foreach (GameObject go in new[] { pass.s1_exj_yb, pass.use800, pass.prop806, pass.tu805, pass.dxj, pass.prop804 })
 			go.transform.SetParent(s1, false);
-		PropUseButtonService cake = Scene789.Use(pass.use800, pass.Use800_true, null, 800);
-		PropUseButtonService drawer = Scene789.Use(Scene789.Child(s1, "drawer"), pass.Use805, null, 805);
+		PropUseButtonService cake = Kit.Use(pass.use800, pass.Use800_true, null, 800);
+		PropUseButtonService drawer = Kit.Use(Kit.Child(s1, "drawer"), pass.Use805, null, 805);
 
 		// the lanterns: five tiles that turn through six words, the moon that hints, the rope with the key
-		foreach (Pass8DLItem stray in pass.items) Scene789.Drop(stray);
+		foreach (Pass8DLItem stray in pass.items) Kit.Drop(stray);
 		pass.items = new Pass8DLItem[5];
 		for (int i = 0; i < 5; i++)
 		{
-			GameObject tile = Scene789.Child(s1, "lantern" + i);
+			GameObject tile = Kit.Child(s1, "lantern" + i);
 			tile.AddComponent<UIButton>();
-			Scene789.Child(tile.transform, "frame");
-			Scene789.Child(tile.transform, "word").AddComponent<UISprite>();
+			Kit.Child(tile.transform, "frame");
+			Kit.Child(tile.transform, "word").AddComponent<UISprite>();
 			pass.items[i] = tile.AddComponent<Pass8DLItem>();
 		}
-		Scene789.Button(pass.lySprite.transform, null, pass, "Click_Moon");
+		Kit.Button(pass.lySprite.transform, null, pass, "Click_Moon");
 
 		// the mortar: six herbs, the pestle, the key that opens its drawer
 		pass8taoshu mortar = pass.taoshuService;
-		Scene789.Window(mortar);
-		Scene789.Objects(mortar.yao, "herb", 6);
-		Scene789.Use(mortar.useYao, mortar.UseyYao_true, mortar.UseYao_false, 806, 807, 808, 809, 810, 811);
+		Kit.Window(mortar, backButton: "back");
+		Kit.Objects(mortar.yao, "herb", 6);
+		Kit.Use(mortar.useYao, mortar.UseyYao_true, mortar.UseYao_false, 806, 807, 808, 809, 810, 811);
 		Wire(mortar.chuBT.gameObject, mortar, "Click_chu");
-		Scene789.Use(mortar.use804, mortar.Use804_true, null, 804);
-		Scene789.Drop(mortar.prop805);
-		mortar.prop805 = Scene789.Prop(mortar.mainObj.transform, 805);
+		Kit.Use(mortar.use804, mortar.Use804_true, null, 804);
+		Kit.Drop(mortar.prop805);
+		mortar.prop805 = Kit.PropOnItself(mortar.mainObj.transform, 805);
 
 		// the moon cakes: eight pairs (ids 10*pair + 0/1)
 		pass8yuebing cakes = pass.yuebingService;
-		Scene789.Window(cakes);
-		Scene789.Drop(cakes.select);
+		Kit.Window(cakes, backButton: "back");
+		Kit.Drop(cakes.select);
 		cakes.select = null;
-		Scene789.Drop(cakes.jump);
-		cakes.jump = Scene789.Part<JumpGameDely>(cakes.mainObj.transform, "skip");
+		Kit.Drop(cakes.jump);
+		cakes.jump = Kit.Part<JumpGameDely>(cakes.mainObj.transform, "skip");
 		cakes.items = new GameObject[16];
 		for (int i = 0; i < 16; i++)
 		{
-			cakes.items[i] = Scene789.Child(cakes.jiemi.transform, "cake" + i);
+			cakes.items[i] = Kit.Child(cakes.jiemi.transform, "cake" + i);
 			cakes.items[i].AddComponent<UIButton>();
 			cakes.items[i].AddComponent<Pass8YBitem>().id = i / 2 * 10 + i % 2;
 		}
-		Scene789.Window(pass.dsyService);
+		Kit.Window(pass.dsyService, backButton: "back");
 
 		// the dark talk after the news
 		Pass8hei talk = pass.heiService;
-		Scene789.Window(talk);
+		Kit.Window(talk, backButton: "back");
 		Wire(talk.retuenBT, talk, "ButtonClick_Close");
 		talk.thinkT = Scene789.Bubble(talk.mainObj.transform, "thinkT", talk.Click_duihua);
 		talk.thinkB = Scene789.Bubble(talk.mainObj.transform, "thinkB", talk.Click_duihua);
@@ -87,9 +87,9 @@ public static partial class GameWorld
 		talk.labels = new UILabel[3];
 		for (int i = 0; i < 3; i++)
 		{
-			GameObject answer = Scene789.Button(talk.mainObj.transform, "answer" + i, talk, "Click_BT", talk, fields[i]);
+			GameObject answer = Kit.Button(talk.mainObj.transform, "answer" + i, talk, "Click_BT", talk, fields[i]);
 			talk.duihuaBT[i] = answer.GetComponent<UIButton>();
-			talk.labels[i] = Scene789.Child(answer.transform, "label").AddComponent<UILabel>();
+			talk.labels[i] = Kit.Child(answer.transform, "label").AddComponent<UILabel>();
 		}
 		talk.duihuaArr = new[]
 		{
@@ -102,8 +102,8 @@ public static partial class GameWorld
 		};
 
 		// scene 2: the hall; scene 3: the rooms with the three locks
-		Scene789.Button(s2, "toRooms", pass, "Enter_S3");
-		Scene789.Button(s3, "toHall", pass, "Enter_S2");
+		Kit.Button(s2, "toRooms", pass, "Enter_S3");
+		Kit.Button(s3, "toHall", pass, "Enter_S2");
 		pass.S2_think_dsy = Scene789.Bubble(s2, "dsyThink", null);
 		pass.S2_think_dxj = Scene789.Bubble(s2, "dxjThink", null);
 		pass.S2_think_exj = Scene789.Bubble(s2, "exjThink", null);
@@ -112,46 +112,44 @@ public static partial class GameWorld
 		pass.S3_think_exj = Scene789.Bubble(s3, "exjThink", null);
 		foreach (GameObject go in new[] { pass.useDsy, pass.useDxj, pass.useExj, pass.prop_802, pass.exjhua, pass.dxjhua, pass.dsy0, pass.dsy1, pass.huaDoing, pass.huaOver, pass.prop801 })
 			go.transform.SetParent(s2, false);
-		PropUseButtonService dsyGift = Scene789.Use(pass.useDsy, pass.Use_dsy, null, 801);
-		PropUseButtonService dxjGift = Scene789.Use(pass.useDxj, pass.Use_dxj, null, 803);
-		PropUseButtonService exjGift = Scene789.Use(pass.useExj, pass.Use_exj, null, 802);
+		PropUseButtonService dsyGift = Kit.Use(pass.useDsy, pass.Use_dsy, null, 801);
+		PropUseButtonService dxjGift = Kit.Use(pass.useDxj, pass.Use_dxj, null, 803);
+		PropUseButtonService exjGift = Kit.Use(pass.useExj, pass.Use_exj, null, 802);
 		pass.useButtons = new[] { cake, dsyGift, dxjGift, drawer, exjGift };
 		pass.checkdl = new[] { 1, 0, 2 };
 		pass.dlBT = new UIButton[3];
 		for (int i = 0; i < 3; i++)
-			pass.dlBT[i] = Scene789.Button(s2, "hallLantern" + i, pass, "Click_DL" + i).GetComponent<UIButton>();
-		pass.uvPlay = Scene789.Part<WYUvPlay>(s2, "lanternGlow");
-		pass.uvPlay.lie = 4;
-		pass.uvPlay.hang = 2;
-		pass.uvPlay.runModel = new WYUvModel { endFrame = 7, speed = 0.05f };
-		Scene789.Button(s2, "tree", pass, "Enter_baishu");
+			pass.dlBT[i] = Kit.Button(s2, "hallLantern" + i, pass, "Click_DL" + i).GetComponent<UIButton>();
+		pass.uvPlay = Kit.Part<WYUvPlay>(s2, "lanternGlow");
+		Kit.Sheet(pass.uvPlay, 4, 2, 0.05f, events: false, awake: true);
+		Kit.Button(s2, "tree", pass, "Enter_baishu");
 		Wire(pass.huaDoing, pass, "Enter_baihua");
 
 		Pass8baishu tree = pass.baishuService;
-		Scene789.Window(tree);
-		Scene789.Button(tree.shu, null, tree, "Click_shu");
+		Kit.Window(tree, backButton: "back");
+		Kit.Button(tree.shu, null, tree, "Click_shu");
 		pass8baihua flowers = pass.baihuaService;
-		Scene789.Window(flowers);
-		Scene789.Drop(flowers.jump);
-		flowers.jump = Scene789.Part<JumpGameDely>(flowers.mainObj.transform, "skip");
-		Scene789.Button(flowers.hua[0], null, flowers, "Click_hua0");
-		Scene789.Button(flowers.hua[1], null, flowers, "Click_hua1");
+		Kit.Window(flowers, backButton: "back");
+		Kit.Drop(flowers.jump);
+		flowers.jump = Kit.Part<JumpGameDely>(flowers.mainObj.transform, "skip");
+		Kit.Button(flowers.hua[0], null, flowers, "Click_hua0");
+		Kit.Button(flowers.hua[1], null, flowers, "Click_hua1");
 
-		Scene789.Button(s3, "dsyLock", pass, "Enter_dsylock");
-		Scene789.Button(s3, "dxjLock", pass, "Enter_dxjLock");
-		Scene789.Button(s3, "exjLock", pass, "Enter_exj");
+		Kit.Button(s3, "dsyLock", pass, "Enter_dsylock");
+		Kit.Button(s3, "dxjLock", pass, "Enter_dxjLock");
+		Kit.Button(s3, "exjLock", pass, "Enter_exj");
 		Pass8_lock dsyLock = pass.dsyLockService;
-		Scene789.Window(dsyLock);
+		Kit.Window(dsyLock, backButton: "back");
 		dsyLock.endValues = new[] { 2, 4, 6, 8 };
 		dsyLock.rollerLockServices = new RollerLockService[4];
-		for (int i = 0; i < 4; i++) dsyLock.rollerLockServices[i] = Scene789.Roller(dsyLock.mainObj.transform, i, dsyLock);
+		for (int i = 0; i < 4; i++) dsyLock.rollerLockServices[i] = Kit.Roller(dsyLock.mainObj.transform, i, dsyLock);
 		Pass8DxjLock dxjLock = pass.dxjLockService;
-		Scene789.Window(dxjLock);
+		Kit.Window(dxjLock, backButton: "back");
 		dxjLock.endValues = new[] { 3, 5, 7 };
 		dxjLock.rollerLockServices = new RollerLockService[3];
-		for (int i = 0; i < 3; i++) dxjLock.rollerLockServices[i] = Scene789.Roller(dxjLock.mainObj.transform, i, dxjLock);
+		for (int i = 0; i < 3; i++) dxjLock.rollerLockServices[i] = Kit.Roller(dxjLock.mainObj.transform, i, dxjLock);
 		Pass8exjjiemi rows = pass.exjService;
-		Scene789.Window(rows);
+		Kit.Window(rows, backButton: "back");
 		rows.startArrL = new[] { 0, 1, 2 };
 		rows.startArrR = new[] { 2, 0, 3 };
 		foreach (Transform side in new[] { rows.L, rows.R })
@@ -159,38 +157,31 @@ public static partial class GameWorld
 			side.SetParent(rows.mainObj.transform, false);
 			for (int i = 0; i < 3; i++)
 			{
-				Pass8exjItem row = Scene789.Child(side, side.name + i).AddComponent<Pass8exjItem>();
-				Transform slots = Scene789.Child(row.transform, "slots").transform;
-				for (int k = 0; k < 4; k++) row.di[k] = Scene789.Child(slots, "slot" + k).AddComponent<UIButton>();
-				row.tu = Scene789.Child(row.transform, "marker").transform;
+				Pass8exjItem row = Kit.Child(side, side.name + i).AddComponent<Pass8exjItem>();
+				Transform slots = Kit.Child(row.transform, "slots").transform;
+				for (int k = 0; k < 4; k++) row.di[k] = Kit.Child(slots, "slot" + k).AddComponent<UIButton>();
+				row.tu = Kit.Child(row.transform, "marker").transform;
 			}
 		}
 
 		// the credits the level ends in
-		EndingWindow ending = pass.ending;
-		ending.QNBtn.transform.SetParent(ending.mainObj.transform, false);
-		Scene789.Child(ending.QNBtn.transform, "label").AddComponent<UILabel>();
-		for (int i = 0; i < 4; i++)
-		{
-			GameObject page = Scene789.Child(ending.iGrid.transform, "page" + i);
-			page.AddComponent<UIGrid>();
-			page.AddComponent<UIDragScrollView>();
-		}
+		pass.ending.QNBtn.transform.SetParent(pass.ending.mainObj.transform, false);
+		Kit.Credits(pass.ending);
 
 		pass.propButtonServices = new[]
 		{
-			Scene789.Prop(cakes.prop800.transform, 800),
-			Scene789.Prop(pass.prop801.transform, 801),
-			Scene789.Prop(pass.prop_802.transform, 802),
-			Scene789.Prop(flowers.prop, 803),
-			Scene789.Prop(pass.prop804.transform, 804),
+			Kit.PropOnItself(cakes.prop800.transform, 800),
+			Kit.PropOnItself(pass.prop801.transform, 801),
+			Kit.PropOnItself(pass.prop_802.transform, 802),
+			Kit.PropOnItself(flowers.prop, 803),
+			Kit.PropOnItself(pass.prop804.transform, 804),
 			mortar.prop805,
-			Scene789.Prop(pass.prop806.transform, 806),
-			Scene789.Prop(s1, 807),
-			Scene789.Prop(s1, 808),
-			Scene789.Prop(s1, 809),
-			Scene789.Prop(s1, 810),
-			Scene789.Prop(s1, 811),
+			Kit.PropOnItself(pass.prop806.transform, 806),
+			Kit.PropOnItself(s1, 807),
+			Kit.PropOnItself(s1, 808),
+			Kit.PropOnItself(s1, 809),
+			Kit.PropOnItself(s1, 810),
+			Kit.PropOnItself(s1, 811),
 		};
 	}
 

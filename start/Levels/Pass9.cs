@@ -19,23 +19,23 @@ public static partial class GameWorld
 		Scene789.Eyes(pass.ZCservices);
 		foreach (ViewWindowService w in new ViewWindowService[] { pass.guanmuService, pass.guanmu2Service, pass.shizhuoService, pass.taoshuzhiService,
 			pass.baguaService, pass.zhenfaService, pass.caocongService, pass.huoluService, pass.jiemiService })
-			Scene789.WindowFromChildren(w);
+			Kit.WindowByChildOrder(w);
 
 		// the garden: bushes, peach branch, stove, grass, stone table, the plant with its leaf
-		Scene789.Button(root, "bushes", pass, "Z_Enter_guanmu");
-		Scene789.Button(root, "branch", pass, "Z_Enter_taoshu");
-		Scene789.Button(root, "stove", pass, "Z_Enter_huolu");
-		Scene789.Button(root, "grass", pass, "Z_Enter_caocong");
-		Scene789.Button(root, "stoneTable", pass, "Z_Enter_shizhuo");
+		Kit.Button(root, "bushes", pass, "Z_Enter_guanmu");
+		Kit.Button(root, "branch", pass, "Z_Enter_taoshu");
+		Kit.Button(root, "stove", pass, "Z_Enter_huolu");
+		Kit.Button(root, "grass", pass, "Z_Enter_caocong");
+		Kit.Button(root, "stoneTable", pass, "Z_Enter_shizhuo");
 		Wire(pass.zhiwuWindow.gameObject, pass, "Z_Enter_guanmu2");
 		Wire(pass.taoshuBT.gameObject, pass, "Z_Click_Taoshu");
 		Wire(pass.bagua, pass, "Z_Enter_bagua");
 		Wire(pass.zhenfaBT, pass, "Z_Enter_zhenfa");
-		Scene789.Child(pass.zhenfaBT.transform, "sprite").AddComponent<UISprite>();
-		PropUseButtonService potion = Scene789.Use(pass.use905, pass.Z_Use905, null, 905);
+		Kit.Child(pass.zhenfaBT.transform, "sprite").AddComponent<UISprite>();
+		PropUseButtonService potion = Kit.Use(pass.use905, pass.Z_Use905, null, 905);
 		pass.useService = new[] { potion };
-		Scene789.Child(pass.shuyeTrans, "falling");
-		PropButtonService leaf = Scene789.Prop(pass.shuyeTrans, 906);
+		Kit.Child(pass.shuyeTrans, "falling");
+		PropButtonService leaf = Kit.PropOnItself(pass.shuyeTrans, 906);
 
 		// the path the lights fly along from the bagua to the formation
 		pass.path1.isLocal = true;
@@ -44,9 +44,9 @@ public static partial class GameWorld
 		pass.path1.onComplete.AddListener(pass.pathOver);
 
 		Pass9guanmu bushes = pass.guanmuService;
-		Scene789.Use(bushes.use903, bushes.Z_Use903, null, 903);
+		Kit.Use(bushes.use903, bushes.Z_Use903, null, 903);
 		Pass9huolu stove = pass.huoluService;
-		Scene789.Use(stove.use907, stove.Use907, null, 907);
+		Kit.Use(stove.use907, stove.Use907, null, 907);
 		Pass9caocong grass = pass.caocongService;
 		Wire(grass.button.gameObject, grass, "Click");
 
@@ -56,7 +56,7 @@ public static partial class GameWorld
 		table.bt = new GameObject[petals.Length];
 		for (int i = 0; i < petals.Length; i++)
 		{
-			table.bt[i] = Scene789.Child(table.mainObj.transform, "petal" + i);
+			table.bt[i] = Kit.Child(table.mainObj.transform, "petal" + i);
 			table.bt[i].AddComponent<UIButton>();
 			table.bt[i].AddComponent<Pass9taoshuItem>().id = petals[i];
 		}
@@ -75,28 +75,28 @@ public static partial class GameWorld
 		bagua.tu = new GameObject[8];
 		for (int i = 0; i < 8; i++)
 		{
-			GameObject sign = Scene789.Child(bagua.mainObj.transform, "sign" + i);
+			GameObject sign = Kit.Child(bagua.mainObj.transform, "sign" + i);
 			sign.AddComponent<UIButton>();
 			sign.AddComponent<Pass9BaguaItem>().id = i;
-			bagua.tu[i] = Scene789.Child(sign.transform, "lit");
+			bagua.tu[i] = Kit.Child(sign.transform, "lit");
 		}
 
 		// the formation: five places, the start, the pattern, the three endings
 		Pass9zhenfa formation = pass.zhenfaService;
 		int[] placed = { 900, 901, 902, 904, 906 };
-		formation.tuArr = Scene789.Objects(formation.mainObj.transform, "placed", 5);
+		formation.tuArr = Kit.Objects(formation.mainObj.transform, "placed", 5);
 		formation.useArr = new GameObject[5];
 		for (int i = 0; i < 5; i++)
 		{
-			formation.useArr[i] = Scene789.Child(formation.mainObj.transform, "place" + i);
-			Scene789.Use(formation.useArr[i], Scene789.Call(formation.useArr[i], formation, "UseProp", i), null, placed[i]);
+			formation.useArr[i] = Kit.Child(formation.mainObj.transform, "place" + i);
+			Kit.Use(formation.useArr[i], Kit.Call(formation.useArr[i], formation, "UseProp", i), null, placed[i]);
 		}
 		formation.zhenfaBT.transform.SetParent(formation.mainObj.transform, false);
 		Wire(formation.zhenfaBT, pass, "Z_Enter_jiemi");
 		formation.qingxuBT.transform.SetParent(formation.mainObj.transform, false);
-		Scene789.Button(formation.qingxuBT.transform, "lady", formation, "ClickJd");
-		Scene789.Button(formation.qingxuBT.transform, "daughter", formation, "ClickTl");
-		Scene789.Button(formation.qingxuBT.transform, "wife", formation, "ClickFn");
+		Kit.Button(formation.qingxuBT.transform, "lady", formation, "ClickJd");
+		Kit.Button(formation.qingxuBT.transform, "daughter", formation, "ClickTl");
+		Kit.Button(formation.qingxuBT.transform, "wife", formation, "ClickFn");
 		formation.YiZhouMuJieJu = new[]
 		{
 			"那一夜，夫人没有喝下那碗汤，一家人终于团圆。",
@@ -105,16 +105,16 @@ public static partial class GameWorld
 		};
 
 		Pass9jiemi pattern = pass.jiemiService;
-		Scene789.Drop(pattern.jump);
-		foreach (Pass9jiemiItem stray in pattern.items) Scene789.Drop(stray);
-		pattern.jump = Scene789.Part<JumpGameDely>(pattern.mainObj.transform, "skip");
+		Kit.Drop(pattern.jump);
+		foreach (Pass9jiemiItem stray in pattern.items) Kit.Drop(stray);
+		pattern.jump = Kit.Part<JumpGameDely>(pattern.mainObj.transform, "skip");
 		pattern.items = new Pass9jiemiItem[64];
 		for (int i = 0; i < 64; i++)
 		{
-			GameObject cell = Scene789.Child(pattern.mainObj.transform, "cell" + i);
+			GameObject cell = Kit.Child(pattern.mainObj.transform, "cell" + i);
 			cell.AddComponent<UIButton>();
-			Scene789.Child(cell.transform, "ground");
-			Scene789.Child(cell.transform, "mark");
+			Kit.Child(cell.transform, "ground");
+			Kit.Child(cell.transform, "mark");
 			pattern.items[i] = cell.AddComponent<Pass9jiemiItem>();
 		}
 		pattern.arr = new int[28];
@@ -123,14 +123,14 @@ public static partial class GameWorld
 
 		pass.propButtonServices = new[]
 		{
-			Scene789.Prop(stove.prop900.transform, 900),
-			Scene789.Prop(grass.prop901.transform, 901),
-			Scene789.Prop(table.prop902.transform, 902),
-			Scene789.Prop(root, 903),
-			Scene789.Prop(bushes.tu.transform, 904),
-			Scene789.Prop(plant.prop905.transform, 905),
+			Kit.PropOnItself(stove.prop900.transform, 900),
+			Kit.PropOnItself(grass.prop901.transform, 901),
+			Kit.PropOnItself(table.prop902.transform, 902),
+			Kit.PropOnItself(root, 903),
+			Kit.PropOnItself(bushes.tu.transform, 904),
+			Kit.PropOnItself(plant.prop905.transform, 905),
 			leaf,
-			Scene789.Prop(pass.taoshuzhiService.mainObj.transform, 907),
+			Kit.PropOnItself(pass.taoshuzhiService.mainObj.transform, 907),
 		};
 	}
 }

@@ -1,32 +1,13 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 // Job 18: level 10 (Pass10Service_New) — the people's items, the silk tables, the boxes, the safe's
 // tile game, the pillar links and the painting.
 [Collection("engine")]
 public class Level10_Tests
 {
-    static void Tap(GameObject go) { Host.Click(go); Host.Run(1); }
-    static void Tap(Component c) { Tap(c.gameObject); }
-    static void Pick(PropButtonService prop) { Tap(prop.button.gameObject); }
-    static void Pick(PropButtonService[] props, params int[] ids) { foreach (int id in ids) Pick(props.First(p => p.propId == id)); }
-    static GameObject RoomButton(Pass10Service_New pass, string name) { return pass.mainObj.transform.Find(name).gameObject; }
-
-    // chooses the item in the inventory bar, as the player taps its slot (unless it is chosen already)
-    static void Choose(int id)
-    {
-        InventoryItemUI slot = InventoyUIManager.instance.itemUIs.First(s => s.item != null && s.item.Inventory.Id == id);
-        if (!slot.isChoose) Host.Click(slot.gameObject);
-        Assert.Equal(id, InventoryManager.instance.curChooseItem.Inventory.Id);
-    }
-
-    static void Use(Component target, params int[] ids) { foreach (int id in ids) { Choose(id); Tap(target); } }
-
-    static int[] Held() { return InventoryManager.instance.inventoryItemList.Select(i => i.Inventory.Id).OrderBy(i => i).ToArray(); }
-
-    static void NoErrors() { Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors)); }
-
     // the handkerchief and the fan, the sweat window, the first key
     static void ToKey1(Pass10Service_New pass)
     {
@@ -53,7 +34,7 @@ public class Level10_Tests
     static void ToKey2(Pass10Service_New pass)
     {
         Pass10Hezi1Service box1 = pass._Pass10Hezi1Service;
-        Tap(RoomButton(pass, "Btn_EnterHezi1"));
+        Place(pass, "Btn_EnterHezi1");
         Use(box1.propUseButton, 1002);
         Assert.True(box1._open.activeSelf);
         Pick(box1.propButtons, 1003, 1004, 1005, 1006, 1007, 1008);
@@ -74,7 +55,7 @@ public class Level10_Tests
 
         // box 2: the five cakes; three to LFR, two to ZYN, then the butler's cake for ZYN
         Pass10Heizi2Service box2 = pass._Pass10Hezi2Service;
-        Tap(RoomButton(pass, "Btn_EnterHezi2"));
+        Place(pass, "Btn_EnterHezi2");
         Use(box2.propUseButton, 1009);
         Tap(box2._yaox5);
         Host.Run(1);
@@ -83,7 +64,7 @@ public class Level10_Tests
         Use(pass._NPC_LFRService, 1010, 1011, 1012);
         Use(pass._NPC_ZYNService_pass10, 1013, 1014);
         Assert.Equal(4, pass.data._chatState);
-        Tap(RoomButton(pass, "Btn_EnterGJ"));
+        Place(pass, "Btn_EnterGJ");
         Tap(pass._PassGuanjiaService._sb);
         Host.Run(1);
         Assert.Equal(new[] { 1015 }, Held());
@@ -93,7 +74,7 @@ public class Level10_Tests
 
         // the safe: the tiles in order, then 1016 for LFR and 1017 for ZYN bring the spell button
         Pass10Hezi3Service safe = pass._Pass10Hezi3Service;
-        Tap(RoomButton(pass, "Btn_EnterHezi3"));
+        Place(pass, "Btn_EnterHezi3");
         Tap(safe._close);
         foreach (int id in GameWorld.Pass10SafeAnswer) Tap(safe._gamecontrol._list_items.First(t => t._Id == id));
         Host.Run(1);
@@ -129,18 +110,15 @@ public class Level10_Tests
         NoErrors();
     }
 
-    // gives an item as a pick-up in the level does
-    static void Give(Pass10Service_New pass, params int[] ids) { foreach (int id in ids) pass.pickupProp(id, true); }
-
     [Fact]
     public void Level10_Locks_BoxNeedsItsKey_SafeNeedsTheButlersCakeAndTheTileOrder()
     {
         var pass = TestGame.EnterLevel<Pass10Service_New>(10);
         Give(pass, 1001, 1002);
         Pass10Hezi1Service box1 = pass._Pass10Hezi1Service;
-        Tap(RoomButton(pass, "Btn_EnterHezi1"));
+        Place(pass, "Btn_EnterHezi1");
         Use(box1.propUseButton, 1001);
-        Assert.Equal("被锁住了", GuidanceNotesService.instance.contentLabel.text);
+        Assert.Equal("被锁住了", Note());
         Assert.False(box1._open.activeSelf);
         Use(box1.propUseButton, 1002);
         Assert.True(box1._open.activeSelf && pass.data._is_useitem_1002);
@@ -149,14 +127,14 @@ public class Level10_Tests
         // the safe stays shut before the butler's cake is taken
         Pass10Hezi3Service safe = pass._Pass10Hezi3Service;
         GameControl_pass10_1 tiles = safe._gamecontrol;
-        Tap(RoomButton(pass, "Btn_EnterHezi3"));
+        Place(pass, "Btn_EnterHezi3");
         Tap(safe._close);
         Assert.False(tiles.gameObject.activeSelf);
         Tap(safe.returnObj);
         pass.data._is_guanjiasb = true; // as the butler's table leaves it
 
         // nine tiles in a wrong order leave it shut; the right order after them opens it
-        Tap(RoomButton(pass, "Btn_EnterHezi3"));
+        Place(pass, "Btn_EnterHezi3");
         Tap(safe._close);
         Assert.True(tiles.gameObject.activeSelf);
         foreach (int id in GameWorld.Pass10SafeAnswer.Reverse()) Tap(tiles._list_items.First(t => t._Id == id));
@@ -179,11 +157,11 @@ public class Level10_Tests
         Assert.Equal(1, pass.data._subingcount_yn);
 
         // the butler's table opens only when LFR has three cakes
-        Tap(RoomButton(pass, "Btn_EnterGJ"));
+        Place(pass, "Btn_EnterGJ");
         Assert.False(pass._PassGuanjiaService.mainObj.activeSelf);
         Use(pass._NPC_LFRService, 1012, 1013, 1014);
         Assert.Equal(2, pass.data._subingcount_fr);
-        Tap(RoomButton(pass, "Btn_EnterGJ"));
+        Place(pass, "Btn_EnterGJ");
         Tap(pass._PassGuanjiaService._sb);
         Host.Run(1);
         Tap(pass._PassGuanjiaService.returnObj);
@@ -230,18 +208,14 @@ public class Level10_Tests
     {
         var pass = TestGame.EnterLevel<Pass10Service_New>(10);
         ToKey1(pass);
-        Tap(RoomButton(pass, "Btn_EnterHezi1"));
+        Place(pass, "Btn_EnterHezi1");
         Use(pass._Pass10Hezi1Service.propUseButton, 1002);
         Pick(pass._Pass10Hezi1Service.propButtons, 1003, 1004, 1005);
         Tap(pass._Pass10Hezi1Service.returnObj);
         Use(pass._NPC_ZYNService_pass10, 1004, 1003);
 
-        DeskService.instance.setPassToMainView();
-        Assert.True(Host.RunUntil(TestGame.MenuShown, 10), "menu");
-        DeskService.instance.setNextView(ChangeViewType.MainToPass);
-        Assert.True(Host.RunUntil(() => TestGame.Level() is Pass10Service_New p && p != pass && p.mainObj.activeInHierarchy, 10), "level reopened");
+        pass = Reenter(pass);
         Host.Run(1);
-        pass = (Pass10Service_New)TestGame.Level();
 
         Assert.Equal(new[] { 1005 }, Held());
         Assert.False(pass.propButtonServices[0].mainObj.activeSelf);
@@ -250,7 +224,7 @@ public class Level10_Tests
         Pass10ZhuoziService tables = pass._Pass10ZhuoziService;
         Assert.True(tables._yns[2].activeSelf && tables._yns[0].activeSelf && !tables._yns[1].activeSelf);
         Assert.Equal(tables._yn[0], tables._yns[2].transform.localPosition);
-        Tap(RoomButton(pass, "Btn_EnterHezi1"));
+        Place(pass, "Btn_EnterHezi1");
         Assert.True(pass._Pass10Hezi1Service._open.activeSelf);
         Assert.False(pass._Pass10Hezi1Service.propButtons[0].mainObj.activeSelf);
         Assert.True(pass._Pass10Hezi1Service.propButtons[5].mainObj.activeSelf);

@@ -1,43 +1,25 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 // Job 19: level 11 (Pass11Service_New) — the three threads, the thread game, the stool game, the
 // people's talk, the jewellery and the painting.
 [Collection("engine")]
 public class Level11_Tests
 {
-    static void Tap(GameObject go) { Host.Click(go); Host.Run(1); }
-    static void Tap(Component c) { Tap(c.gameObject); }
-    static void Pick(PropButtonService prop) { Tap(prop.button.gameObject); }
-    static GameObject RoomButton(Pass11Service_New pass, string name) { return pass.mainObj.transform.Find(name).gameObject; }
-
-    // chooses the item in the inventory bar, as the player taps its slot (unless it is chosen already)
-    static void Choose(int id)
-    {
-        InventoryItemUI slot = InventoyUIManager.instance.itemUIs.First(s => s.item != null && s.item.Inventory.Id == id);
-        if (!slot.isChoose) Host.Click(slot.gameObject);
-        Assert.Equal(id, InventoryManager.instance.curChooseItem.Inventory.Id);
-    }
-
-    static void Use(Component target, params int[] ids) { foreach (int id in ids) { Choose(id); Tap(target); } }
-
-    static int[] Held() { return InventoryManager.instance.inventoryItemList.Select(i => i.Inventory.Id).OrderBy(i => i).ToArray(); }
-
-    static void NoErrors() { Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors)); }
-
     // the three threads from the curtain, the chest's second drawer and the box
     static void PickThreads(Pass11Service_New pass)
     {
-        Tap(RoomButton(pass, "Btn_EnterCL"));
+        Place(pass, "Btn_EnterCL");
         Pick(pass._Pass11CLService.propButton);
         Tap(pass._Pass11CLService.returnObj);
         Assert.False(pass._Pass11ChuangService._hongxian.activeSelf);
-        Tap(RoomButton(pass, "Btn_EnterSZT"));
+        Place(pass, "Btn_EnterSZT");
         Tap(pass._Pass11SZTService._list_chouti[1]);
         Pick(pass._Pass11SZTService._propbutton1101);
         Tap(pass._Pass11SZTService.returnObj);
-        Tap(RoomButton(pass, "Btn_EnterPZ"));
+        Place(pass, "Btn_EnterPZ");
         Pick(pass._Pass11PZService.propButton);
         Tap(pass._Pass11PZService.returnObj);
         Assert.Equal(new[] { 1100, 1101, 1102 }, Held());
@@ -47,7 +29,7 @@ public class Level11_Tests
     static GameControl_Pass11CX OpenThreadGame(Pass11Service_New pass)
     {
         Pass11CxService cx = pass._Pass11CXService;
-        Tap(RoomButton(pass, "Btn_EnterCXgame"));
+        Place(pass, "Btn_EnterCXgame");
         Use(cx.propusebuttons[0], 1100);
         Use(cx.propusebuttons[1], 1102);
         Use(cx.propusebuttons[2], 1101);
@@ -105,7 +87,7 @@ public class Level11_Tests
         Use(pass._NPC_ZYNService.propUseButton, 1103);
         Assert.True(pass._NPC_ZYNService._antaibook.activeSelf);
         foreach (PropButtonService p in pass._NPC_ZYNService.propButtons) Pick(p);
-        Tap(RoomButton(pass, "BTn_EnterSSH"));
+        Place(pass, "BTn_EnterSSH");
         Use(pass._Pass11SSHService.propUseButton, 1104, 1105);
         Assert.Equal(2, pass.data._is_shoulian_fangzhi);
         NoErrors();
@@ -128,7 +110,7 @@ public class Level11_Tests
         GameControl_Pass11CX game = cx.gameControl_Pass11CX;
 
         // a thread fits only its own place
-        Tap(RoomButton(pass, "Btn_EnterCXgame"));
+        Place(pass, "Btn_EnterCXgame");
         Use(cx.propusebuttons[0], 1101);
         Assert.Contains(1101, Held());
         Assert.False(game._list_lines[0].gameObject.activeSelf);
@@ -185,19 +167,15 @@ public class Level11_Tests
         GameControl_Pass11CX game = OpenThreadGame(pass);
         Colour(game, 0, 0, 1);
 
-        DeskService.instance.setPassToMainView();
-        Assert.True(Host.RunUntil(TestGame.MenuShown, 10), "menu");
-        DeskService.instance.setNextView(ChangeViewType.MainToPass);
-        Assert.True(Host.RunUntil(() => TestGame.Level() is Pass11Service_New p && p != pass && p.mainObj.activeInHierarchy, 10), "level reopened");
+        pass = Reenter(pass);
         Host.Run(1);
-        pass = (Pass11Service_New)TestGame.Level();
 
         Assert.Empty(Held());
         Assert.False(pass._Pass11ChuangService._hongxian.activeSelf);
-        Tap(RoomButton(pass, "Btn_EnterCL"));
+        Place(pass, "Btn_EnterCL");
         Assert.False(pass._Pass11CLService.propButton.mainObj.activeSelf);
         Tap(pass._Pass11CLService.returnObj);
-        Tap(RoomButton(pass, "Btn_EnterCXgame"));
+        Place(pass, "Btn_EnterCXgame");
         game = pass._Pass11CXService.gameControl_Pass11CX;
         Assert.True(game._list_lines.All(l => l.gameObject.activeSelf));
         Assert.False(pass._Pass11CXService.propusebuttons[0].gameObject.activeSelf);

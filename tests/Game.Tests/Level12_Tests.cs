@@ -1,30 +1,13 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 // Job 20: level 12 (Pass12Service_New) — DXJ's bubble rounds and toys, the bookshelf's roller lock,
 // the bolt game, LFR's talisman and the painting.
 [Collection("engine")]
 public class Level12_Tests
 {
-    static void Tap(GameObject go) { Host.Click(go); Host.Run(1); }
-    static void Tap(Component c) { Tap(c.gameObject); }
-    static void Pick(PropButtonService prop) { Tap(prop.button.gameObject); }
-
-    // chooses the item in the inventory bar, as the player taps its slot (unless it is chosen already)
-    static void Choose(int id)
-    {
-        InventoryItemUI slot = InventoyUIManager.instance.itemUIs.First(s => s.item != null && s.item.Inventory.Id == id);
-        if (!slot.isChoose) Host.Click(slot.gameObject);
-        Assert.Equal(id, InventoryManager.instance.curChooseItem.Inventory.Id);
-    }
-
-    static void Use(Component target, params int[] ids) { foreach (int id in ids) { Choose(id); Tap(target); } }
-
-    static int[] Held() { return InventoryManager.instance.inventoryItemList.Select(i => i.Inventory.Id).OrderBy(i => i).ToArray(); }
-
-    static void NoErrors() { Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors)); }
-
     // every bubble of the round showing tapped; they float to the door
     static void PopRound(Pass12Service_New pass)
     {
@@ -34,17 +17,11 @@ public class Level12_Tests
         Host.Run(3);
     }
 
-    // a wheel of the bookshelf lock turned one place at a time (a short drag up)
-    static void Turn(RollerLockService wheel, int steps)
-    {
-        for (int i = 0; i < steps; i++) { Host.Drag(wheel.scrollViewPanel_suo.gameObject, new Vector2(0, 50)); Host.Run(0.2f); }
-    }
-
     // the bookshelf: box 1 and the shelf's toy, then box 2 by its code
     static void EmptyShelf(Pass12Service_New pass)
     {
         Pass12ShujiaService shelf = pass._Pass12ShujiaService;
-        Tap(pass.mainObj.transform.Find("Btn_EnterShujia").gameObject);
+        Place(pass, "Btn_EnterShujia");
         Tap(shelf._close1);
         Pick(shelf.propButtons[0]);
         Pick(shelf.propButtons[2]);
@@ -106,8 +83,7 @@ public class Level12_Tests
     public void Level12_Bubbles_ARoundEndsWithItsLastBubble_ThenDxjTakesTheToysInOrder()
     {
         var pass = TestGame.EnterLevel<Pass12Service_New>(12);
-        pass.pickupProp(1200, true);
-        pass.pickupProp(1201, true);
+        Give(pass, 1200, 1201);
         Npc_dxj_Service dxj = pass._Npc_dxj_Service;
 
         // before the bubbles DXJ takes nothing
@@ -144,7 +120,7 @@ public class Level12_Tests
     {
         var pass = TestGame.EnterLevel<Pass12Service_New>(12);
         Pass12ShujiaService shelf = pass._Pass12ShujiaService;
-        Tap(pass.mainObj.transform.Find("Btn_EnterShujia").gameObject);
+        Place(pass, "Btn_EnterShujia");
         Tap(shelf._close2);
         RollerLockService[] wheels = shelf._game._list_moulde.ToArray();
         int[] code = GameWorld.Pass12LockCode;
@@ -199,18 +175,14 @@ public class Level12_Tests
         Pick(pass.propButtonServices[0]);
         Use(pass._Npc_dxj_Service, 1200);
         Pass12ShujiaService shelf = pass._Pass12ShujiaService;
-        Tap(pass.mainObj.transform.Find("Btn_EnterShujia").gameObject);
+        Place(pass, "Btn_EnterShujia");
         Tap(shelf._close1);
         Tap(shelf._close2);
         Turn(shelf._game._list_moulde[0], 2);
         Host.Run(1);
 
-        DeskService.instance.setPassToMainView();
-        Assert.True(Host.RunUntil(TestGame.MenuShown, 10), "menu");
-        DeskService.instance.setNextView(ChangeViewType.MainToPass);
-        Assert.True(Host.RunUntil(() => TestGame.Level() is Pass12Service_New p && p != pass && p.mainObj.activeInHierarchy, 10), "level reopened");
+        pass = Reenter(pass);
         Host.Run(1);
-        pass = (Pass12Service_New)TestGame.Level();
 
         Assert.Empty(Held());
         Assert.All(pass._Npc_dxj_Service._game._listlanshu, r => Assert.False(r.gameObject.activeSelf));
@@ -218,7 +190,7 @@ public class Level12_Tests
         Assert.Equal(Vector3.one, pass._Npc_dxj_Service._items[0].transform.localScale);
         Assert.Equal(Vector3.zero, pass._Npc_dxj_Service._items[1].transform.localScale);
         shelf = pass._Pass12ShujiaService;
-        Tap(pass.mainObj.transform.Find("Btn_EnterShujia").gameObject);
+        Place(pass, "Btn_EnterShujia");
         Assert.True(shelf._open1.activeSelf && shelf.propButtons[0].mainObj.activeSelf);
         Tap(shelf._close2);
         Assert.Equal(2, shelf._game._list_moulde[0].curId);

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 // Level 13 (Pass13Service): the opening talk, the candles lit at the stone, the table of five items,
 // the closing talk and the credits that end the run.
@@ -24,41 +25,13 @@ public class Level13_Tests
         }
     }
 
-    static void Tap(GameObject go, float seconds = 1)
-    {
-        Host.Click(go);
-        Host.Run(seconds);
-    }
-
-    void Place(string name)
-    {
-        Tap(pass.mainObj.transform.Find(name).gameObject);
-    }
-
-    void Pick(int id)
-    {
-        TestGame.Click(pass.propButtonServices.First(p => p.propId == id).button);
-    }
-
-    static void Use(int id, Component target)
-    {
-        if (InventoryManager.instance.curChooseItem?.Inventory.Id != id)
-            TestGame.Click(InventoyUIManager.instance.itemUIs.First(s => s.item != null && s.item.Inventory.Id == id), 0.1f);
-        TestGame.Click(target);
-    }
-
-    static bool Holds(int id)
-    {
-        return InventoryManager.instance.inventoryItemList.Any(i => i.Inventory.Id == id);
-    }
-
     void TakeCandles()
     {
         Talk(3);
         Assert.True(Host.RunUntil(() => pass.desk.activeInHierarchy, 5), "the table after the talk");
-        Place("zhulin");
-        Pick(1300);
-        Pick(1301);
+        Place(pass, "zhulin");
+        Pick(pass, 1300);
+        Pick(pass, 1301);
         Tap(pass.zlService.returnObj);
     }
 
@@ -66,16 +39,16 @@ public class Level13_Tests
     void Gather()
     {
         TakeCandles();
-        Place("guoshu");
+        Place(pass, "guoshu");
         Tap(pass.gsService.bT, 2);
         Tap(pass.gsService.returnObj);
-        Place("taoshu");
-        Pick(1303);
+        Place(pass, "taoshu");
+        Pick(pass, 1303);
         Tap(pass.tsService.returnObj);
-        Pick(1304);
-        Place("shitou");
-        Use(1300, pass.stService.useLazhu);
-        Use(1301, pass.stService.useLazhu);
+        Pick(pass, 1304);
+        Place(pass, "shitou");
+        UseKeepingChoice(1300, pass.stService.useLazhu);
+        UseKeepingChoice(1301, pass.stService.useLazhu);
         Tap(pass.stService.returnObj);
         foreach (int id in new[] { 1302, 1303, 1304, 1305, 1306 })
             Assert.True(Holds(id), "holds " + id);
@@ -91,7 +64,7 @@ public class Level13_Tests
         Gather();
         Tap(pass.desk);
         for (int i = 0; i < 5; i++)
-            Use(table[i], pass.useService[i]);
+            UseKeepingChoice(table[i], pass.useService[i]);
         Tap(pass.szService.returnObj);
         Talk(2);
         Assert.True(Host.RunUntil(() => pass.ending.mainObj.activeSelf, 5), "the credits");
@@ -130,21 +103,21 @@ public class Level13_Tests
     {
         pass = TestGame.EnterLevel<Pass13Service>(13);
         TakeCandles();
-        Place("zhulin");
+        Place(pass, "zhulin");
         Assert.False(pass.zlService.mainObj.activeSelf);
-        Place("guoshu");
+        Place(pass, "guoshu");
         Tap(pass.gsService.bT, 2);
         Tap(pass.gsService.returnObj);
-        Place("shitou");
+        Place(pass, "shitou");
 
-        Use(1302, pass.stService.useLazhu);
+        UseKeepingChoice(1302, pass.stService.useLazhu);
         Assert.True(Holds(1302));
         Assert.False(Holds(1305) || Holds(1306));
 
-        Use(1301, pass.stService.useLazhu);
+        UseKeepingChoice(1301, pass.stService.useLazhu);
         Assert.True(Holds(1306));
         Assert.False(Holds(1301) || Holds(1305));
-        Use(1300, pass.stService.useLazhu);
+        UseKeepingChoice(1300, pass.stService.useLazhu);
         Assert.True(Holds(1305));
         Assert.False(pass.stService.useLazhu.gameObject.activeSelf);
     }
@@ -155,13 +128,13 @@ public class Level13_Tests
         pass = TestGame.EnterLevel<Pass13Service>(13);
         Gather();
         Tap(pass.desk);
-        Use(1306, pass.useService[0]);
-        Use(1302, pass.useService[3]);
+        UseKeepingChoice(1306, pass.useService[0]);
+        UseKeepingChoice(1302, pass.useService[3]);
         Assert.False(pass.data.useLZL || pass.data.use1303);
         Assert.True(Holds(1306) && Holds(1302));
 
         for (int i = 0; i < 4; i++)
-            Use(table[i], pass.useService[i]);
+            UseKeepingChoice(table[i], pass.useService[i]);
         Assert.False(pass.szService.useL.activeSelf);
         Assert.True(pass.szService.lzL.activeSelf);
         Tap(pass.szService.returnObj);
@@ -171,7 +144,7 @@ public class Level13_Tests
         Assert.False(pass.tu1304.activeSelf);
 
         Tap(pass.desk);
-        Use(1304, pass.useService[4]);
+        UseKeepingChoice(1304, pass.useService[4]);
         Tap(pass.szService.returnObj);
         Assert.True(pass.data.isGameOver);
         Assert.True(pass.over.activeSelf);
@@ -185,14 +158,13 @@ public class Level13_Tests
         string save = TestGame.NewSaveFolder();
         pass = TestGame.EnterLevel<Pass13Service>(13, save);
         TakeCandles();
-        Place("shitou");
-        Use(1300, pass.stService.useLazhu);
+        Place(pass, "shitou");
+        UseKeepingChoice(1300, pass.stService.useLazhu);
         Tap(pass.stService.returnObj);
         Tap(pass.desk);
-        Use(1305, pass.useService[0]);
+        UseKeepingChoice(1305, pass.useService[0]);
         Tap(pass.szService.returnObj);
-        DeskService.instance.setPassToMainView();
-        Assert.True(Host.RunUntil(TestGame.MenuShown, 5));
+        LeaveToMenu(5);
 
         pass = TestGame.EnterLevel<Pass13Service>(13, save);
         Assert.False(SceneService.instance.getPassCommonService().mainObj.activeSelf);
@@ -202,7 +174,7 @@ public class Level13_Tests
         Assert.False(pass.tuR.activeSelf);
         Assert.True(Holds(1301));
         Assert.False(Holds(1300) || Holds(1305));
-        Place("zhulin");
+        Place(pass, "zhulin");
         Assert.False(pass.zlService.mainObj.activeSelf);
         Assert.Empty(Host.Errors);
     }

@@ -1,6 +1,6 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 // Level 14 (PassJD1_Service_New): the shield breaks the sword, the spell opens the flower arrows (JM1),
 // the clothes fly into the tree and the foot climbs after them (JM2), the sickle cuts the pole, the lit
@@ -9,33 +9,6 @@ using Xunit;
 public class Level14_Tests
 {
     PassJD1_Service_New pass;
-
-    static void Tap(GameObject go, float seconds = 1)
-    {
-        Host.Click(go);
-        Host.Run(seconds);
-    }
-
-    void Place(string name)
-    {
-        Tap(pass.mainObj.transform.Find(name).gameObject);
-    }
-
-    void Pick(int id)
-    {
-        TestGame.Click(pass.propButtonServices.First(p => p.propId == id).button);
-    }
-
-    static void Choose(int id)
-    {
-        if (InventoryManager.instance.curChooseItem?.Inventory.Id != id)
-            TestGame.Click(InventoyUIManager.instance.itemUIs.First(s => s.item != null && s.item.Inventory.Id == id), 0.1f);
-    }
-
-    static bool Holds(int id)
-    {
-        return InventoryManager.instance.inventoryItemList.Any(i => i.Inventory.Id == id);
-    }
 
     // the shield, then the spell button that opens the flowers
     void BreakSword()
@@ -73,12 +46,6 @@ public class Level14_Tests
         Host.Run(5);
     }
 
-    void Use(int id, Component target)
-    {
-        Choose(id);
-        TestGame.Click(target);
-    }
-
     [Fact]
     public void Plays_from_the_shield_to_the_painting()
     {
@@ -88,36 +55,36 @@ public class Level14_Tests
         Tap(pass._JD1_dsyService._yishu);
         Climb();
 
-        Pick(1400);
-        Pick(1402);
-        Place("hubian");
-        Use(1400, pass._JD1_hb2Service.propUseButton);
+        Pick(pass, 1400);
+        Pick(pass, 1402);
+        Place(pass, "hubian");
+        UseKeepingChoice(1400, pass._JD1_hb2Service.propUseButton);
         Host.Run(2);
         Assert.True(Holds(1401), "the pole");
         Tap(pass._JD1_hb2Service.returnObj);
-        Place("huolu");
-        Use(1402, pass._JD1_hlService._propuse);
+        Place(pass, "huolu");
+        UseKeepingChoice(1402, pass._JD1_hlService._propuse);
         Host.Run(3);
         Assert.True(Holds(1403), "the lit stick");
         Tap(pass._JD1_hlService.returnObj);
-        Place("zhizhu");
-        Choose(1403);
+        Place(pass, "zhizhu");
+        ChooseUnlessCurrent(1403);
         Tap(pass._JD1_jsService._ZZ, 4);
         Assert.False(pass._JD1_jsService._ZZ.activeSelf);
-        Pick(1404);
+        Pick(pass, 1404);
         Tap(pass._JD1_jsService.returnObj);
 
         // the barber takes the pole first, then the rope
-        Place("jfr");
+        Place(pass, "jfr");
         GameObject barber = pass._JD1_hb1Service.mainObj.transform.Find("jfr").gameObject;
-        Choose(1404);
+        ChooseUnlessCurrent(1404);
         Tap(barber);
         Assert.False(pass.data._isGameOver);
         Assert.True(Holds(1404));
-        Choose(1401);
+        ChooseUnlessCurrent(1401);
         Tap(barber);
         Assert.True(pass._JD1_hb1Service._zhugan.activeSelf);
-        Choose(1404);
+        ChooseUnlessCurrent(1404);
         Tap(barber);
         Assert.True(pass.data._isGameOver);
         GameObject painting = pass._JD1_hb3Service._hua.transform.GetChild(0).GetChild(0).gameObject;
@@ -159,7 +126,7 @@ public class Level14_Tests
         pass = TestGame.EnterLevel<PassJD1_Service_New>(14);
         BreakSword();
         SolveFlowers();
-        Place("jfr");
+        Place(pass, "jfr");
         Assert.False(pass._JD1_hb1Service.mainObj.activeSelf);
         Tap(pass._JD1_dsyService._yishu);
 
@@ -171,7 +138,7 @@ public class Level14_Tests
         Climb();
         Assert.Equal(0, game._foot_hang);
         Assert.Equal(3, pass.data._ChatStates);
-        Place("jfr");
+        Place(pass, "jfr");
         Assert.True(pass._JD1_hb1Service.mainObj.activeSelf);
     }
 
@@ -179,27 +146,27 @@ public class Level14_Tests
     public void The_web_burns_only_with_the_stick_lit_at_the_fire()
     {
         pass = TestGame.EnterLevel<PassJD1_Service_New>(14);
-        Pick(1402);
-        Place("zhizhu");
-        Choose(1402);
+        Pick(pass, 1402);
+        Place(pass, "zhizhu");
+        ChooseUnlessCurrent(1402);
         Tap(pass._JD1_jsService._ZZ, 4);
         Assert.True(pass._JD1_jsService._ZZ.activeSelf);
         Assert.True(Holds(1402));
         Tap(pass._JD1_jsService.returnObj);
 
-        Place("huolu");
-        Use(1402, pass._JD1_hlService._propuse);
+        Place(pass, "huolu");
+        UseKeepingChoice(1402, pass._JD1_hlService._propuse);
         Host.Run(3);
         Tap(pass._JD1_hlService.returnObj);
-        Place("zhizhu");
-        Choose(1403);
+        Place(pass, "zhizhu");
+        ChooseUnlessCurrent(1403);
         Tap(pass._JD1_jsService._ZZ, 4);
         Assert.False(pass._JD1_jsService._ZZ.activeSelf);
         Assert.False(Holds(1403));
         Tap(pass._JD1_jsService.returnObj);
 
         // the fire lit one stick: reopened, it gives none again
-        Place("huolu");
+        Place(pass, "huolu");
         Assert.False(Holds(1403));
     }
 
@@ -210,13 +177,12 @@ public class Level14_Tests
         pass = TestGame.EnterLevel<PassJD1_Service_New>(14, save);
         BreakSword();
         SolveFlowers();
-        Pick(1400);
-        Place("hubian");
-        Use(1400, pass._JD1_hb2Service.propUseButton);
+        Pick(pass, 1400);
+        Place(pass, "hubian");
+        UseKeepingChoice(1400, pass._JD1_hb2Service.propUseButton);
         Host.Run(2);
         Tap(pass._JD1_hb2Service.returnObj);
-        DeskService.instance.setPassToMainView();
-        Assert.True(Host.RunUntil(TestGame.MenuShown, 5));
+        LeaveToMenu(5);
 
         pass = TestGame.EnterLevel<PassJD1_Service_New>(14, save);
         Assert.False(SceneService.instance.getPassCommonService().mainObj.activeSelf);
@@ -225,7 +191,7 @@ public class Level14_Tests
         Assert.Equal("yishu_kongzhong", pass._JD1_dsyService._yishu.GetComponent<UISprite>().spriteName);
         Assert.True(Holds(1401));
         Assert.False(Holds(1400));
-        Place("hubian");
+        Place(pass, "hubian");
         Assert.False(pass._JD1_hb2Service._ZhuziProp.mainObj.activeSelf);
         Assert.False(pass._JD1_hb2Service.propUseButton.gameObject.activeSelf);
         Assert.Empty(Host.Errors);

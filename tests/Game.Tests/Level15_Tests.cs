@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 // Level 15 (Pass15Service): the fan from the drawer for the feverish master, the tap game, the four
 // herbs of the recipe brewed in the furnace, the medicine, the talk, the master's thoughts with the
@@ -18,47 +19,19 @@ public class Level15_Tests
         new[] { 0, 2, 3, 4, 6, 9, 11 },
     };
 
-    static void Tap(GameObject go, float seconds = 1)
-    {
-        Host.Click(go);
-        Host.Run(seconds);
-    }
-
-    void Place(string name)
-    {
-        Tap(pass.mainObj.transform.Find(name).gameObject);
-    }
-
     static void Close(ViewWindowService w, float seconds = 1.5f)
     {
         Tap(w.returnObj.transform.GetChild(0).gameObject, seconds);
     }
 
-    static void Pick(PropButtonService prop)
-    {
-        TestGame.Click(prop.button);
-    }
-
-    static void Use(int id, Component target, float seconds = 1)
-    {
-        if (InventoryManager.instance.curChooseItem?.Inventory.Id != id)
-            TestGame.Click(InventoyUIManager.instance.itemUIs.First(s => s.item != null && s.item.Inventory.Id == id), 0.1f);
-        TestGame.Click(target, seconds);
-    }
-
-    static bool Holds(int id)
-    {
-        return InventoryManager.instance.inventoryItemList.Any(i => i.Inventory.Id == id);
-    }
-
     // the fan from the drawer, the master takes it, the spell opens the tap game
     void GiveFan()
     {
-        Place("chouti");
+        Place(pass, "chouti");
         Tap(pass.choutiService.close);
         Pick(pass.propButtonServices[0]);
         Close(pass.choutiService);
-        Use(1500, pass.useService[0]);
+        UseKeepingChoice(1500, pass.useService[0]);
         GameObject spell = pass.shifa.transform.GetChild(0).gameObject;
         Assert.True(Host.RunUntil(() => spell.activeInHierarchy && spell.GetComponent<UIButton>().isEnabled, 5), "the spell button");
         Tap(spell, 3);
@@ -79,7 +52,7 @@ public class Level15_Tests
 
     void TakeHerbs(params int[] drawers)
     {
-        Place("yaogui");
+        Place(pass, "yaogui");
         foreach (int d in drawers)
         {
             Tap(pass.yaoguiService.drawerModels[d].drawer_CloseObj);
@@ -92,7 +65,7 @@ public class Level15_Tests
     {
         Tap(pass.yaolu[0]);
         foreach (int herb in herbs)
-            Use(herb, pass.yaoluService.use);
+            UseKeepingChoice(herb, pass.yaoluService.use);
         Host.Run(2);
     }
 
@@ -113,9 +86,9 @@ public class Level15_Tests
         Brew(1501, 1502, 1503, 1504);
         Assert.True(pass.yaolu[2].activeSelf, "the brew boils");
         Pick(pass.propButtonServices[1]);
-        Use(1517, pass.useService[1], 4);
+        UseKeepingChoice(1517, pass.useService[1], 4);
         Pick(pass.propButtonServices[2]);
-        Use(1518, pass.useService[2], 4);
+        UseKeepingChoice(1518, pass.useService[2], 4);
 
         for (int i = 0; i < 4; i++)
         {
@@ -161,7 +134,7 @@ public class Level15_Tests
     public void The_tap_game_counts_four_taps_in_a_row()
     {
         pass = TestGame.EnterLevel<Pass15Service>(15);
-        Place("yaogui");
+        Place(pass, "yaogui");
         Assert.False(pass.yaoguiService.mainObj.activeSelf);
         GiveFan();
         GameObject beside = pass.feiService.mainObj.transform.Find("beside").gameObject;
@@ -175,7 +148,7 @@ public class Level15_Tests
         }
         Assert.True(pass.data.isFeiJiemi);
         Assert.True(Host.RunUntil(() => !pass.feiService.mainObj.activeSelf, 5));
-        Place("yaogui");
+        Place(pass, "yaogui");
         Assert.True(pass.yaoguiService.mainObj.activeSelf);
     }
 
@@ -185,7 +158,7 @@ public class Level15_Tests
         pass = TestGame.EnterLevel<Pass15Service>(15);
         GiveFan();
         TapGame();
-        Place("yaogui");
+        Place(pass, "yaogui");
         DrawerModel[] drawers = pass.yaoguiService.drawerModels;
         Tap(drawers[5].drawer_CloseObj);
         Tap(drawers[6].drawer_CloseObj);
@@ -210,7 +183,7 @@ public class Level15_Tests
         TakeHerbs(0, 1, 2, 5);
         Brew(1501, 1502, 1503);
         Assert.Equal(new[] { 0, 1501, 1502, 1503 }, pass.data.useYaoList.ToArray());
-        Use(1506, pass.yaoluService.use);
+        UseKeepingChoice(1506, pass.yaoluService.use);
         Host.Run(1);
         Assert.False(pass.data.useYaoTrue);
         Assert.True(pass.yaolu[1].activeSelf, "the wrong brew");
@@ -223,7 +196,7 @@ public class Level15_Tests
         Brew(1504, 1502, 1503, 1501);
         Assert.True(pass.data.useYaoTrue);
         Assert.True(pass.yaolu[2].activeSelf);
-        Place("yaogui");
+        Place(pass, "yaogui");
         Assert.False(pass.yaoguiService.mainObj.activeSelf);
     }
 
@@ -259,8 +232,7 @@ public class Level15_Tests
         TakeHerbs(0, 1, 2, 3);
         Brew(1501, 1502);
         Close(pass.yaoluService);
-        DeskService.instance.setPassToMainView();
-        Assert.True(Host.RunUntil(TestGame.MenuShown, 5));
+        LeaveToMenu(5);
 
         pass = TestGame.EnterLevel<Pass15Service>(15, save);
         Assert.False(SceneService.instance.getPassCommonService().mainObj.activeSelf);
@@ -268,7 +240,7 @@ public class Level15_Tests
         Assert.False(pass.shifa.transform.GetChild(0).gameObject.activeSelf);
         Assert.True(Holds(1503) && Holds(1504));
         Assert.False(Holds(1501) || Holds(1500));
-        Place("yaogui");
+        Place(pass, "yaogui");
         Assert.True(pass.yaoguiService.drawerModels[3].isOpen);
         Assert.False(pass.yaoguiService.drawerModels[0].isOpen);
         Close(pass.yaoguiService);

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 // Level 16 (Pass16Service): three beans (one in the flower) and the piece, the symbol lock whose board
 // takes them and gives the charm, the master who takes the charm, the spell into the card pairs, the
@@ -10,12 +11,6 @@ public class Level16_Tests
 {
     Pass16Service pass;
 
-    static void Tap(GameObject go, float seconds = 1)
-    {
-        Host.Click(go);
-        Host.Run(seconds);
-    }
-
     // opens the level as a player of the run through levels 14-17 reaches it (emotion 1 of level 9)
     void Enter(string save = null)
     {
@@ -23,38 +18,16 @@ public class Level16_Tests
         DeskService.instance.mainData.emotionID = 1;
     }
 
-    void Place(string name)
-    {
-        Tap(pass.mainObj.transform.Find(name).gameObject);
-    }
-
-    void Pick(int id)
-    {
-        TestGame.Click(pass.propButtonServices.First(p => p.propId == id).button);
-    }
-
-    static void Use(int id, Component target)
-    {
-        if (InventoryManager.instance.curChooseItem?.Inventory.Id != id)
-            TestGame.Click(InventoyUIManager.instance.itemUIs.First(s => s.item != null && s.item.Inventory.Id == id), 0.1f);
-        TestGame.Click(target);
-    }
-
-    static bool Holds(int id)
-    {
-        return InventoryManager.instance.inventoryItemList.Any(i => i.Inventory.Id == id);
-    }
-
     // the two beans and the piece in the room, the bean in the flower
     void Gather()
     {
-        Pick(1600);
-        Pick(1601);
-        Pick(1603);
-        Place("Enter_hua");
+        Pick(pass, 1600);
+        Pick(pass, 1601);
+        Pick(pass, 1603);
+        Place(pass, "Enter_hua");
         Tap(pass.huaService.hua[0]);
         Tap(pass.huaService.hua[1]);
-        Pick(1602);
+        Pick(pass, 1602);
         Tap(pass.huaService.returnObj);
     }
 
@@ -66,7 +39,7 @@ public class Level16_Tests
 
     void OpenLock()
     {
-        Place("Enter_ssh");
+        Place(pass, "Enter_ssh");
         foreach (int b in GameWorld.Pass16LockOrder)
             Press(b);
         Assert.True(Host.RunUntil(() => pass.sshService.openObj.activeInHierarchy, 2), "the board");
@@ -75,9 +48,9 @@ public class Level16_Tests
     void FillBoard()
     {
         foreach (int id in new[] { 1600, 1601, 1602, 1603 })
-            Use(id, pass.sshService.useprop);
+            UseKeepingChoice(id, pass.sshService.useprop);
         Assert.True(Host.RunUntil(() => pass.sshService.prop1604.activeInHierarchy, 3), "the charm");
-        Pick(1604);
+        Pick(pass, 1604);
         Tap(pass.sshService.returnObj);
     }
 
@@ -90,7 +63,7 @@ public class Level16_Tests
     void GiveCharm()
     {
         Tap(pass.npcBT);
-        Use(1604, pass.npcService.use1604.GetComponent<PropUseButtonService>());
+        UseKeepingChoice(1604, pass.npcService.use1604.GetComponent<PropUseButtonService>());
         Assert.True(Host.RunUntil(() => SpellButton().activeInHierarchy && SpellButton().GetComponent<UIButton>().isEnabled, 5), "the spell");
         Tap(SpellButton(), 2);
         Assert.True(Host.RunUntil(() => pass.jiaoService.mainObj.activeInHierarchy, 5), "the cards");
@@ -158,15 +131,15 @@ public class Level16_Tests
         Enter();
         Gather();
         // before the lock opens, the board picture and the bird show the way
-        Place("Enter_qipan");
+        Place(pass, "Enter_qipan");
         Assert.True(pass.qipanService.mainObj.activeSelf);
         Tap(pass.qipanService.returnObj);
-        Place("Enter_tishi");
+        Place(pass, "Enter_tishi");
         Assert.True(pass.tishiService.mainObj.activeSelf);
         Tap(pass.tishiService.returnObj.transform.GetChild(0).gameObject);
         Assert.False(pass.qipanService.mainObj.activeSelf || pass.tishiService.mainObj.activeSelf);
 
-        Place("Enter_ssh");
+        Place(pass, "Enter_ssh");
         int[] order = GameWorld.Pass16LockOrder;
         Press(1 - order[0]);
         for (int i = 0; i < order.Length - 1; i++)
@@ -182,21 +155,21 @@ public class Level16_Tests
         // the board: nothing chosen does nothing; the piece and two beans are not enough
         TestGame.Click(pass.sshService.useprop);
         Assert.False(pass.data.use1603);
-        Use(1603, pass.sshService.useprop);
-        Use(1600, pass.sshService.useprop);
-        Use(1601, pass.sshService.useprop);
+        UseKeepingChoice(1603, pass.sshService.useprop);
+        UseKeepingChoice(1600, pass.sshService.useprop);
+        UseKeepingChoice(1601, pass.sshService.useprop);
         Assert.True(pass.sshService.tu1603.activeSelf);
         Assert.Equal(new[] { true, true, false }, pass.sshService.tuDou.Select(d => d.activeSelf));
         Assert.False(pass.sshService.prop1604.activeInHierarchy);
-        Use(1602, pass.sshService.useprop);
+        UseKeepingChoice(1602, pass.sshService.useprop);
         Assert.True(Host.RunUntil(() => pass.sshService.prop1604.activeInHierarchy, 3), "the charm");
         Assert.False(pass.sshService.tu.activeSelf);
         Assert.False(Holds(1600) || Holds(1601) || Holds(1602) || Holds(1603));
 
         // once open, the board and the bird's hint are no longer offered
         Tap(pass.sshService.returnObj);
-        Place("Enter_qipan");
-        Place("Enter_tishi");
+        Place(pass, "Enter_qipan");
+        Place(pass, "Enter_tishi");
         Assert.False(pass.qipanService.mainObj.activeSelf || pass.tishiService.mainObj.activeSelf);
         Assert.Empty(Host.Errors);
     }
@@ -282,26 +255,25 @@ public class Level16_Tests
         Enter(save);
         Gather();
         OpenLock();
-        Use(1600, pass.sshService.useprop);
-        Use(1603, pass.sshService.useprop);
+        UseKeepingChoice(1600, pass.sshService.useprop);
+        UseKeepingChoice(1603, pass.sshService.useprop);
         Tap(pass.sshService.returnObj);
-        DeskService.instance.setPassToMainView();
-        Assert.True(Host.RunUntil(TestGame.MenuShown, 5));
+        LeaveToMenu(5);
 
         Enter(save);
         Assert.False(SceneService.instance.getPassCommonService().mainObj.activeSelf);
         Assert.All(pass.propButtonServices.Where(p => p.propId != 1604), p => Assert.False(p.mainObj.activeSelf));
         Assert.True(Holds(1601) && Holds(1602));
         Assert.False(Holds(1600) || Holds(1603));
-        Place("Enter_hua");
+        Place(pass, "Enter_hua");
         Assert.False(pass.huaService.mainObj.activeSelf);
-        Place("Enter_ssh");
+        Place(pass, "Enter_ssh");
         Assert.True(pass.sshService.openObj.activeInHierarchy);
         Assert.False(pass.sshService.jiemiObj.activeSelf);
         Assert.Equal(new[] { true, false, false }, pass.sshService.tuDou.Select(d => d.activeSelf));
         Assert.True(pass.sshService.tu1603.activeSelf);
-        Use(1601, pass.sshService.useprop);
-        Use(1602, pass.sshService.useprop);
+        UseKeepingChoice(1601, pass.sshService.useprop);
+        UseKeepingChoice(1602, pass.sshService.useprop);
         Assert.True(Host.RunUntil(() => pass.sshService.prop1604.activeInHierarchy, 3), "the charm");
         Assert.Empty(Host.Errors);
     }

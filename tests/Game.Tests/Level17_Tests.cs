@@ -1,6 +1,6 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 // Level 17 (Pass17Service): a flower cut from the bush, the second miss's petal game that gives 1702,
 // the items of the scene and the bamboo grove, the five places they are laid in, the closing talk and
@@ -10,29 +10,6 @@ public class Level17_Tests
 {
     Pass17Service pass;
 
-    static void Tap(GameObject go, float seconds = 1)
-    {
-        Host.Click(go);
-        Host.Run(seconds);
-    }
-
-    void Pick(int id)
-    {
-        TestGame.Click(pass.propButtonServices.First(p => p.propId == id).button);
-    }
-
-    static void Use(int id, Component target)
-    {
-        if (InventoryManager.instance.curChooseItem?.Inventory.Id != id)
-            TestGame.Click(InventoyUIManager.instance.itemUIs.First(s => s.item != null && s.item.Inventory.Id == id), 0.1f);
-        TestGame.Click(target);
-    }
-
-    static bool Holds(int id)
-    {
-        return InventoryManager.instance.inventoryItemList.Any(i => i.Inventory.Id == id);
-    }
-
     static void Close(ViewWindowService w)
     {
         Tap(w.returnObj.transform.GetChild(0).gameObject);
@@ -40,9 +17,9 @@ public class Level17_Tests
 
     void Grove()
     {
-        Tap(pass.mainObj.transform.Find("zhuling").gameObject);
-        Pick(1703);
-        Pick(1704);
+        Place(pass, "zhuling");
+        Pick(pass, 1703);
+        Pick(pass, 1704);
         Close(pass.zlService);
     }
 
@@ -66,14 +43,14 @@ public class Level17_Tests
     void Lay(params int[] ids)
     {
         foreach (int id in ids)
-            Use(id, pass.useService[id - 1700]);
+            UseKeepingChoice(id, pass.useService[id - 1700]);
     }
 
     [Fact]
     public void Plays_from_the_flower_to_the_end_of_the_run()
     {
         pass = TestGame.EnterLevel<Pass17Service>(17);
-        Pick(1700);
+        Pick(pass, 1700);
         Grove();
         Cut(pass.huaService.useL);
         PetalGame();
@@ -129,9 +106,9 @@ public class Level17_Tests
     public void Each_place_takes_only_its_item_and_the_fifth_ends_the_level()
     {
         pass = TestGame.EnterLevel<Pass17Service>(17);
-        Pick(1700);
+        Pick(pass, 1700);
         Grove();
-        Use(1703, pass.useService[0]);
+        UseKeepingChoice(1703, pass.useService[0]);
         Assert.True(Holds(1703));
         Assert.False(pass.tu1700.activeSelf);
         Lay(1700, 1703, 1704);
@@ -155,11 +132,10 @@ public class Level17_Tests
     {
         string save = TestGame.NewSaveFolder();
         pass = TestGame.EnterLevel<Pass17Service>(17, save);
-        Pick(1700);
+        Pick(pass, 1700);
         Cut(pass.huaService.useL);
         Lay(1700);
-        DeskService.instance.setPassToMainView();
-        Assert.True(Host.RunUntil(TestGame.MenuShown, 5));
+        LeaveToMenu(5);
 
         pass = TestGame.EnterLevel<Pass17Service>(17, save);
         Assert.False(SceneService.instance.getPassCommonService().mainObj.activeSelf);
@@ -167,7 +143,7 @@ public class Level17_Tests
         Assert.False(pass.huaBT.activeSelf);
         Assert.True(pass.exjBT.activeSelf);
         Assert.True(pass.tu1700.activeSelf);
-        Assert.False(pass.propButtonServices.First(p => p.propId == 1700).mainObj.activeSelf);
+        Assert.False(Prop(pass, 1700).mainObj.activeSelf);
         Assert.True(Holds(1701));
         Assert.False(Holds(1700));
         PetalGame();

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 // Level 19 (Pass19Service): the old man's licorice, the fire starter in the hint drawer, the new bowl,
 // herbs from the cabinet, the brew at the stove, the medicine for the master, the spell into the sword
@@ -9,34 +10,6 @@ using Xunit;
 public class Level19_Tests
 {
     Pass19Service pass;
-
-    static void Tap(GameObject go, float seconds = 1)
-    {
-        Host.Click(go);
-        Host.Run(seconds);
-    }
-
-    void Place(string name, float seconds = 1)
-    {
-        Tap(pass.mainObj.transform.Find(name).gameObject, seconds);
-    }
-
-    void Pick(int id)
-    {
-        TestGame.Click(pass.propButtonServices.First(p => p.propId == id).button);
-    }
-
-    static void Use(int id, Component target, float seconds = 1)
-    {
-        if (InventoryManager.instance.curChooseItem?.Inventory.Id != id)
-            TestGame.Click(InventoyUIManager.instance.itemUIs.First(s => s.item != null && s.item.Inventory.Id == id), 0.1f);
-        TestGame.Click(target, seconds);
-    }
-
-    static bool Holds(int id)
-    {
-        return InventoryManager.instance.inventoryItemList.Any(i => i.Inventory.Id == id);
-    }
 
     // opens the level as a player of the run through levels 18-21 reaches it (emotion 2 of level 9)
     void Enter(string save = null)
@@ -59,16 +32,16 @@ public class Level19_Tests
         TestGame.Click(OldMan, 3);
         Assert.True(pass.gancao.activeInHierarchy, "the licorice");
         TestGame.Click(pass.gancaoControl.button);
-        Place("ButtonClick_enterYaoCai1");
+        Place(pass, "ButtonClick_enterYaoCai1");
         Tap(pass.yaocai1Service.mainObj.transform.Find("drawer").gameObject);
-        Pick(1900);
+        Pick(pass, 1900);
         Close(pass.yaocai1Service);
-        Pick(1901);
+        Pick(pass, 1901);
     }
 
     void TakeHerbs(params int[] ids)
     {
-        Place("BtnClick_YaoGui");
+        Place(pass, "BtnClick_YaoGui");
         foreach (int id in ids)
         {
             DrawerModel drawer = pass.yaogui.drawerModels[id - 1908];
@@ -80,16 +53,16 @@ public class Level19_Tests
 
     void OpenStove()
     {
-        Place("BtnClick_AoYao");
+        Place(pass, "BtnClick_AoYao");
         Tap(pass.aoYao.lugaiBtObj);
-        Use(1900, pass.useService[1]);
-        Use(1901, pass.useService[2]);
+        UseKeepingChoice(1900, pass.useService[1]);
+        UseKeepingChoice(1901, pass.useService[2]);
     }
 
     void Brew(params int[] herbs)
     {
         foreach (int id in herbs)
-            Use(id, pass.aoYao.propUseBtService);
+            UseKeepingChoice(id, pass.aoYao.propUseBtService);
         Host.Run(7);
     }
 
@@ -101,7 +74,7 @@ public class Level19_Tests
     // the medicine for the master, then the spell that opens the rack and the maze
     void DrinkAndCast()
     {
-        Use(1902, Master, 2);
+        UseKeepingChoice(1902, Master, 2);
         Assert.True(Host.RunUntil(() => SpellButton().activeInHierarchy && SpellButton().GetComponent<UIButton>().isEnabled, 5), "the spell");
         Tap(SpellButton(), 3);
         Assert.True(Host.RunUntil(() => pass.miGongGameService.mainObj.activeInHierarchy, 5), "the maze");
@@ -138,12 +111,12 @@ public class Level19_Tests
         OpenStove();
         Brew(1908, 1911, 1913, 1915);
         Assert.True(pass.data.dataInfo.isAoyaoChengGong);
-        Pick(1902);
+        Pick(pass, 1902);
         Close(pass.aoYao);
         DrinkAndCast();
         SolveMaze();
-        Pick(1903);
-        Use(1903, OldMan);
+        Pick(pass, 1903);
+        UseKeepingChoice(1903, OldMan);
         for (int i = 0; i < 4; i++)
         {
             Assert.True(Host.RunUntil(() => Line() != null, 5), "line " + i);
@@ -173,15 +146,15 @@ public class Level19_Tests
     {
         Enter();
         TestGame.Click(OldMan, 3);
-        Place("ButtonClick_enterYaoCai1");
+        Place(pass, "ButtonClick_enterYaoCai1");
         Tap(pass.yaocai1Service.mainObj.transform.Find("drawer").gameObject);
-        Pick(1900);
+        Pick(pass, 1900);
         Close(pass.yaocai1Service);
-        Pick(1901);
+        Pick(pass, 1901);
 
         // the pouch takes four herbs: the cabinet is covered and the licorice stays
         TakeHerbs(1909, 1910, 1912, 1914);
-        Place("BtnClick_YaoGui");
+        Place(pass, "BtnClick_YaoGui");
         Assert.True(pass.yaogui.zhedang.activeSelf);
         Close(pass.yaogui);
         TestGame.Click(pass.gancaoControl.button);
@@ -189,14 +162,14 @@ public class Level19_Tests
         Assert.Equal(4, pass.data.dataInfo.yaoCount);
 
         // four herbs wait in the pot for the fire and the new bowl; wrong ones spoil the brew
-        Place("BtnClick_AoYao");
+        Place(pass, "BtnClick_AoYao");
         Tap(pass.aoYao.lugaiBtObj);
         Brew(1909, 1910, 1912, 1914);
         Assert.Equal(4, pass.data.dataInfo.useSuccessYaoList.Count);
         Assert.True(pass.aoYao.useYaoBtZhezhao.activeSelf);
-        Use(1900, pass.useService[1]);
+        UseKeepingChoice(1900, pass.useService[1]);
         Assert.Equal(4, pass.data.dataInfo.useSuccessYaoList.Count);
-        Use(1901, pass.useService[2], 7);
+        UseKeepingChoice(1901, pass.useService[2], 7);
         Assert.Empty(pass.data.dataInfo.useSuccessYaoList);
         Assert.False(pass.data.dataInfo.isAoyaoChengGong);
         Assert.False(pass.aoYao.wanWithYao.activeSelf);
@@ -207,12 +180,12 @@ public class Level19_Tests
         // the right four, the licorice among them
         TestGame.Click(pass.gancaoControl.button);
         TakeHerbs(1908, 1911, 1913);
-        Place("BtnClick_AoYao");
+        Place(pass, "BtnClick_AoYao");
         Tap(pass.aoYao.lugaiBtObj);
         Brew(1908, 1911, 1913, 1915);
         Assert.True(pass.data.dataInfo.isAoyaoChengGong);
         Assert.True(pass.aoYao.wanWithYao.activeSelf);
-        Pick(1902);
+        Pick(pass, 1902);
         Assert.True(pass.data.dataInfo.isGetWithYaoWan);
         Assert.False(pass.wanHao.activeSelf || pass.wanHuai.activeSelf);
         Assert.Empty(Host.Errors);
@@ -226,7 +199,7 @@ public class Level19_Tests
         TakeHerbs(1908, 1911, 1913);
         OpenStove();
         Brew(1908, 1911, 1913, 1915);
-        Pick(1902);
+        Pick(pass, 1902);
         Close(pass.aoYao);
         Assert.False(pass.jianjiaBtn.activeSelf);
         DrinkAndCast();
@@ -247,7 +220,7 @@ public class Level19_Tests
         Assert.True(Host.RunUntil(() => pass.miGongGameService.mainObj.activeInHierarchy, 5), "the maze again");
         SolveMaze();
         Assert.False(pass.jianjiaService.mainObj.activeSelf);
-        Pick(1903);
+        Pick(pass, 1903);
         Assert.True(Holds(1903));
         Assert.Empty(Host.Errors);
     }
@@ -262,20 +235,19 @@ public class Level19_Tests
         OpenStove();
         Brew(1908, 1911);
         Close(pass.aoYao);
-        DeskService.instance.setPassToMainView();
-        Assert.True(Host.RunUntil(TestGame.MenuShown, 5));
+        LeaveToMenu(5);
 
         Enter(save);
         Assert.False(SceneService.instance.getPassCommonService().mainObj.activeSelf);
         Assert.True(pass.gancao.activeSelf);
         Assert.True(Holds(1913) && Holds(1915));
         Assert.False(Holds(1900) || Holds(1901) || Holds(1908));
-        Assert.False(pass.propButtonServices.First(p => p.propId == 1900).mainObj.activeSelf);
+        Assert.False(Prop(pass, 1900).mainObj.activeSelf);
         Assert.True(pass.wanHao.activeSelf);
-        Place("BtnClick_YaoGui");
+        Place(pass, "BtnClick_YaoGui");
         Assert.True(pass.yaogui.drawerModels[5].isOpen);
         Close(pass.yaogui);
-        Place("BtnClick_AoYao");
+        Place(pass, "BtnClick_AoYao");
         Assert.True(pass.aoYao.fire.activeSelf);
         Assert.False(pass.aoYao.lugaiBtObj.activeSelf);
         Brew(1913, 1915);
@@ -289,8 +261,7 @@ public class Level19_Tests
         string save = TestGame.NewSaveFolder();
         Enter(save);
         PlayToPainting();
-        DeskService.instance.setPassToMainView();
-        Assert.True(Host.RunUntil(TestGame.MenuShown, 5));
+        LeaveToMenu(5);
         Assert.NotEqual(2, DeskService.instance.mainData.passStateDic[19]);
 
         TestGame.Boot(save: save);

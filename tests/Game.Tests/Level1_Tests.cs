@@ -1,27 +1,13 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 // Job 9: level 1 (PassOneService) — the stove, the tea, the shield and the letter, with its guide.
 [Collection("engine")]
 public class Level1_Tests
 {
-	static void Tap(GameObject go) { Host.Click(go); Host.Run(1); }
-	static void Tap(GameObject parent, string child) { Tap(parent.transform.Find(child).gameObject); }
-	static void Pick(PropButtonService prop) { Tap(prop.button.gameObject); }
-	static PropButtonService Prop(PassOneService pass, int id) { return pass.propButtonServices.First(p => p.propId == id); }
 	static GameObject Stove(PassOneService pass) { return pass.huoluBig_Obj.transform.Find("stove").gameObject; }
-	static int[] Held() { return InventoryManager.instance.inventoryItemList.Select(i => i.Inventory.Id).ToArray(); }
-
-	// chooses the item in the inventory bar as the player does, by tapping its slot
-	static void Choose(int id)
-	{
-		Host.Click(InventoyUIManager.instance.itemUIs.First(s => s.item != null && s.item.Inventory.Id == id).gameObject);
-		Assert.Equal(id, InventoryManager.instance.curChooseItem.Inventory.Id);
-	}
-
-	static void Use(int id, GameObject target) { Choose(id); Tap(target); }
-	static void NoErrors() { Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors)); }
 
 	// the text of the thought bubble over a character, or null
 	static string Thought(Transform at)
@@ -88,7 +74,7 @@ public class Level1_Tests
 		Assert.False(guide.MainObj.activeSelf);
 
 		Gather(pass);
-		Assert.Equal(new[] { 100, 102, 104, 105, 106, 107 }, Held());
+		Assert.Equal(new[] { 100, 102, 104, 105, 106, 107 }, Held(sorted: false));
 		LightStove(pass);
 		Assert.True(pass.fireObj.activeSelf);
 		Assert.False(pass.huoluBig_Obj.activeSelf);
@@ -99,7 +85,7 @@ public class Level1_Tests
 		Assert.True(pass.dunpaiObjOnHand.activeSelf);
 		Use(108, pass.dashaoyeHeadBtn.gameObject);
 		Assert.True(pass.data.isDrunk);
-		Assert.Empty(Held());
+		Assert.Empty(Held(sorted: false));
 
 		// the daughter strikes, the son's sword breaks and the letter drops; reading it ends the level
 		Tap(pass.shou_erxiaojie[0]);
@@ -129,13 +115,13 @@ public class Level1_Tests
 		Use(100, Stove(pass));
 		Assert.False(pass.data.isFired);
 		Assert.Equal(3, pass.data.added_MutouCount);
-		Assert.Contains(100, Held());
+		Assert.Contains(100, Held(sorted: false));
 
 		Use(106, Stove(pass));
 		Use(100, Stove(pass));
 		Assert.True(pass.data.isFired);
 		Assert.True(pass.mucaiObjs.All(m => m.activeSelf));
-		Assert.Equal(new[] { 107 }, Held());
+		Assert.Equal(new[] { 107 }, Held(sorted: false));
 		NoErrors();
 	}
 
@@ -152,7 +138,7 @@ public class Level1_Tests
 		Tap(pass.tengtiaoBigObj, "leave");
 		Use(103, pass.tuoPanObj);
 		Assert.False(pass.data.isMadeDunpai);
-		Assert.Contains(103, Held());
+		Assert.Contains(103, Held(sorted: false));
 
 		LightStove(pass);
 		MakeTea(pass);
@@ -185,19 +171,14 @@ public class Level1_Tests
 		Gather(pass);
 		LightStove(pass);
 		MakeTea(pass);
-		DeskService.instance.setPassToMainView();
-		Assert.True(Host.RunUntil(TestGame.MenuShown, 5), "back at the menu");
-
-		DeskService.instance.setNextView(ChangeViewType.MainToPass);
-		Assert.True(Host.RunUntil(() => TestGame.Level() is PassOneService p && p != pass && p.mainObj.activeInHierarchy, 5), "level 1 again");
-		pass = (PassOneService)TestGame.Level();
+		pass = Reenter(pass, 5);
 		Host.Run(1);
 		Assert.False(pass.taoshuObj.activeSelf);
 		Assert.True(pass.fireObj.activeSelf);
 		Assert.True(pass.mucaiObjs.All(m => m.activeSelf));
 		Assert.False(Prop(pass, 100).mainObj.activeSelf);
 		Assert.True(pass.cupService.waterFill.alpha == 1);
-		Assert.Equal(new[] { 108 }, Held());
+		Assert.Equal(new[] { 108 }, Held(sorted: false));
 
 		// and plays on from there
 		MakeShield(pass);

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 // Job 27: level 20 (PassTL3_Service_New) — the talk, the box lock, the hairpins, the worms and the bird,
 // the butler, the colour-dot game and the painting.
@@ -8,11 +9,6 @@ using Xunit;
 public class Level20_Tests
 {
     PassTL3_Service_New pass;
-
-    static void Tap(GameObject go, float seconds = 1) { Host.Click(go); Host.Run(seconds); }
-    static void Tap(Component c, float seconds = 1) { Tap(c.gameObject, seconds); }
-    static void NoErrors() { Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors)); }
-    static int[] Held() { return InventoryManager.instance.inventoryItemList.Select(i => i.Inventory.Id).ToArray(); }
 
     TishiAnimation_Think Line(int i) { return pass._ChatService._chat1[i]._Think; }
 
@@ -26,15 +22,9 @@ public class Level20_Tests
         }
     }
 
-    // a wheel of the box lock turned one place at a time (a short drag up)
-    static void Turn(RollerLockService wheel, int steps)
-    {
-        for (int i = 0; i < steps; i++) { Host.Drag(wheel.scrollViewPanel_suo.gameObject, new Vector2(0, 50)); Host.Run(0.2f); }
-    }
-
     void OpenBox()
     {
-        Tap(pass.mainObj.transform.Find("Btn_EnterHZ").gameObject);
+        Place(pass, "Btn_EnterHZ");
         Tap(pass._PassTL3_HeziService._close);
         RollerLockService[] wheels = pass._PassTL3_HeziService._game._list_moulde.ToArray();
         for (int i = 0; i < 3; i++) Turn(wheels[i], GameWorld.Pass20BoxCode[i]);
@@ -73,13 +63,6 @@ public class Level20_Tests
         }
     }
 
-    static void Choose(int id)
-    {
-        InventoryItemUI slot = InventoyUIManager.instance.itemUIs.First(s => s.item != null && s.item.Inventory.Id == id);
-        if (!slot.isChoose) Host.Click(slot.gameObject);
-        Assert.Equal(id, InventoryManager.instance.curChooseItem.Inventory.Id);
-    }
-
     // the dot game as the thought bubble's button opens it
     Gamecontrol_PassTL3_think OpenThought()
     {
@@ -111,8 +94,8 @@ public class Level20_Tests
 
         // two worms: the bird drops twice, the second time from its perch over the butler
         Worms(0, 1);
-        Assert.Equal(new[] { 2001 }, Held());
-        Choose(2001);
+        Assert.Equal(new[] { 2001 }, Held(sorted: false));
+        ChooseUnlessChosen(2001);
         Tap(pass._PassTL3_xn_Service, 1.5f);
         Tap(pass._PassTL3_xn_Service, 1);
         Assert.True(pass.data._is_guanjia_haveshi);
@@ -151,7 +134,7 @@ public class Level20_Tests
     {
         pass = TestGame.EnterLevel<PassTL3_Service_New>(20);
         PassTL3_hezi1Service box = pass._PassTL3_HeziService;
-        Tap(pass.mainObj.transform.Find("Btn_EnterHZ").gameObject);
+        Place(pass, "Btn_EnterHZ");
         Tap(box._close);
         RollerLockService[] wheels = box._game._list_moulde.ToArray();
         int[] code = GameWorld.Pass20BoxCode;
@@ -200,10 +183,10 @@ public class Level20_Tests
 
         // one worm: one drop from the branch onto the ground; the bird flies to its perch and home
         Worms(2);
-        Assert.Equal(new[] { 2000 }, Held());
-        Choose(2000);
+        Assert.Equal(new[] { 2000 }, Held(sorted: false));
+        ChooseUnlessChosen(2000);
         Tap(bird, 1.5f);
-        Assert.Empty(Held());
+        Assert.Empty(Held(sorted: false));
         Assert.Equal(1, pass.data._xnState);
         Assert.Equal(GameWorld.Pass20Perch, bird.transform.localPosition);
         Assert.Equal(1, bird._shiTran.childCount);
@@ -218,8 +201,8 @@ public class Level20_Tests
         Assert.True(pass._PassTL3_AddpropService.propButtons[2].mainObj.activeSelf);
         Assert.Equal(0, pass.data._chongzicount);
         Worms(2, 4);
-        Assert.Equal(new[] { 2001 }, Held());
-        Choose(2001);
+        Assert.Equal(new[] { 2001 }, Held(sorted: false));
+        ChooseUnlessChosen(2001);
         Tap(bird, 1.5f);
         Tap(bird, 1);
         Assert.True(pass.data._is_guanjia_haveshi);
@@ -276,14 +259,13 @@ public class Level20_Tests
         Dots(game, 0);
         Step(game, "11", "12");
         Tap(pass._PssTL3_think_Service.returnObj);
-        DeskService.instance.setPassToMainView();
-        Assert.True(Host.RunUntil(TestGame.MenuShown, 5));
+        LeaveToMenu(5);
 
         pass = TestGame.EnterLevel<PassTL3_Service_New>(20, save);
         Assert.Equal(1, pass.data._chatstate);
         Assert.True(pass.data._is_boxgameOver);
         Assert.True(pass._Shifa.transform.GetChild(0).gameObject.activeSelf);
-        Assert.Equal(new[] { 2000 }, Held());
+        Assert.Equal(new[] { 2000 }, Held(sorted: false));
         Assert.False(pass._PassTL3_AddpropService.propButtons[3].mainObj.activeSelf);
         Assert.True(pass._PassTL3_AddpropService.propButtons[2].mainObj.activeSelf);
 

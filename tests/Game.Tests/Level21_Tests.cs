@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 // Job 28: level 21 (PassTL4_Service_New) — the chase, the talks, the axe and the shovel, the container
 // shuffle and the credits that end the run.
@@ -9,24 +10,13 @@ public class Level21_Tests
 {
     PassTL4_Service_New pass;
 
-    static void Tap(GameObject go, float seconds = 1) { Host.Click(go); Host.Run(seconds); }
-    static void Tap(Component c, float seconds = 1) { Tap(c.gameObject, seconds); }
-    static void NoErrors() { Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors)); }
-    static bool Holds(int id) { return InventoryManager.instance.inventoryItemList.Any(i => i.Inventory.Id == id); }
-    static void Pick(PropButtonService[] props, params int[] ids) { foreach (int id in ids) Tap(props.First(p => p.propId == id).button); }
-
-    void Place(string name) { Tap(pass.mainObj.transform.Find(name).gameObject); }
     TishiAnimation_Think Line(int i) { return pass._PassTL4_ChatService._chat1[i]._Think; }
 
     static void Use(int id, Component target)
     {
-        InventoryItemUI slot = InventoyUIManager.instance.itemUIs.First(s => s.item != null && s.item.Inventory.Id == id);
-        if (!slot.isChoose) Host.Click(slot.gameObject);
+        ChooseUnlessChosen(id, check: false);
         Tap(target);
     }
-
-    // gives an item as a pick-up in the level does
-    void Give(params int[] ids) { foreach (int id in ids) pass.pickupProp(id, true); }
 
     void Talk(int from, int to)
     {
@@ -45,20 +35,20 @@ public class Level21_Tests
         Pick(pass.propButtonServices, 2101);
 
         PassTL4_ZhuLinService grove = pass._PassTL4_ZhuLinService;
-        Place("Btn_EnterZL");
+        Place(pass, "Btn_EnterZL");
         Assert.True(grove._DXJ.activeInHierarchy);
         Tap(grove._DXJ);
         Tap(grove.returnObj);
 
         PassTL4_TaoshuService tree = pass._PassTL4_TaoshuService;
-        Place("Btn_EnterTS");
+        Place(pass, "Btn_EnterTS");
         Assert.True(tree._DXJ.activeInHierarchy);
         Tap(tree._DXJ);
         Pick(tree.propButtons, 2100, 2104);
         Tap(tree.returnObj);
 
         PassTL4_HoushanService hill = pass._PassTL4_HouShanService;
-        Place("Btn_EnterHS");
+        Place(pass, "Btn_EnterHS");
         Use(2101, hill.propUseButton);
         Host.Run(1);
         Pick(hill.propButtons, 2102);
@@ -89,16 +79,16 @@ public class Level21_Tests
 
         // the axe on the pillar gives 2105, the finger view 2103
         PassTL4_KanzhuziService pillar = pass._PassTL4_kanzhuziService;
-        Place("Btn_EnterKZZ");
+        Place(pass, "Btn_EnterKZZ");
         Use(2100, pillar.propUseButton);
         Assert.True(Host.RunUntil(() => Holds(2105), 5), "the pillar's cup");
         Tap(pillar.returnObj);
-        Place("Btn_EnterFinger");
+        Place(pass, "Btn_EnterFinger");
         Pick(new[] { pass._PassTL4_FingerService.propButton }, 2103);
         Tap(pass._PassTL4_FingerService.returnObj);
 
         // the table: the four containers, the shuffle, a tap on one of the three, the credits
-        Place("Btn_EnterZZ");
+        Place(pass, "Btn_EnterZZ");
         Shuffle();
         Tap(pass._PassTL4_zhuoziService._list_rongqi[2]);
         Assert.True(Host.RunUntil(() => pass._window.mainObj.activeSelf, 10), "the credits");
@@ -117,33 +107,33 @@ public class Level21_Tests
     {
         pass = TestGame.EnterLevel<PassTL4_Service_New>(21);
         // before the opening line nobody hides in the grove; the table and the finger view stay shut
-        Place("Btn_EnterZL");
+        Place(pass, "Btn_EnterZL");
         Assert.False(pass._PassTL4_ZhuLinService._DXJ.activeInHierarchy);
         Tap(pass._PassTL4_ZhuLinService.returnObj);
-        Place("Btn_EnterZZ");
-        Place("Btn_EnterFinger");
+        Place(pass, "Btn_EnterZZ");
+        Place(pass, "Btn_EnterFinger");
         Assert.False(pass._PassTL4_zhuoziService.mainObj.activeSelf || pass._PassTL4_FingerService.mainObj.activeSelf);
 
         // once she runs: the peach tree is empty until she was seen in the grove
         Tap(pass._PassTL4_ChatService._Btn_llr);
         Assert.True(Host.RunUntil(() => Line(1).mainObj.activeSelf, 10));
         Assert.False(pass._PassTL4_ChatService._Btn_llr.activeSelf);
-        Place("Btn_EnterTS");
+        Place(pass, "Btn_EnterTS");
         Assert.False(pass._PassTL4_TaoshuService._DXJ.activeInHierarchy);
         Tap(pass._PassTL4_TaoshuService.returnObj);
-        Place("Btn_EnterZL");
+        Place(pass, "Btn_EnterZL");
         Tap(pass._PassTL4_ZhuLinService._DXJ);
         Tap(pass._PassTL4_ZhuLinService.returnObj);
         Assert.Equal(1, pass.data._dxjHideState);
-        Place("Btn_EnterTS");
+        Place(pass, "Btn_EnterTS");
         Assert.True(pass._PassTL4_TaoshuService._DXJ.activeInHierarchy);
         Tap(pass._PassTL4_TaoshuService.returnObj);
 
         // the talk after the chase goes line by line, with a tap on a line or on JFR; then the table opens
-        Place("Btn_EnterTS");
+        Place(pass, "Btn_EnterTS");
         Tap(pass._PassTL4_TaoshuService._DXJ);
         Tap(pass._PassTL4_TaoshuService.returnObj);
-        Place("Btn_EnterHS");
+        Place(pass, "Btn_EnterHS");
         Tap(pass._PassTL4_HouShanService._DXJ);
         Tap(pass._PassTL4_HouShanService.returnObj);
         Assert.True(Host.RunUntil(() => Line(2).mainObj.activeSelf, 5));
@@ -151,7 +141,7 @@ public class Level21_Tests
         Assert.True(Line(3).mainObj.activeSelf);
         Assert.False(Line(2).mainObj.activeSelf);
         Talk(3, 9);
-        Place("Btn_EnterZZ");
+        Place(pass, "Btn_EnterZZ");
         Assert.True(pass._PassTL4_zhuoziService.mainObj.activeSelf);
         NoErrors();
     }
@@ -160,9 +150,9 @@ public class Level21_Tests
     public void Level21_TheAxeCutsThePillar_TheShovelDigsTheMound_OtherItemsAreRefused()
     {
         pass = TestGame.EnterLevel<PassTL4_Service_New>(21);
-        Give(2100, 2101);
+        Give(pass, 2100, 2101);
         PassTL4_KanzhuziService pillar = pass._PassTL4_kanzhuziService;
-        Place("Btn_EnterKZZ");
+        Place(pass, "Btn_EnterKZZ");
         Use(2101, pillar.propUseButton);
         Assert.False(pass.data._is_sue_dao || pillar._s2.activeSelf);
         Use(2100, pillar.propUseButton);
@@ -172,7 +162,7 @@ public class Level21_Tests
         Tap(pillar.returnObj);
 
         PassTL4_HoushanService hill = pass._PassTL4_HouShanService;
-        Place("Btn_EnterHS");
+        Place(pass, "Btn_EnterHS");
         Assert.False(hill._tudui2.activeSelf);
         Use(2105, hill.propUseButton);
         Assert.False(hill._tudui2.activeSelf);
@@ -189,7 +179,7 @@ public class Level21_Tests
     {
         pass = TestGame.EnterLevel<PassTL4_Service_New>(21);
         PassTL4_ZhuoZiService table = pass._PassTL4_zhuoziService;
-        Give(2100, 2102, 2103, 2104, 2105);
+        Give(pass, 2100, 2102, 2103, 2104, 2105);
         table.OpenShow(null, false, true); // what the table's place opens once the talk is over
         Host.Run(1);
 
@@ -235,8 +225,7 @@ public class Level21_Tests
         pass = TestGame.EnterLevel<PassTL4_Service_New>(21, save);
         Chase();
         Talk(2, 3);
-        DeskService.instance.setPassToMainView();
-        Assert.True(Host.RunUntil(TestGame.MenuShown, 5));
+        LeaveToMenu(5);
 
         pass = TestGame.EnterLevel<PassTL4_Service_New>(21, save);
         Assert.Equal(2, pass.data._npcchagestate);
@@ -251,7 +240,7 @@ public class Level21_Tests
         Talk(6, 9);
         Assert.Equal(4, pass.data._npcchagestate);
 
-        Place("Btn_EnterHS");
+        Place(pass, "Btn_EnterHS");
         Assert.True(pass._PassTL4_HouShanService._tudui2.activeSelf);
         Assert.False(pass._PassTL4_HouShanService._DXJ.activeInHierarchy);
         NoErrors();

@@ -3,26 +3,13 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 // Job 10: level 2 (PassTwoService) — the doll, the gem box, the two wheel locks, the sliding tiles, the
 // zither, the card game and the reply for the pigeon.
 [Collection("engine")]
 public class Level2_Tests
 {
-	static void Tap(GameObject go, float seconds = 1) { Host.Click(go); Host.Run(seconds); }
-	static void Tap(Component c, float seconds = 1) { Tap(c.gameObject, seconds); }
-	static void Pick(PropButtonService prop) { Tap(prop.button.gameObject); }
-	static int[] Held() { return InventoryManager.instance.inventoryItemList.Select(i => i.Inventory.Id).OrderBy(i => i).ToArray(); }
-	static void NoErrors() { Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors)); }
-
-	// chooses the item in the inventory bar as the player does, by tapping its slot, then taps the target
-	static void Use(int id, Component target, float seconds = 1)
-	{
-		Host.Click(InventoyUIManager.instance.itemUIs.First(s => s.item != null && s.item.Inventory.Id == id).gameObject);
-		Assert.Equal(id, InventoryManager.instance.curChooseItem.Inventory.Id);
-		Tap(target, seconds);
-	}
-
 	// a finger on a doll limb: the touch goes down on its tap area, then up
 	static void TapLimb(DollModel limb)
 	{
@@ -83,7 +70,6 @@ public class Level2_Tests
 	// ---- the level's steps, as the player takes them ----
 	static GameObject Room(PassTwoService pass, string name) { return pass.transform.Find(name).gameObject; }
 	static void TapGirl(PassTwoService pass) { Tap(pass.girlStateObjs.First(o => o.activeSelf).transform.Find("girl").gameObject); }
-	static PropButtonService Prop(PassTwoService pass, int id) { return pass.propButtonServices.First(p => p.propId == id); }
 	static PropUseButtonService CabinetLock(PassTwoService pass)
 	{
 		return (PropUseButtonService)typeof(PassTwoService).GetField("propUseCabinetKeyBtService", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(pass);
@@ -363,12 +349,7 @@ public class Level2_Tests
 		Tap(pass.getBigGirlViewService().returnObj);
 		Tap(pass.zhentouMoveAnimations[0].button);
 		Tap(pass.guahuaChangeAnimation.button);
-		DeskService.instance.setPassToMainView();
-		Assert.True(Host.RunUntil(TestGame.MenuShown, 5), "back at the menu");
-
-		DeskService.instance.setNextView(ChangeViewType.MainToPass);
-		Assert.True(Host.RunUntil(() => TestGame.Level() is PassTwoService p && p != pass && p.mainObj.activeInHierarchy, 5), "level 2 again");
-		pass = (PassTwoService)TestGame.Level();
+		pass = Reenter(pass, 5);
 		Host.Run(1);
 		Assert.False(SceneService.instance.getPassCommonService().mainObj.activeSelf);
 		Assert.False(CabinetLock(pass).gameObject.activeSelf);

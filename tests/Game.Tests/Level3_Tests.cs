@@ -1,35 +1,13 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 // Job 11: level 3 (PassThreeService) — the six-queens board, the dials and ball, the sliding lock, the
 // abacus, the code box, the tile picture, the copybook fragments and the bed.
 [Collection("engine")]
 public class Level3_Tests
 {
-    static void Tap(GameObject go, float seconds = 1) { Host.Click(go); Host.Run(seconds); }
-    static void Tap(GameObject parent, string child, float seconds = 1) { Tap(parent.transform.Find(child).gameObject, seconds); }
-    static void Pick(PropButtonService prop) { Tap(prop.button.gameObject); }
-    static int[] Held() { return InventoryManager.instance.inventoryItemList.Select(i => i.Inventory.Id).OrderBy(i => i).ToArray(); }
-    static void NoErrors() { Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors)); }
-    static string Note() { return GuidanceNotesService.instance.contentLabel.text; }
-
-    // chooses the item in the inventory bar, as the player taps its slot, and uses it on the target
-    static void Use(int id, GameObject target)
-    {
-        InventoryItemUI slot = InventoyUIManager.instance.itemUIs.First(s => s.item != null && s.item.Inventory.Id == id);
-        Host.Click(slot.gameObject);
-        Assert.Equal(id, InventoryManager.instance.curChooseItem.Inventory.Id);
-        Tap(target);
-    }
-
-    static PassThreeService Enter(string save = null)
-    {
-        PassThreeService pass = TestGame.EnterLevel<PassThreeService>(3, save);
-        Tap(SceneService.instance.getPassCommonService().juqingBT.gameObject);
-        return pass;
-    }
-
     // a finger drag of a piece to a place given in its parent's space
     static void Slide(GameObject piece, Vector3 localTarget)
     {
@@ -80,7 +58,7 @@ public class Level3_Tests
     [Fact]
     public void Level3_PlaysFromTheOpeningToTheBurntLetter_ThenLevel4()
     {
-        PassThreeService pass = Enter();
+        PassThreeService pass = EnterPastStory<PassThreeService>(3);
         PassThreeData data = pass.data;
 
         // the apple and cake from the table, the broom and a piece in the room; the broom under the bed
@@ -189,8 +167,8 @@ public class Level3_Tests
     [Fact]
     public void SixQueens_APieceInLineWithAnotherKeepsTheWardrobeShut_MovingItOffOpensIt()
     {
-        PassThreeService pass = Enter();
-        foreach (int id in new[] { 300, 309, 310, 311 }) pass.pickupProp(id, true); // given the four pieces
+        PassThreeService pass = EnterPastStory<PassThreeService>(3);
+        Give(pass, 300, 309, 310, 311); // given the four pieces
         Tap(pass.yiguiModels[0].enterJiemiTCBt.gameObject);
         TiaoMaqiGameService tmq = pass.getTiaomaqiGameService();
         MovePiece(tmq, 0, 1);
@@ -209,7 +187,7 @@ public class Level3_Tests
     [Fact]
     public void DialsAndSlidingLocks_OpenOnlyWhenEveryPartIsInPlace()
     {
-        PassThreeService pass = Enter();
+        PassThreeService pass = EnterPastStory<PassThreeService>(3);
         PassThreeData data = pass.data;
 
         // the dials: one upright and the other a step short leave the ball; both upright, it rolls
@@ -243,7 +221,7 @@ public class Level3_Tests
     [Fact]
     public void AbacusAndCodeBox_AWrongNumberKeepsThemShut_TheRightOneOpens()
     {
-        PassThreeService pass = Enter();
+        PassThreeService pass = EnterPastStory<PassThreeService>(3);
         PassThreeData data = pass.data;
 
         // the abacus: a bead too many on the first rod reads 7 and keeps the wardrobe shut
@@ -272,7 +250,7 @@ public class Level3_Tests
     [Fact]
     public void TilesAndCopybook_ATileOrFragmentOutOfPlaceKeepsThemOpen_AllInPlaceFinishes()
     {
-        PassThreeService pass = Enter();
+        PassThreeService pass = EnterPastStory<PassThreeService>(3);
         PassThreeData data = pass.data;
 
         // the tile picture: every tile upright but one a quarter turned; then that one turned round
@@ -286,7 +264,7 @@ public class Level3_Tests
         Tap(sixu.returnObj);
 
         // the copybook: another item does not fit its groove; a fragment dropped away stays loose
-        foreach (int id in new[] { 302, 305, 306, 307, 308 }) pass.pickupProp(id, true); // given the broom and the characters
+        Give(pass, 302, 305, 306, 307, 308); // given the broom and the characters
         pass.buttonClick_enterSzt();
         Host.Run(1);
         Tap(pass.getSztService().mainObj, "zitie");
@@ -308,7 +286,7 @@ public class Level3_Tests
     public void LeftHalfWay_ReopensAsSaved()
     {
         string save = TestGame.NewSaveFolder();
-        PassThreeService pass = Enter(save);
+        PassThreeService pass = EnterPastStory<PassThreeService>(3, save);
         Tap(pass._zhuoziservice.gameObject, "apple");
         Pick(OpenBox(pass).propQzBtService);
         Tap(pass.getBigXiangziService().returnObj);
@@ -318,8 +296,7 @@ public class Level3_Tests
         Tap(pass.yiguiModels[0].enterJiemiTCBt.gameObject);
         MovePiece(pass.getTiaomaqiGameService(), 0, 1);
         int piece1 = pass.data.useTmqQzDic[1];
-        DeskService.instance.setPassToMainView();
-        Assert.True(Host.RunUntil(TestGame.MenuShown, 5));
+        LeaveToMenu(5);
 
         pass = TestGame.EnterLevel<PassThreeService>(3, save);
         Assert.False(SceneService.instance.getPassCommonService().mainObj.activeSelf); // no opening story again

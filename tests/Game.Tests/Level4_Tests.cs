@@ -1,36 +1,13 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 // Job 12: level 4 (Pass4Service) — the curtains, the torn paper, the antiques, the book order, the
 // rotating lock, the mandarin ducks, the writing desk, the small box, the lady and the family.
 [Collection("engine")]
 public class Level4_Tests
 {
-    static void Tap(GameObject go, float seconds = 1) { Host.Click(go); Host.Run(seconds); }
-    static void Tap(Component c, float seconds = 1) { Tap(c.gameObject, seconds); }
-    static void Tap(GameObject parent, string child) { Tap(parent.transform.Find(child).gameObject); }
-    static void Pick(PropButtonService prop) { Tap(prop.button.gameObject); }
-    static int[] Held() { return InventoryManager.instance.inventoryItemList.Select(i => i.Inventory.Id).OrderBy(i => i).ToArray(); }
-    static void NoErrors() { Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors)); }
-    static string Note() { return GuidanceNotesService.instance.contentLabel.text; }
-
-    // chooses the item in the inventory bar, as the player taps its slot, and uses it on the target
-    static void Use(int id, GameObject target)
-    {
-        InventoryItemUI slot = InventoyUIManager.instance.itemUIs.First(s => s.item != null && s.item.Inventory.Id == id);
-        Host.Click(slot.gameObject);
-        Assert.Equal(id, InventoryManager.instance.curChooseItem.Inventory.Id);
-        Tap(target);
-    }
-
-    static Pass4Service Enter(string save = null)
-    {
-        Pass4Service pass = TestGame.EnterLevel<Pass4Service>(4, save);
-        Tap(SceneService.instance.getPassCommonService().juqingBT.gameObject);
-        return pass;
-    }
-
     // each shelf group put in the order 1-2-3 by tapping two books to swap them
     static void SortBooks(Pass4Service pass, int group)
     {
@@ -79,7 +56,7 @@ public class Level4_Tests
     [Fact]
     public void Level4_PlaysFromTheOpeningToTheEldestDaughter_ThenLevel5()
     {
-        Pass4Service pass = Enter();
+        Pass4Service pass = EnterPastStory<Pass4Service>(4);
         Pass4Data data = pass.data;
 
         // the books in order: a book slides out of the shelf and opens
@@ -174,7 +151,7 @@ public class Level4_Tests
     [Fact]
     public void AntiquesAndBooks_AMisfitOrAWrongOrderKeepsThemShut_TheRightPlacesOpenThem()
     {
-        Pass4Service pass = Enter();
+        Pass4Service pass = EnterPastStory<Pass4Service>(4);
         Pass4Data data = pass.data;
 
         // the wide antique does not go into the narrow compartment; an occupied one takes nothing
@@ -208,9 +185,9 @@ public class Level4_Tests
     [Fact]
     public void WritingDesk_InkWantsWaterFirst_APieceInTheWrongSlotLeavesThePictureOpen()
     {
-        Pass4Service pass = Enter();
+        Pass4Service pass = EnterPastStory<Pass4Service>(4);
         Pass4Data data = pass.data;
-        foreach (int id in new[] { 401, 402 }) pass.pickupProp(id, true); // given the lotus leaf and the ink block
+        Give(pass, 401, 402); // given the lotus leaf and the ink block
         Tap(pass.writeDeskService);
         WriteDeskPanel desk = pass.GetWriteDeskPanel();
         GameObject slab = desk.mainObj.transform.Find("inkSlab").gameObject;
@@ -247,7 +224,7 @@ public class Level4_Tests
     [Fact]
     public void RotatingLockAndDucks_HalfWayTheyStayShut_TheirOrderSolvesThem()
     {
-        Pass4Service pass = Enter();
+        Pass4Service pass = EnterPastStory<Pass4Service>(4);
         Pass4Data data = pass.data;
 
         // a tap on the last ring turns all four back one step: rings 0 and 3 read 0, the lock holds
@@ -284,7 +261,7 @@ public class Level4_Tests
     public void LeftHalfWay_ReopensAsSaved()
     {
         string save = TestGame.NewSaveFolder();
-        Pass4Service pass = Enter(save);
+        Pass4Service pass = EnterPastStory<Pass4Service>(4, save);
         AntiqueShelfService shelf = pass.antiqueShelfService;
         foreach (int i in new[] { 2, 0, 1 }) Place(shelf, i, i);
         Tap(shelf.laneObj);
@@ -299,8 +276,7 @@ public class Level4_Tests
         ChuangLianService curtain = ((GameControl_Pass4Lianzi)pass._gamecontrol_lianzi)._list_Chuanglian[0];
         Tap(curtain);
         Tap(curtain);
-        DeskService.instance.setPassToMainView();
-        Assert.True(Host.RunUntil(TestGame.MenuShown, 5));
+        LeaveToMenu(5);
 
         pass = TestGame.EnterLevel<Pass4Service>(4, save);
         Assert.False(SceneService.instance.getPassCommonService().mainObj.activeSelf); // no opening story again

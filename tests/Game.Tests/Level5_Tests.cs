@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Lv56Moves;
+using static TestGame;
 
 // Level 5 (the young master's room): start/Levels/Pass5.cs holds its prefab wiring and answers.
 [Collection("engine")]
@@ -18,16 +19,16 @@ public class Level5_Tests
 		foreach (PropButtonService prop in pass.propButtonServices.Take(5)) Pick(prop);
 
 		// the window: the knife frees the pole, the pole mends the ladder, the ladder moves along the wall
-		Tap(pass.chuanghuService.windowCloseObj);
+		TapShown(pass.chuanghuService.windowCloseObj);
 		Assert.True(Data.isOpenWindow);
-		Tap(pass.chuanghuService.windowOpenObj);
-		Use(502, pass.windowService.propUseDaoBtService);
+		TapShown(pass.chuanghuService.windowOpenObj);
+		UseShown(502, pass.windowService.propUseDaoBtService);
 		Assert.True(Data.propHadPickupDic[503]);
 		Close(pass.windowService);
-		Use(503, pass.usePropZhuganBtService);
+		UseShown(503, pass.usePropZhuganBtService);
 		Assert.True(Data.isXiufuTizi);
-		Tap(pass.tizhiObjs[1]);
-		Tap(pass.tizhiObjs[1]);
+		TapShown(pass.tizhiObjs[1]);
+		TapShown(pass.tizhiObjs[1]);
 		Assert.Equal(2, Data.tizhiPosId);
 		Assert.Equal(new Vector3(200, 0, 0), pass.tizhiObjs[1].transform.localPosition);
 
@@ -41,33 +42,33 @@ public class Level5_Tests
 		Close(pass.bookcaseService);
 
 		// the floor: three pots smashed, three strokes of the pick, the furnace pot found in the hole
-		foreach (int pot in new[] { 500, 521, 522 }) Use(pot, pass.use_Dsy);
-		Use(501, pass.use501);
-		for (int i = 0; i < 3; i++) Tap(pass.langtouObj);
+		foreach (int pot in new[] { 500, 521, 522 }) UseShown(pot, pass.use_Dsy);
+		UseShown(501, pass.use501);
+		for (int i = 0; i < 3; i++) TapShown(pass.langtouObj);
 		Assert.Equal(6, Data.zadiCount);
 		Pick(pass.propButtonServices[5]);
-		Use(520, pass.use520);
-		Use(523, pass.use520);
+		UseShown(520, pass.use520);
+		UseShown(523, pass.use520);
 
 		// the sliding blocks open the cabinet; a herb burnt, the four for the door taken
-		Tap(pass.hrdGaibanObj);
+		TapShown(pass.hrdGaibanObj);
 		SolveBlocks();
 		Assert.True(Data.isGameOver_hrd);
-		Tap(pass.mainObj.transform.Find("bt_yaogui").gameObject);
+		TapShown(pass.mainObj.transform.Find("bt_yaogui").gameObject);
 		TakeHerb(505);
 		Close(pass.yaoguiGameService);
-		Tap(pass.enterBT);
-		Use(505, pass.ttmGameService.propUseBtService);
+		TapShown(pass.enterBT);
+		UseShown(505, pass.ttmGameService.propUseBtService);
 		Host.Run(4);
 		Assert.Equal(new[] { 505 }, Data.useSuccessYaoList);
 		Close(pass.ttmGameService);
-		Tap(pass.mainObj.transform.Find("bt_yaogui").gameObject);
+		TapShown(pass.mainObj.transform.Find("bt_yaogui").gameObject);
 		foreach (int herb in GameWorld.Pass5DoorHerbs) TakeHerb(herb);
 		Close(pass.yaoguiGameService);
 
 		// the stone door under the floor: the four herbs on the tongues open it, and the level ends
 		OpenDoor();
-		for (int i = 0; i < 4; i++) Use(GameWorld.Pass5DoorHerbs[i], pass.shidongService.propUses[i]);
+		for (int i = 0; i < 4; i++) UseShown(GameWorld.Pass5DoorHerbs[i], pass.shidongService.propUses[i]);
 		Assert.True(Data.isGameOver);
 		Assert.True(Host.RunUntil(() => DeskService.instance.mainData.passStateDic[5] == 2, 10), "level 5 finished");
 		PassCommonService result = SceneService.instance.getPassCommonService();
@@ -84,7 +85,7 @@ public class Level5_Tests
 		OpenBookcaseLock();
 		SetDials(GameWorld.Pass5LockValues);
 		Assert.False(Data.isGameOver_bookcaseLock);
-		Tap(pass.bookcaseLockService.returnObj);
+		TapShown(pass.bookcaseLockService.returnObj);
 		Close(pass.bookcaseService);
 
 		SlideFrame(60);
@@ -95,8 +96,8 @@ public class Level5_Tests
 		Assert.Equal(pass.hkTransforms[2].localPosition, pass.huakuangObj.transform.localPosition);
 
 		// the dials were kept: the lock opens as it is shown again, and the drawer with it
-		Tap(pass.mainObj.transform.Find("bt_bookcase").gameObject);
-		Tap(pass.bookcaseService.lockBtObj);
+		TapShown(pass.mainObj.transform.Find("bt_bookcase").gameObject);
+		TapShown(pass.bookcaseService.lockBtObj);
 		Host.Run(2);
 		Assert.True(Data.isGameOver_bookcaseLock && Data.isOpenBookcase);
 		Assert.False(pass.bookcaseService.lockBtObj.activeSelf);
@@ -108,7 +109,7 @@ public class Level5_Tests
 	public void SlidingBlocksStopAtTheFirstBlockAndFreeTheMasterThroughCellThree()
 	{
 		pass = TestGame.EnterLevel<PassFiveService>(5);
-		Tap(pass.hrdGaibanObj);
+		TapShown(pass.hrdGaibanObj);
 		int[] at = Data.qiPosIds_hrd;
 		Slide(9, 0, 0.3f);
 		Assert.Equal(27, at[9]);
@@ -142,29 +143,29 @@ public class Level5_Tests
 		Hold(500, 501, 520, 521, 522);
 		pass = Reenter<PassFiveService>(5);
 
-		Use(520, pass.use_Dsy);
+		UseShown(520, pass.use_Dsy);
 		Assert.Equal(0, Data.zadiCount);
 		Assert.Equal("还要砸更多东西才能平息我的怒火", pass.tishiAnimationThink_boy.label.text);
-		Use(500, pass.use_Dsy);
-		Use(521, pass.use_Dsy);
+		UseShown(500, pass.use_Dsy);
+		UseShown(521, pass.use_Dsy);
 		Assert.True(pass.didong.transform.GetChild(1).gameObject.activeSelf);
 		Assert.False(pass.dsy_bt.activeSelf);
-		Use(522, pass.use_Dsy);
+		UseShown(522, pass.use_Dsy);
 		Assert.Equal(3, Data.zadiCount);
 		Assert.False(pass.use_Dsy.gameObject.activeSelf);
 		Assert.True(pass.dsy_bt.activeSelf);
 
 		Assert.False(pass.langtouObj.activeSelf);
-		Use(501, pass.use501);
-		for (int i = 0; i < 3; i++) Tap(pass.langtouObj);
+		UseShown(501, pass.use501);
+		for (int i = 0; i < 3; i++) TapShown(pass.langtouObj);
 		Assert.Equal(6, Data.zadiCount);
 		Assert.False(pass.langtouObj.activeSelf);
 		Assert.True(pass.didong.transform.GetChild(5).Find("bt_shidong").gameObject.activeInHierarchy);
 
 		Pick(pass.propButtonServices[5]);
-		Use(523, pass.use520);
+		UseShown(523, pass.use520);
 		Assert.True(pass.lu.activeSelf && !pass.huo.activeSelf && !pass.enterBT.activeSelf);
-		Use(520, pass.use520);
+		UseShown(520, pass.use520);
 		Assert.True(pass.huo.activeSelf && pass.enterBT.activeSelf);
 		NoErrors();
 	}
@@ -178,9 +179,9 @@ public class Level5_Tests
 		pass = Reenter<PassFiveService>(5);
 
 		YgGameService_Bigboy cabinet = pass.yaoguiGameService;
-		Tap(pass.mainObj.transform.Find("bt_yaogui").gameObject);
-		Tap(cabinet.drawerModels[0].drawer_CloseObj);
-		Tap(cabinet.drawerModels[1].drawer_CloseObj);
+		TapShown(pass.mainObj.transform.Find("bt_yaogui").gameObject);
+		TapShown(cabinet.drawerModels[0].drawer_CloseObj);
+		TapShown(cabinet.drawerModels[1].drawer_CloseObj);
 		Assert.False(Data.isOpen_ygArrs[0] || cabinet.drawerModels[0].drawer_OpenObj.activeSelf);
 		Assert.True(Data.isOpen_ygArrs[1]);
 		int[] wrong = { 504, 507, 506, 505 };
@@ -190,20 +191,20 @@ public class Level5_Tests
 
 		OpenDoor();
 		BigStoneDoorService_Bigboy door = pass.shidongService;
-		Tap(door.propUses[0].gameObject);
-		Assert.Equal("可以放点什么呢?", GuidanceNotesService.instance.contentLabel.text);
-		for (int i = 0; i < 4; i++) Use(wrong[i], door.propUses[i]);
+		TapShown(door.propUses[0].gameObject);
+		Assert.Equal("可以放点什么呢?", Note());
+		for (int i = 0; i < 4; i++) UseShown(wrong[i], door.propUses[i]);
 		Assert.Empty(Data.shetouID);
 		Assert.True(door.propUses.All(u => u.gameObject.activeSelf));
 		Assert.False(Data.isGameOver);
 		Close(door);
 
-		Tap(pass.mainObj.transform.Find("bt_yaogui").gameObject);
+		TapShown(pass.mainObj.transform.Find("bt_yaogui").gameObject);
 		Assert.False(cabinet.zhedang.activeSelf);
 		foreach (int herb in GameWorld.Pass5DoorHerbs) TakeHerb(herb);
 		Close(cabinet);
 		OpenDoor();
-		for (int i = 0; i < 4; i++) Use(GameWorld.Pass5DoorHerbs[i], door.propUses[i]);
+		for (int i = 0; i < 4; i++) UseShown(GameWorld.Pass5DoorHerbs[i], door.propUses[i]);
 		Assert.True(Data.isGameOver);
 		Assert.True(Host.RunUntil(() => DeskService.instance.mainData.passStateDic[5] == 2, 10), "level 5 finished");
 		NoErrors();
@@ -214,13 +215,13 @@ public class Level5_Tests
 	{
 		pass = TestGame.EnterLevel<PassFiveService>(5);
 		Pick(pass.propButtonServices[0]);
-		Tap(pass.chuanghuService.windowCloseObj);
+		TapShown(pass.chuanghuService.windowCloseObj);
 		SlideFrame(123);
 		OpenBookcaseLock();
 		SetDials(new[] { 2, 0, 0, 0 });
-		Tap(pass.bookcaseLockService.returnObj);
+		TapShown(pass.bookcaseLockService.returnObj);
 		Close(pass.bookcaseService);
-		Tap(pass.hrdGaibanObj);
+		TapShown(pass.hrdGaibanObj);
 		Slide(2, 0, 1);
 		Close(pass.hrdGameService);
 
@@ -233,9 +234,9 @@ public class Level5_Tests
 		OpenBookcaseLock();
 		Assert.Equal(2, pass.bookcaseLockService.rollerLockServices[0].curId);
 		Assert.False(Data.isGameOver_bookcaseLock);
-		Tap(pass.bookcaseLockService.returnObj);
+		TapShown(pass.bookcaseLockService.returnObj);
 		Close(pass.bookcaseService);
-		Tap(pass.hrdGaibanObj);
+		TapShown(pass.hrdGaibanObj);
 		Assert.Equal(19, pass.hrdGameService.hrdModels[2].curPosId);
 		Assert.Equal(new Vector3(70, 210, 0), pass.hrdGameService.hrdModels[2].moveObj.transform.localPosition);
 		NoErrors();
@@ -255,21 +256,21 @@ public class Level5_Tests
 
 	void Pick(PropButtonService prop)
 	{
-		Tap(prop.gameObject);
+		TapShown(prop.gameObject);
 		Assert.True(Data.propHadPickupDic[prop.propId], "picked " + prop.propId);
 	}
 
 	void SlideFrame(float dx)
 	{
-		Tap(pass.enterHuaBtObj);
+		TapShown(pass.enterHuaBtObj);
 		Swipe(pass.guahuaService.rayBtModel.gameObject, new Vector3(dx, 0, 0));
 		Close(pass.guahuaService);
 	}
 
 	void OpenBookcaseLock()
 	{
-		Tap(pass.mainObj.transform.Find("bt_bookcase").gameObject);
-		Tap(pass.bookcaseService.lockBtObj);
+		TapShown(pass.mainObj.transform.Find("bt_bookcase").gameObject);
+		TapShown(pass.bookcaseService.lockBtObj);
 		Assert.True(pass.bookcaseLockService.mainObj.activeInHierarchy);
 	}
 
@@ -302,13 +303,13 @@ public class Level5_Tests
 	void TakeHerb(int herb)
 	{
 		int i = herb - 504;
-		if (!pass.yaoguiGameService.drawerModels[i].isOpen) Tap(pass.yaoguiGameService.drawerModels[i].drawer_CloseObj);
+		if (!pass.yaoguiGameService.drawerModels[i].isOpen) TapShown(pass.yaoguiGameService.drawerModels[i].drawer_CloseObj);
 		Pick(pass.yaoguiGameService.propBtServices[i]);
 	}
 
 	void OpenDoor()
 	{
-		Tap(pass.didong.transform.GetChild(5).Find("bt_shidong").gameObject);
+		TapShown(pass.didong.transform.GetChild(5).Find("bt_shidong").gameObject);
 		Assert.True(pass.shidongService.mainObj.activeInHierarchy);
 	}
 }
@@ -316,30 +317,9 @@ public class Level5_Tests
 /// <summary>The player's moves shared by the level 5 and 6 tests.</summary>
 static class Lv56Moves
 {
-	public static void NoErrors()
-	{
-		Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors.Take(3)));
-	}
-
-	public static void Tap(GameObject go, float seconds = 1)
-	{
-		Assert.True(go.activeInHierarchy, go.name + " shown");
-		Host.Click(go);
-		Host.Run(seconds);
-	}
-
-	/// <summary>Chooses the item in the inventory bar, then taps the place it is used on.</summary>
-	public static void Use(int id, PropUseButtonService target)
-	{
-		InventoryItemUI slot = InventoyUIManager.instance.itemUIs.First(s => s.item != null && s.item.Inventory.Id == id);
-		Host.Click(slot.gameObject);
-		Assert.Equal(id, InventoryManager.instance.curChooseItem.Inventory.Id);
-		Tap(target.gameObject);
-	}
-
 	public static void Close(ViewWindowService view)
 	{
-		Tap(view.returnObj);
+		TapShown(view.returnObj);
 		Assert.False(view.mainObj.activeSelf, view.name + " closed");
 	}
 
@@ -360,8 +340,7 @@ static class Lv56Moves
 	public static T Reenter<T>(int level) where T : PassManageService
 	{
 		string save = Application.persistentDataPath;
-		DeskService.instance.setPassToMainView();
-		Assert.True(Host.RunUntil(TestGame.MenuShown, 10), "menu");
+		LeaveToMenu();
 		return TestGame.EnterLevel<T>(level, save);
 	}
 }

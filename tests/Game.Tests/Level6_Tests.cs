@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Lv56Moves;
+using static TestGame;
 
 // Level 6 (the haunted study and the back mountain): start/Levels/Pass6.cs holds its prefab wiring and answers.
 [Collection("engine")]
@@ -19,12 +20,12 @@ public class Level6_Tests
 
 		// water caught in a bowl; earth and water light the altar; the runes set open the back mountain
 		CatchWater();
-		Tap(Find("bt_shujia"));
-		Tap(Find("bt_book1", pass._ShujiaService));
-		Tap(Find("bt_tongjing", pass._ShujiaService));
+		TapShown(Find("bt_shujia"));
+		TapShown(Find("bt_book1", pass._ShujiaService));
+		TapShown(Find("bt_tongjing", pass._ShujiaService));
 		TongjingService altar = pass._TongjingService;
-		Use(600, altar.propUseButtonServices[1]);
-		Use(603, altar.propUseButtonServices[0]);
+		UseShown(600, altar.propUseButtonServices[1]);
+		UseShown(603, altar.propUseButtonServices[0]);
 		SetRunes(GameWorld.Pass6Runes);
 		Assert.True(Data._is_tongjingjiemiOver);
 		Assert.True(Host.RunUntil(() => altar._houshan.activeSelf, 8), "back mountain");
@@ -34,26 +35,26 @@ public class Level6_Tests
 
 		// the fire tool lights the candles in turn; the mirror is turned to the frame; the ants leave the hole
 		Pick(pass.propButtonServices[5]);
-		foreach (PropUseButtonService candle in pass._LazhuService.propUseButtonServices) Use(608, candle);
+		foreach (PropUseButtonService candle in pass._LazhuService.propUseButtonServices) UseShown(608, candle);
 		Assert.Equal(3, Data._zhezhaomovedCount);
 		TurnMirror();
 		Assert.True(Data._is_jingziMoveOver);
 		Assert.True(Host.RunUntil(() => Data._is_mayi_out, 12), "the ants come out");
-		Use(605, pass._ZhizhuService.propUseButton);
+		UseShown(605, pass._ZhizhuService.propUseButton);
 		Pick(pass._ZhizhuService.propButton);
 
 		// the two ring boxes in the cabinet
-		Tap(Find("bt_guizi"));
-		Tap(Find("bt_jinhe1", pass._GuiziService));
+		TapShown(Find("bt_guizi"));
+		TapShown(Find("bt_jinhe1", pass._GuiziService));
 		Jinhe1Service box1 = pass._Jinhe1Service;
-		Tap(box1._close);
+		TapShown(box1._close);
 		TurnRings1(GameWorld.Pass6Box1Rings);
 		Assert.True(Data._is_jinhe1Over);
 		foreach (PropButtonService prop in box1.propButtons) Pick(prop);
 		Close(box1);
-		Tap(Find("bt_jinhe2", pass._GuiziService));
+		TapShown(Find("bt_jinhe2", pass._GuiziService));
 		Jinhe2Service box2 = pass._Jinhe2Service;
-		Tap(box2._close);
+		TapShown(box2._close);
 		TurnRings2(GameWorld.Pass6Box2Outer, GameWorld.Pass6Box2Inner);
 		Assert.True(Data._is_jinhe2over);
 		Pick(box2.propButton);
@@ -61,11 +62,11 @@ public class Level6_Tests
 		Close(pass._GuiziService);
 
 		// the blood altar: bowl, stone, hammer, and the bowl of blood
-		Tap(Find("bt_jixue"));
+		TapShown(Find("bt_jixue"));
 		JiXueTaiService bloodAltar = pass._JixueTaiService;
-		Use(602, bloodAltar._teshuuse);
-		Use(609, bloodAltar._teshuuse);
-		Tap(bloodAltar._chuizi, 2);
+		UseShown(602, bloodAltar._teshuuse);
+		UseShown(609, bloodAltar._teshuuse);
+		TapShown(bloodAltar._chuizi, 2);
 		Assert.True(Data._jixueshiState[2]);
 		PickNested(bloodAltar.propButtons[0]);
 		Close(bloodAltar);
@@ -74,10 +75,10 @@ public class Level6_Tests
 		OpenAltar();
 		Assert.True(Host.RunUntil(() => altar._houshan.activeSelf, 8), "back mountain");
 		GameControl_Pass6tjhoushan mountain = altar._gamecontrol2;
-		for (int i = 0; i < 3; i++) Use(GameWorld.Pass6Talismans[i], mountain._list_fuzhou[i].propUseButton);
-		Use(610, altar._fanxiangpropuse[0]);
+		for (int i = 0; i < 3; i++) UseShown(GameWorld.Pass6Talismans[i], mountain._list_fuzhou[i].propUseButton);
+		UseShown(610, altar._fanxiangpropuse[0]);
 		Assert.True(Host.RunUntil(() => Data._is_XJS_moveover, 10), "the little zombie");
-		Use(611, altar._fanxiangpropuse[1]);
+		UseShown(611, altar._fanxiangpropuse[1]);
 		Assert.True(Data._isGameOver);
 		Assert.True(Host.RunUntil(() => DeskService.instance.mainData.passStateDic[6] == 2, 30), "level 6 finished");
 		PassCommonService result = SceneService.instance.getPassCommonService();
@@ -97,12 +98,12 @@ public class Level6_Tests
 		OpenAltar();
 		TongjingService altar = pass._TongjingService;
 		Fuwne rune = altar._gamecontol._list_fuwens[0];
-		Tap(rune.gameObject);
+		TapShown(rune.gameObject);
 		Assert.Equal(0, rune.GetCurIndex);
 
-		Use(600, altar.propUseButtonServices[1]);
+		UseShown(600, altar.propUseButtonServices[1]);
 		Assert.True(altar._nitus.activeSelf && !altar._texiaos[0].activeSelf);
-		Use(603, altar.propUseButtonServices[0]);
+		UseShown(603, altar.propUseButtonServices[0]);
 		Assert.True(altar._shuis.activeSelf && altar._texiaos[0].activeSelf);
 		SetRunes(new[] { 2, 5, 1, 5 });
 		Assert.False(Data._is_tongjingjiemiOver);
@@ -118,10 +119,10 @@ public class Level6_Tests
 	public void RingBoxesOpenOnlyWithEveryRingRight()
 	{
 		pass = TestGame.EnterLevel<Pass6_NewService>(6);
-		Tap(Find("bt_guizi"));
-		Tap(Find("bt_jinhe1", pass._GuiziService));
+		TapShown(Find("bt_guizi"));
+		TapShown(Find("bt_jinhe1", pass._GuiziService));
 		Jinhe1Service box1 = pass._Jinhe1Service;
-		Tap(box1._close);
+		TapShown(box1._close);
 		TurnRings1(new[] { 3, 6, 1 });
 		Assert.False(Data._is_jinhe1Over);
 		Assert.Equal(new[] { 3, 6, 1 }, Data._huandata.Values);
@@ -130,9 +131,9 @@ public class Level6_Tests
 		Assert.True(box1._open.activeSelf);
 		Close(box1);
 
-		Tap(Find("bt_jinhe2", pass._GuiziService));
+		TapShown(Find("bt_jinhe2", pass._GuiziService));
 		Jinhe2Service box2 = pass._Jinhe2Service;
-		Tap(box2._close);
+		TapShown(box2._close);
 		TurnRings2(GameWorld.Pass6Box2Outer, new[] { 2, 0, 2, 3 });
 		Assert.False(Data._is_jinhe2over);
 		Assert.Equal(new[] { false, true, true, true }, Data._is_huan2over);
@@ -153,13 +154,13 @@ public class Level6_Tests
 		Assert.False(Data._is_jingziMoveOver);
 		Assert.Equal(0f, pass._LightService.transform.eulerAngles.z);
 
-		Use(608, candles[0]);
+		UseShown(608, candles[0]);
 		Assert.Equal(1, Data._zhezhaomovedCount);
 		Assert.True(pass._LazhuService._lazhus[0]._fire.gameObject.activeSelf);
 		Assert.Contains(InventoryManager.instance.inventoryItemList, i => i.Inventory.Id == 608);
 		TurnMirror();
 		Assert.False(Data._is_jingziMoveOver);
-		Use(608, candles[1]);
+		UseShown(608, candles[1]);
 		TurnMirror();
 		Assert.True(Data._is_jingziMoveOver);
 		Assert.Equal(350.2f, pass._LightService.transform.eulerAngles.z, 1);
@@ -173,21 +174,21 @@ public class Level6_Tests
 		pass = TestGame.EnterLevel<Pass6_NewService>(6);
 		Hold(600, 601, 609);
 		pass = Reenter<Pass6_NewService>(6);
-		Tap(Find("bt_jixue"));
+		TapShown(Find("bt_jixue"));
 		JiXueTaiService altar = pass._JixueTaiService;
-		Use(609, altar._teshuuse);
+		UseShown(609, altar._teshuuse);
 		Assert.True(altar._jixuetai_jixueshi.activeSelf);
-		Use(600, altar._teshuuse);
-		Assert.Equal("得拿个东西接住", GuidanceNotesService.instance.contentLabel.text);
-		Tap(altar._chuizi, 2);
-		Use(601, altar._teshuuse);
-		Tap(altar._chuizi, 2);
+		UseShown(600, altar._teshuuse);
+		Assert.Equal("得拿个东西接住", Note());
+		TapShown(altar._chuizi, 2);
+		UseShown(601, altar._teshuuse);
+		TapShown(altar._chuizi, 2);
 		Assert.False(Data._jixueshiState[2]);
 
 		Close(altar);
-		Tap(Find("bt_jixue"));
+		TapShown(Find("bt_jixue"));
 		Assert.True(altar._wan_null.activeSelf && altar._jixuetai_jixueshi.activeSelf);
-		Tap(altar._chuizi, 2);
+		TapShown(altar._chuizi, 2);
 		Assert.True(Data._jixueshiState[2]);
 		PickNested(altar.propButtons[0]);
 		NoErrors();
@@ -206,16 +207,16 @@ public class Level6_Tests
 		Assert.True(Host.RunUntil(() => altar._houshan.activeSelf, 8), "back mountain");
 		Fuzhoustuck[] places = altar._gamecontrol2._list_fuzhou.ToArray();
 
-		Use(606, places[0].propUseButton);
+		UseShown(606, places[0].propUseButton);
 		Assert.False(Data._fuzhoustate[0]);
-		Use(604, places[0].propUseButton);
-		Use(606, places[1].propUseButton);
+		UseShown(604, places[0].propUseButton);
+		UseShown(606, places[1].propUseButton);
 		Assert.True(places[0]._fuzhou_full.activeSelf && Data._fuzhoustate[1]);
 		Assert.False(altar._fanxiangpropuse[0].gameObject.activeSelf);
-		Use(607, places[2].propUseButton);
+		UseShown(607, places[2].propUseButton);
 		Assert.True(altar._fanxiangpropuse[0].gameObject.activeSelf);
 		Assert.False(altar._fanxiangpropuse[1].gameObject.activeSelf);
-		Use(610, altar._fanxiangpropuse[0]);
+		UseShown(610, altar._fanxiangpropuse[0]);
 		Assert.True(altar._fanxiangpropuse[1].gameObject.activeSelf);
 		NoErrors();
 	}
@@ -228,8 +229,8 @@ public class Level6_Tests
 		CatchWater();
 		OpenAltar();
 		TongjingService altar = pass._TongjingService;
-		Use(600, altar.propUseButtonServices[1]);
-		Use(603, altar.propUseButtonServices[0]);
+		UseShown(600, altar.propUseButtonServices[1]);
+		UseShown(603, altar.propUseButtonServices[0]);
 		SetRunes(new[] { 2, 5, 0, 0 });
 		Close(altar);
 		Close(pass._ShujiaService);
@@ -270,8 +271,8 @@ public class Level6_Tests
 
 	void OpenAltar()
 	{
-		Tap(Find("bt_shujia"));
-		Tap(Find("bt_tongjing", pass._ShujiaService));
+		TapShown(Find("bt_shujia"));
+		TapShown(Find("bt_tongjing", pass._ShujiaService));
 	}
 
 	GameObject Find(string name, ViewWindowService view = null)
@@ -281,7 +282,7 @@ public class Level6_Tests
 
 	void Pick(PropButtonService prop)
 	{
-		Tap(prop.gameObject);
+		TapShown(prop.gameObject);
 		Assert.True(Data._propHandPicDic[prop.propId], "picked " + prop.propId);
 	}
 
@@ -289,13 +290,13 @@ public class Level6_Tests
 	void PickNested(PropButtonService prop)
 	{
 		Assert.True(prop.button.GetComponent<BoxCollider>().enabled, prop.propId + " can be taken");
-		Tap(prop.button.gameObject);
+		TapShown(prop.button.gameObject);
 		Assert.True(Data._propHandPicDic[prop.propId], "picked " + prop.propId);
 	}
 
 	void CatchWater()
 	{
-		Use(601, pass._WaterService.propUseButton);
+		UseShown(601, pass._WaterService.propUseButton);
 		Host.Run(6);
 		PickNested(pass.propButtonServices[6]);
 	}
@@ -305,7 +306,7 @@ public class Level6_Tests
 	{
 		var runes = pass._TongjingService._gamecontol._list_fuwens;
 		for (int i = 0; i < runes.Count; i++)
-			while (runes[i].GetCurIndex != values[i]) Tap(runes[i].gameObject, 0.2f);
+			while (runes[i].GetCurIndex != values[i]) TapShown(runes[i].gameObject, 0.2f);
 		Host.Run(3);
 	}
 
@@ -325,7 +326,7 @@ public class Level6_Tests
 	{
 		var rings = pass._Jinhe1Service._gamecontrol._list_huan;
 		for (int i = 0; i < rings.Count; i++)
-			while (rings[i]._index != values[i] && !Data._is_jinhe1Over) Tap(rings[i].gameObject, 0.4f);
+			while (rings[i]._index != values[i] && !Data._is_jinhe1Over) TapShown(rings[i].gameObject, 0.4f);
 		Host.Run(2);
 	}
 
@@ -334,8 +335,8 @@ public class Level6_Tests
 		var rings = pass._Jinhe2Service._ganmecontrol._list_huan2s;
 		for (int i = 0; i < rings.Count; i++)
 		{
-			while (rings[i].Gethuanoutjiaodu != outer[i] && !Data._is_jinhe2over) Tap(rings[i]._huandi, 0.4f);
-			while (rings[i].Gethuaninjiaodu != inner[i] && !Data._is_jinhe2over) Tap(rings[i]._huanzhong, 0.4f);
+			while (rings[i].Gethuanoutjiaodu != outer[i] && !Data._is_jinhe2over) TapShown(rings[i]._huandi, 0.4f);
+			while (rings[i].Gethuaninjiaodu != inner[i] && !Data._is_jinhe2over) TapShown(rings[i]._huanzhong, 0.4f);
 		}
 		Host.Run(3);
 	}

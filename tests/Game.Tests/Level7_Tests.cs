@@ -1,8 +1,8 @@
 using System;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Moves789;
+using static TestGame;
 
 // Job 15: level 7 (PassSevenService), played with the player's moves on its prefab (start/Levels/Pass7.cs).
 [Collection("engine")]
@@ -10,7 +10,7 @@ public class Level7_Tests
 {
 	PassSevenService pass;
 
-	void TapAt(string path, float seconds = 1) { Tap(pass.transform.Find(path).gameObject, seconds); }
+	void TapAt(string path, float seconds = 1) { TapShown(pass.transform.Find(path).gameObject, seconds); }
 
 	void Pick(int id) { PickUp(pass, id); }
 
@@ -33,31 +33,31 @@ public class Level7_Tests
 	// ---- the puzzles, solved by their moves ----
 	void GiveAtWindow(int id)
 	{
-		Tap(pass.winOpen);
-		Use(id, pass.winService.useprop, 6);
+		TapShown(pass.winOpen);
+		UseShown(id, pass.winService.useprop, 6);
 	}
 
 	void OpenCabinet()
 	{
 		Pick(700);
-		Tap(pass.winClose);
+		TapShown(pass.winClose);
 		GiveAtWindow(700);
 		Pick(704);
 		Back(pass.winService);
-		Use(704, pass.use704);
+		UseShown(704, pass.use704);
 		Pick(707);
 	}
 
 	void TurnPillow(int i, int times)
 	{
-		for (int n = 0; n < times; n++) Tap(pass.bedService.zhengtou[i].gameObject, 0.1f);
+		for (int n = 0; n < times; n++) TapShown(pass.bedService.zhengtou[i].gameObject, 0.1f);
 	}
 
 	void SayLine(Pass7DuihuaData line)
 	{
 		Assert.True(Host.RunUntil(() => line.think.mainObj.activeSelf && line.think.label.text == line.str, 10), line.str);
-		if (line.id == -1) Tap(line.think.mainObj);
-		else Tap(pass.itembt[line.id].gameObject);
+		if (line.id == -1) TapShown(line.think.mainObj);
+		else TapShown(pass.itembt[line.id].gameObject);
 	}
 
 	[Fact]
@@ -77,14 +77,14 @@ public class Level7_Tests
 
 		pass7chouti drawers = pass.choutiService;
 		TapAt("drawers");
-		Tap(drawers.closeL);
-		Tap(drawers.openL.transform.Find("box").gameObject);
-		Use(706, pass.heziService.useprop);
-		Use(707, pass.heziService.useprop);
+		TapShown(drawers.closeL);
+		TapShown(drawers.openL.transform.Find("box").gameObject);
+		UseShown(706, pass.heziService.useprop);
+		UseShown(707, pass.heziService.useprop);
 		Pick(702);
 		Back(pass.heziService);
-		Tap(drawers.closeR);
-		Tap(drawers.openR.transform.Find("sewingBox").gameObject);
+		TapShown(drawers.closeR);
+		TapShown(drawers.openR.transform.Find("sewingBox").gameObject);
 		Pick(708);
 		Pick(709);
 		Pick(710);
@@ -92,23 +92,23 @@ public class Level7_Tests
 		Back(drawers);
 
 		TapAt("frame");
-		Use(708, pass.jiaziService.usefeng);
-		Use(709, pass.jiaziService.usefeng);
-		Use(710, pass.jiaziService.usefeng);
-		Use(702, pass.jiaziService.useshoupa);
+		UseShown(708, pass.jiaziService.usefeng);
+		UseShown(709, pass.jiaziService.usefeng);
+		UseShown(710, pass.jiaziService.usefeng);
+		UseShown(702, pass.jiaziService.useshoupa);
 		Pick(703);
 		Back(pass.jiaziService);
 
 		GiveAtWindow(703);
-		Tap(pass.winService.guhe);
+		TapShown(pass.winService.guhe);
 		foreach (Pass7DuihuaData line in pass.duihuaData) SayLine(line);
 		Assert.True(pass.data.isNPCJieMi);
 		Pick(711);
-		Use(711, pass.use711, 16);
-		Tap(pass.zynState[4].transform.Find("letter").gameObject);
+		UseShown(711, pass.use711, 16);
+		TapShown(pass.zynState[4].transform.Find("letter").gameObject);
 		Back(pass.overxingService);
 		Assert.True(Host.RunUntil(() => !pass.zhedaoDoor.activeSelf, 10));
-		Tap(pass.closeDoor);
+		TapShown(pass.closeDoor);
 
 		Assert.True(Host.RunUntil(() => DeskService.instance.mainData.passStateDic[7] == 2, 30));
 		PassCommonService result = SceneService.instance.getPassCommonService();
@@ -149,38 +149,38 @@ public class Level7_Tests
 	{
 		Enter();
 		Given(d => d.propList.AddRange(new[] { 700, 704, 706, 707, 708, 709, 710, 702 }));
-		Tap(pass.winClose);
-		Tap(pass.winOpen);
-		Use(704, pass.winService.useprop);
+		TapShown(pass.winClose);
+		TapShown(pass.winOpen);
+		UseShown(704, pass.winService.useprop);
 		Assert.True(Holds(704));
 		Assert.False(pass.data.use700);
-		Use(700, pass.winService.useprop, 6);
+		UseShown(700, pass.winService.useprop, 6);
 		Assert.True(pass.winService.prop704705.activeInHierarchy);
 		Back(pass.winService);
 
 		TapAt("drawers");
-		Tap(pass.choutiService.closeL);
-		Tap(pass.choutiService.openL.transform.Find("box").gameObject);
+		TapShown(pass.choutiService.closeL);
+		TapShown(pass.choutiService.openL.transform.Find("box").gameObject);
 		Pass7Hezi box = pass.heziService;
-		Use(708, box.useprop);
-		Assert.Equal("被锁住了", GuidanceNotesService.instance.contentLabel.text);
-		Use(706, box.useprop);
+		UseShown(708, box.useprop);
+		Assert.Equal("被锁住了", Note());
+		UseShown(706, box.useprop);
 		Assert.True(box.yuL.activeSelf);
 		Assert.False(box.open.activeSelf);
-		Use(707, box.useprop);
+		UseShown(707, box.useprop);
 		Assert.True(box.open.activeInHierarchy);
 		Back(box);
 		Back(pass.choutiService);
 
 		TapAt("frame");
 		pass7Jiazi frame = pass.jiaziService;
-		Use(708, frame.usefeng);
-		Use(709, frame.usefeng);
+		UseShown(708, frame.usefeng);
+		UseShown(709, frame.usefeng);
 		Assert.True(frame.feng.enabled);
 		Assert.False(frame.useshoupa.gameObject.activeSelf);
-		Use(710, frame.usefeng);
-		Use(702, frame.useshoupa);
-		Assert.True(pass.propButtonServices.First(p => p.propId == 703).gameObject.activeInHierarchy);
+		UseShown(710, frame.usefeng);
+		UseShown(702, frame.useshoupa);
+		Assert.True(Prop(pass, 703).gameObject.activeInHierarchy);
 		NoErrors();
 	}
 
@@ -189,15 +189,15 @@ public class Level7_Tests
 	{
 		Enter();
 		Given(d => d.use703 = true);
-		Tap(pass.winClose);
-		Tap(pass.winOpen);
-		Tap(pass.winService.guhe);
+		TapShown(pass.winClose);
+		TapShown(pass.winOpen);
+		TapShown(pass.winService.guhe);
 		Pass7DuihuaData[] lines = pass.duihuaData;
 		int question = Array.FindIndex(lines, l => l.id != -1);
 		for (int i = 0; i < question; i++) SayLine(lines[i]);
 
 		Assert.True(Host.RunUntil(() => pass.duihuaObj.activeSelf, 10));
-		Tap(pass.itembt[(lines[question].id + 1) % 3].gameObject, 3);
+		TapShown(pass.itembt[(lines[question].id + 1) % 3].gameObject, 3);
 		Assert.True(pass.duihuaObj.activeSelf);
 		Assert.Equal(lines[question].str, lines[question].think.label.text);
 		SayLine(lines[question]);
@@ -221,51 +221,20 @@ public class Level7_Tests
 		Assert.True(pass.hua704.activeSelf);
 		Assert.False(pass.use704.activeSelf);
 		Assert.Equal("zhentou_2", pass.zt1.spriteName);
-		Tap(pass.winOpen);
+		TapShown(pass.winOpen);
 		Assert.True(pass.winService.prop704705.activeInHierarchy);
 		NoErrors();
 	}
 }
 
-// The player's moves in levels 7-9: taps on what is on screen, items chosen in the inventory bar.
+// The player's moves in levels 7-9 besides TestGame's: a prop taken where it lies, a view left by its back button.
 public static class Moves789
 {
-	public static void Tap(GameObject go, float seconds = 1)
-	{
-		Assert.True(go.activeInHierarchy, go.name + " is not on screen");
-		Host.Click(go);
-		Host.Run(seconds);
-	}
-
 	public static void PickUp(PassManageService pass, int id)
 	{
-		Tap(pass.propButtonServices.First(p => p.propId == id).gameObject);
-		Assert.True(Holds(id) || !pass.propButtonServices.First(p => p.propId == id).isAddToPropColumn, "picked " + id);
+		TapShown(Prop(pass, id).gameObject);
+		Assert.True(Holds(id) || !Prop(pass, id).isAddToPropColumn, "picked " + id);
 	}
 
-	// chooses the item in the inventory bar, then taps where it is used
-	public static void Use(int id, Component target, float seconds = 1) { Use(id, target.gameObject, seconds); }
-	public static void Use(int id, GameObject target, float seconds = 1)
-	{
-		InventoryItemUI slot = InventoyUIManager.instance.itemUIs.First(s => s.item != null && s.item.Inventory.Id == id);
-		Host.Click(slot.gameObject);
-		Assert.Equal(id, InventoryManager.instance.curChooseItem.Inventory.Id);
-		Tap(target, seconds);
-	}
-
-	public static bool Holds(int id) { return InventoryManager.instance.inventoryItemList.Any(i => i.Inventory.Id == id); }
-
-	public static void Back(ViewWindowService w) { Tap(w.returnObj.transform.Find("back").gameObject); }
-
-	public static void NoErrors() { Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors)); }
-
-	// back to the menu and into the level again, as the player does after leaving it half-way
-	public static T Reenter<T>(T pass) where T : PassManageService
-	{
-		DeskService.instance.setPassToMainView();
-		Assert.True(Host.RunUntil(TestGame.MenuShown, 10));
-		DeskService.instance.setNextView(ChangeViewType.MainToPass);
-		Assert.True(Host.RunUntil(() => TestGame.Level() is T p && p != pass && p.mainObj.activeInHierarchy, 10));
-		return (T)TestGame.Level();
-	}
+	public static void Back(ViewWindowService w) { TapShown(w.returnObj.transform.Find("back").gameObject); }
 }

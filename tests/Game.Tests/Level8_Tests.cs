@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Moves789;
+using static TestGame;
 
 // Job 16: level 8 (PassEightService), played with the player's moves on its prefab (start/Levels/Pass8.cs).
 [Collection("engine")]
@@ -11,13 +12,12 @@ public class Level8_Tests
 	PassEightService pass;
 
 	Transform Scene(int i) { return pass.scene[i].transform; }
-	void TapIn(int scene, string name, float seconds = 1) { Tap(Scene(scene).Find(name).gameObject, seconds); }
+	void TapIn(int scene, string name, float seconds = 1) { TapShown(Scene(scene).Find(name).gameObject, seconds); }
 	void Pick(int id) { PickUp(pass, id); }
 
 	void Enter()
 	{
-		pass = TestGame.EnterLevel<PassEightService>(8);
-		TestGame.Click(SceneService.instance.getPassCommonService().juqingBT);
+		pass = EnterPastStory<PassEightService>(8);
 	}
 
 	void Given(Action<PassEightData> state)
@@ -31,24 +31,15 @@ public class Level8_Tests
 	void PairCakes()
 	{
 		TapIn(0, "mooncakes");
-		for (int i = 0; i < 16; i++) Tap(pass.yuebingService.items[i], 0.1f);
+		for (int i = 0; i < 16; i++) TapShown(pass.yuebingService.items[i], 0.1f);
 		Host.Run(2);
 	}
 
 	void SetLanterns(params int[] words)
 	{
 		for (int i = 0; i < 5; i++)
-			for (int n = pass.items[i].id; n != words[i]; n = (n + 1) % 6) Tap(pass.items[i].gameObject, 0.1f);
+			for (int n = pass.items[i].id; n != words[i]; n = (n + 1) % 6) TapShown(pass.items[i].gameObject, 0.1f);
 		Host.Run(1);
-	}
-
-	void Turn(RollerLockService wheel, int steps)
-	{
-		for (int i = 0; i < steps; i++)
-		{
-			Host.Drag(wheel.scrollViewPanel_suo.gameObject, new Vector2(0, 50));
-			Host.Run(0.2f);
-		}
 	}
 
 	void Dial(RollerLockService[] wheels, int[] code)
@@ -65,13 +56,13 @@ public class Level8_Tests
 			if (step.isBT)
 			{
 				Assert.True(Host.RunUntil(() => talk.duihuaBT[0].gameObject.activeSelf, 10));
-				Tap(talk.duihuaBT[0].gameObject, 2);
+				TapShown(talk.duihuaBT[0].gameObject, 2);
 			}
 			Assert.True(Host.RunUntil(() => step.think.mainObj.activeSelf, 10), step.str);
-			Tap(step.think.mainObj);
+			TapShown(step.think.mainObj);
 		}
 		Assert.True(Host.RunUntil(() => talk.retuenBT.activeInHierarchy, 5));
-		Tap(talk.retuenBT);
+		TapShown(talk.retuenBT);
 	}
 
 	void ToScene(int i)
@@ -87,7 +78,7 @@ public class Level8_Tests
 		PairCakes();
 		Pick(800);
 		Back(pass.yuebingService);
-		Use(800, pass.use800);
+		UseShown(800, pass.use800);
 		Pick(806);
 		SetLanterns(3, 1, 2, 0, 4);
 		Pick(804);
@@ -95,13 +86,13 @@ public class Level8_Tests
 
 		pass8taoshu mortar = pass.taoshuService;
 		TapIn(0, "mortar");
-		for (int id = 806; id <= 811; id++) Use(id, mortar.useYao);
-		Tap(mortar.chuBT.gameObject, 3);
-		Use(804, mortar.use804);
+		for (int id = 806; id <= 811; id++) UseShown(id, mortar.useYao);
+		TapShown(mortar.chuBT.gameObject, 3);
+		UseShown(804, mortar.use804);
 		Assert.True(Holds(805));
 		Back(mortar);
-		Use(805, Scene(0).Find("drawer"), 3);
-		Tap(pass.s1_think_dxj.mainObj, 2);
+		UseShown(805, Scene(0).Find("drawer"), 3);
+		TapShown(pass.s1_think_dxj.mainObj, 2);
 		Talk();
 		Assert.True(pass.scene[1].activeSelf);
 
@@ -112,31 +103,31 @@ public class Level8_Tests
 		Dial(pass.dxjLockService.rollerLockServices, pass.dxjLockService.endValues);
 		TapIn(2, "exjLock");
 		Pass8exjItem[] left = pass.exjService.itemL;
-		for (int i = 0; i < left.Length; i++) Tap(left[i].di[pass.exjService.startArrR[i]].gameObject, 0.2f);
+		for (int i = 0; i < left.Length; i++) TapShown(left[i].di[pass.exjService.startArrR[i]].gameObject, 0.2f);
 		Host.Run(3);
 		Assert.True(pass.data.isDsyLock && pass.data.isDxjLock && pass.data.isExjLock);
 
 		ToScene(1);
-		foreach (int i in pass.checkdl) Tap(pass.dlBT[i].gameObject, 0.2f);
+		foreach (int i in pass.checkdl) TapShown(pass.dlBT[i].gameObject, 0.2f);
 		Host.Run(3);
 		Pick(801);
 		TapIn(1, "tree");
-		for (int i = 0; i < 5; i++) Tap(pass.baishuService.shu.gameObject, 0.6f);
+		for (int i = 0; i < 5; i++) TapShown(pass.baishuService.shu.gameObject, 0.6f);
 		Host.Run(2);
 		Back(pass.baishuService);
 		Pick(802);
-		Tap(pass.huaDoing);
-		for (int i = 0; i < 2; i++) Tap(pass.baihuaService.hua[0].gameObject, 0.6f);
-		for (int i = 0; i < 7; i++) Tap(pass.baihuaService.hua[1].gameObject, 0.6f);
+		TapShown(pass.huaDoing);
+		for (int i = 0; i < 2; i++) TapShown(pass.baihuaService.hua[0].gameObject, 0.6f);
+		for (int i = 0; i < 7; i++) TapShown(pass.baihuaService.hua[1].gameObject, 0.6f);
 		Host.Run(2);
 		Pick(803);
 		Back(pass.baihuaService);
 
-		Use(801, pass.useDsy);
-		Use(803, pass.useDxj);
-		Use(802, pass.useExj);
+		UseShown(801, pass.useDsy);
+		UseShown(803, pass.useDxj);
+		UseShown(802, pass.useExj);
 		Assert.True(Host.RunUntil(() => pass.ending.QNBtn.gameObject.activeInHierarchy, 10));
-		Tap(pass.ending.QNBtn.gameObject, 0.1f);
+		TapShown(pass.ending.QNBtn.gameObject, 0.1f);
 		Assert.Equal(2, DeskService.instance.mainData.passStateDic[8]);
 		Assert.True(DeskService.instance.mainData.oneWeekOver);
 		Assert.True(Host.RunUntil(() => TestGame.Level() is Pass9Service p && p.mainObj.activeInHierarchy, 10));
@@ -149,12 +140,12 @@ public class Level8_Tests
 		Enter();
 		pass8yuebing cakes = pass.yuebingService;
 		TapIn(0, "mooncakes");
-		Tap(cakes.items[0], 0.1f);
-		Tap(cakes.items[2], 0.1f);
+		TapShown(cakes.items[0], 0.1f);
+		TapShown(cakes.items[2], 0.1f);
 		Assert.Null(cakes.select);
 		Assert.True(cakes.items[0].activeSelf && cakes.items[2].activeSelf);
-		Tap(cakes.items[2], 0.1f);
-		Tap(cakes.items[3], 0.1f);
+		TapShown(cakes.items[2], 0.1f);
+		TapShown(cakes.items[3], 0.1f);
 		Assert.False(cakes.items[2].activeSelf || cakes.items[3].activeSelf);
 		Assert.True(pass.data.YBOver[1]);
 		Assert.False(cakes.prop800.activeSelf);
@@ -167,7 +158,7 @@ public class Level8_Tests
 		Assert.True(pass.data.isDL);
 		Host.Run(2);
 		Assert.Equal(153, pass.prop804.transform.localPosition.y, 1);
-		Tap(pass.items[0].gameObject);
+		TapShown(pass.items[0].gameObject);
 		Assert.Equal(3, pass.items[0].id);
 		NoErrors();
 	}
@@ -179,14 +170,14 @@ public class Level8_Tests
 		Given(d => { d.propList.AddRange(new[] { 800, 806 }); for (int i = 1; i < 6; i++) d.useYao[i] = true; });
 		pass8taoshu mortar = pass.taoshuService;
 		TapIn(0, "mortar");
-		Tap(mortar.chuBT.gameObject);
+		TapShown(mortar.chuBT.gameObject);
 		Assert.False(pass.data.clickChu);
-		Use(800, mortar.useYao);
-		Assert.Equal("得拿个东西来装", GuidanceNotesService.instance.contentLabel.text);
+		UseShown(800, mortar.useYao);
+		Assert.Equal("得拿个东西来装", Note());
 		Assert.True(Holds(800));
-		Use(806, mortar.useYao);
+		UseShown(806, mortar.useYao);
 		Assert.True(mortar.chuBT.enabled);
-		Tap(mortar.chuBT.gameObject, 3);
+		TapShown(mortar.chuBT.gameObject, 3);
 		Assert.True(pass.data.clickChu);
 		Assert.True(mortar.use804.activeSelf);
 		NoErrors();
@@ -216,9 +207,9 @@ public class Level8_Tests
 
 		Pass8exjjiemi rows = pass.exjService;
 		TapIn(2, "exjLock");
-		for (int i = 0; i < 2; i++) Tap(rows.itemR[i].di[rows.startArrL[i]].gameObject, 0.2f);
+		for (int i = 0; i < 2; i++) TapShown(rows.itemR[i].di[rows.startArrL[i]].gameObject, 0.2f);
 		Assert.False(pass.data.isExjLock);
-		Tap(rows.itemR[2].di[rows.startArrL[2]].gameObject, 3);
+		TapShown(rows.itemR[2].di[rows.startArrL[2]].gameObject, 3);
 		Assert.True(pass.data.isExjLock);
 		Assert.Equal("娘亲让我以后听哥哥的话。", pass.S3_think_exj.label.text);
 		NoErrors();
@@ -229,13 +220,13 @@ public class Level8_Tests
 	{
 		Enter();
 		Given(d => d.isDuihua = true);
-		foreach (int i in pass.checkdl) Tap(pass.dlBT[i].gameObject, 0.2f);
+		foreach (int i in pass.checkdl) TapShown(pass.dlBT[i].gameObject, 0.2f);
 		Assert.False(pass.data.isDLS2);
 
 		Given(d => d.isDsyLock = d.isDxjLock = d.isExjLock = true);
-		for (int i = 0; i < 3; i++) Tap(pass.dlBT[i].gameObject, 0.2f);
+		for (int i = 0; i < 3; i++) TapShown(pass.dlBT[i].gameObject, 0.2f);
 		Assert.False(pass.data.isDLS2);
-		foreach (int i in pass.checkdl) Tap(pass.dlBT[i].gameObject, 0.2f);
+		foreach (int i in pass.checkdl) TapShown(pass.dlBT[i].gameObject, 0.2f);
 		Assert.True(pass.data.isDLS2);
 		Host.Run(3);
 		Pick(801);
@@ -249,7 +240,7 @@ public class Level8_Tests
 		PairCakes();
 		Pick(800);
 		Back(pass.yuebingService);
-		Use(800, pass.use800);
+		UseShown(800, pass.use800);
 		Pick(806);
 		SetLanterns(3, 1, 2, 0, 4);
 		pass = Reenter(pass);

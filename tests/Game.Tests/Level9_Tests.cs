@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Moves789;
+using static TestGame;
 
 // Job 17: level 9 (Pass9Service), played with the player's moves on its prefab (start/Levels/Pass9.cs).
 [Collection("engine")]
@@ -10,7 +11,7 @@ public class Level9_Tests
 {
 	Pass9Service pass;
 
-	void TapAt(string name, float seconds = 1) { Tap(pass.transform.Find(name).gameObject, seconds); }
+	void TapAt(string name, float seconds = 1) { TapShown(pass.transform.Find(name).gameObject, seconds); }
 	void Pick(int id) { PickUp(pass, id); }
 
 	void Enter()
@@ -33,24 +34,24 @@ public class Level9_Tests
 	void TapPetals(params int[] ids)
 	{
 		GameObject[] petals = pass.shizhuoService.bt;
-		foreach (int id in ids) Tap(petals.First(p => p.activeSelf && p.GetComponent<Pass9taoshuItem>().id == id), 0.2f);
+		foreach (int id in ids) TapShown(petals.First(p => p.activeSelf && p.GetComponent<Pass9taoshuItem>().id == id), 0.2f);
 	}
 
 	void LightBagua(params int[] signs)
 	{
-		foreach (int i in signs) Tap(pass.baguaService.tu[i].transform.parent.gameObject, 0.2f);
+		foreach (int i in signs) TapShown(pass.baguaService.tu[i].transform.parent.gameObject, 0.2f);
 	}
 
 	void TapCells(Func<int, bool> which)
 	{
 		for (int i = 0; i < 64; i++)
-			if (which(i)) Tap(pass.jiemiService.items[i].gameObject, 0.02f);
+			if (which(i)) TapShown(pass.jiemiService.items[i].gameObject, 0.02f);
 	}
 
 	void ToFormation()
 	{
 		Assert.True(Host.RunUntil(() => pass.zhenfaBT.activeInHierarchy, 10));
-		Tap(pass.zhenfaBT);
+		TapShown(pass.zhenfaBT);
 	}
 
 	[Fact]
@@ -59,45 +60,45 @@ public class Level9_Tests
 		Enter();
 		Pick(903);
 		TapAt("bushes");
-		Use(903, pass.guanmuService.use903);
+		UseShown(903, pass.guanmuService.use903);
 		Pick(904);
 		Back(pass.guanmuService);
 		TapAt("branch");
 		Pick(907);
 		Back(pass.taoshuzhiService);
 		TapAt("stove");
-		Use(907, pass.huoluService.use907);
+		UseShown(907, pass.huoluService.use907);
 		Pick(900);
 		Back(pass.huoluService);
 		TapAt("grass");
-		for (int i = 0; i < 5; i++) Tap(pass.caocongService.button.gameObject);
+		for (int i = 0; i < 5; i++) TapShown(pass.caocongService.button.gameObject);
 		Pick(901);
 		Back(pass.caocongService);
 		TapAt("stoneTable");
 		TapPetals(0, 1, 0, 2);
 		Pick(902);
 		Back(pass.shizhuoService);
-		Tap(pass.zhiwuWindow.gameObject);
+		TapShown(pass.zhiwuWindow.gameObject);
 		UIButton[] insects = pass.guanmu2Service.bt;
-		foreach (int i in new[] { 0, 2, 1, 2 }) Tap(insects[i].gameObject, 0.2f);
+		foreach (int i in new[] { 0, 2, 1, 2 }) TapShown(insects[i].gameObject, 0.2f);
 		Pick(905);
 		Back(pass.guanmu2Service);
-		Use(905, pass.use905, 2);
+		UseShown(905, pass.use905, 2);
 		Assert.True(Holds(906));
 
-		Tap(pass.bagua);
+		TapShown(pass.bagua);
 		LightBagua(0, 3, 6);
 		Host.Run(2);
 		ToFormation();
 		Pass9zhenfa formation = pass.zhenfaService;
 		int[] placed = { 900, 901, 902, 904, 906 };
-		for (int i = 0; i < 5; i++) Use(placed[i], formation.useArr[i]);
-		Tap(formation.zhenfaBT);
+		for (int i = 0; i < 5; i++) UseShown(placed[i], formation.useArr[i]);
+		TapShown(formation.zhenfaBT);
 		TapCells(i => pass.jiemiService.arr.Contains(i));
 		Assert.True(pass.data.iszhenfa);
 		Assert.True(Host.RunUntil(() => !pass.jiemiService.mainObj.activeSelf && !pass.starwindow.activeSelf, 15));
 		string story = formation.YiZhouMuJieJu[0];
-		Tap(formation.qingxuBT.transform.Find("lady").gameObject, 3);
+		TapShown(formation.qingxuBT.transform.Find("lady").gameObject, 3);
 
 		MainData main = DeskService.instance.mainData;
 		Assert.Equal(2, main.passStateDic[9]);
@@ -119,7 +120,7 @@ public class Level9_Tests
 			Given(d => { d.isbagua = d.iszhenfa = true; d.useArr = new[] { true, true, true, true, true }; });
 			ToFormation();
 			string text = pass.zhenfaService.YiZhouMuJieJu[story];
-			Tap(pass.zhenfaService.qingxuBT.transform.Find(button).gameObject, 3);
+			TapShown(pass.zhenfaService.qingxuBT.transform.Find(button).gameObject, 3);
 			Assert.Equal(text, SceneService.instance.getPassCommonService().juqingLabel.text);
 			Assert.Equal(emotion, DeskService.instance.mainData.emotionID);
 			Assert.Equal(ViewType.ChosePassView, DeskService.instance.desk.curViewType);
@@ -139,17 +140,17 @@ public class Level9_Tests
 		Assert.True(pass.data.istaohua);
 		Back(pass.shizhuoService);
 
-		Tap(pass.zhiwuWindow.gameObject);
+		TapShown(pass.zhiwuWindow.gameObject);
 		UIButton[] insects = pass.guanmu2Service.bt;
-		foreach (int i in new[] { 0, 1 }) Tap(insects[i].gameObject, 0.2f);
+		foreach (int i in new[] { 0, 1 }) TapShown(insects[i].gameObject, 0.2f);
 		Assert.False(pass.data.isshuye);
 		Assert.Equal("chong1", pass.guanmu2Service.chong[0].spriteName);
-		foreach (int i in new[] { 0, 1, 0, 2, 1, 2 }) Tap(insects[i].gameObject, 0.2f);
+		foreach (int i in new[] { 0, 1, 0, 2, 1, 2 }) TapShown(insects[i].gameObject, 0.2f);
 		Assert.True(pass.data.isshuye);
 		Assert.False(insects[0].enabled);
 		Back(pass.guanmu2Service);
 
-		Tap(pass.bagua);
+		TapShown(pass.bagua);
 		LightBagua(0, 3, 5);
 		Assert.False(pass.data.isbagua);
 		LightBagua(6);
@@ -167,13 +168,13 @@ public class Level9_Tests
 		ToFormation();
 		Pass9zhenfa formation = pass.zhenfaService;
 		Assert.False(formation.qingxuBT.activeSelf);
-		Use(901, formation.useArr[0]);
+		UseShown(901, formation.useArr[0]);
 		Assert.True(Holds(901));
 		Assert.False(formation.zhenfaBT.activeSelf);
-		Use(900, formation.useArr[0]);
+		UseShown(900, formation.useArr[0]);
 		Assert.True(formation.tuArr[0].activeSelf);
 
-		Tap(formation.zhenfaBT);
+		TapShown(formation.zhenfaBT);
 		TapCells(i => i < 8 || i >= 56 || i % 8 == 0 || (i % 8 == 7 && i != 15) || i == 9);
 		Assert.False(pass.data.iszhenfa);
 		TapCells(i => i == 9 || i == 15);
@@ -188,10 +189,10 @@ public class Level9_Tests
 		Enter();
 		Pick(903);
 		TapAt("bushes");
-		Use(903, pass.guanmuService.use903);
+		UseShown(903, pass.guanmuService.use903);
 		Back(pass.guanmuService);
 		TapAt("grass");
-		for (int i = 0; i < 3; i++) Tap(pass.caocongService.button.gameObject);
+		for (int i = 0; i < 3; i++) TapShown(pass.caocongService.button.gameObject);
 		Back(pass.caocongService);
 		TapAt("stoneTable");
 		TapPetals(0, 1, 0, 2);

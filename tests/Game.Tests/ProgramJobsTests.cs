@@ -65,9 +65,7 @@ public class ProgramJobsTests
 
         // second run after level 9's first ending: the menu goes to level select, the back key comes back
         MainData data = DeskService.instance.mainData;
-        data.oneWeekOver = true;
-        data.passStateDic[9] = 2;
-        data.emotionID = 0;
+        TestGame.SecondRun(data, 0);
         TestGame.Click(menu.state1.transform);
         ChosePassService map = SceneService.instance.getChosePassService();
         Assert.Equal(ViewType.ChosePassView, desk.curViewType);
@@ -123,9 +121,7 @@ public class ProgramJobsTests
         TestGame.Boot();
         MainViewService menu = TestGame.ToMenu();
         MainData data = DeskService.instance.mainData;
-        data.oneWeekOver = true;
-        data.passStateDic[9] = 2;
-        data.emotionID = 0;
+        TestGame.SecondRun(data, 0);
         for (int key = 10; key <= 12; key++) data.passStateDic[key] = 2;
         TestGame.Click(menu.state1.transform);
         ChosePassService map = SceneService.instance.getChosePassService();
@@ -279,7 +275,7 @@ public class ProgramJobsTests
         Assert.Contains("https://www.studio.example/manage/donation", Host.OpenedUrls);
         TestGame.Click(copy.transform);
         Assert.Contains(AndroidJavaObject.CallLog, call => call.Contains("copyTextToClipboard") && call.EndsWith("123456789)"));
-        Assert.Equal("群号复制到剪切板成功！", GuidanceNotesService.instance.contentLabel.text);
+        Assert.Equal("群号复制到剪切板成功！", TestGame.Note());
 
         TestGame.Click(ending.QNBtn, 2);
         MainData data = DeskService.instance.mainData;

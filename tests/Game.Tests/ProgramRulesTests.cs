@@ -37,13 +37,6 @@ public class ProgramRulesTests
         return TestGame.Level();
     }
 
-    static void SecondRun(MainData data, int emotion)
-    {
-        data.oneWeekOver = true;
-        data.passStateDic[9] = 2;
-        data.emotionID = emotion;
-    }
-
     [Fact]
     public void ContinueInTheSecondRun_WithoutLevel9Done_ShowsTheDonationPanel_WhoseEnterOpensLevel9()
     {
@@ -133,7 +126,7 @@ public class ProgramRulesTests
     public void GameOver_LocalTestBuild_GoesStraightToTheNextLevelNumber_WithoutTheMap()
     {
         EnterBare(true, 10, 11);
-        SecondRun(DeskService.instance.mainData, 0);
+        TestGame.SecondRun(DeskService.instance.mainData, 0);
         TestGame.Level().gameOver();
         Host.Run(2);
         Assert.True(TestGame.Level().level == 11 && TestGame.Level().mainObj.activeInHierarchy);
@@ -150,7 +143,7 @@ public class ProgramRulesTests
         ChosePassService map = SceneService.instance.getChosePassService();
         for (int emotion = 0; emotion < 3; emotion++)
         {
-            SecondRun(data, emotion);
+            TestGame.SecondRun(data, emotion);
             TestGame.Click(menu.state1.transform);
             Assert.True(map.chosePassModels[Rooms[emotion, 0]].btn_unLockObj.activeSelf);
             Assert.Equal("room introduction " + emotion * 3, map.introductionLabel.text);
