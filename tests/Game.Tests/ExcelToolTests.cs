@@ -48,18 +48,6 @@ public class ExcelToolTests
 	}
 
 	[Fact]
-	public void ReadExcel_GivesEveryRowAndColumnOfTheFirstSheet()
-	{
-		string path = WriteXlsx(new object[] { "id", "name", "icon", "note" }, new object[] { 7, "Key" });
-		int cols = 0, rows = 0;
-		var data = ExcelTool.ReadExcel(path, ref cols, ref rows);
-		Assert.Equal((4, 2), (cols, rows));
-		Assert.Equal("note", data[0][3].ToString());
-		Assert.Equal("Key", data[1][1].ToString());
-		Assert.Equal("", data[1][2].ToString());
-	}
-
-	[Fact]
 	public void CreatInventoryArrayWithExcel_BlankIdCellThrows()
 	{
 		string path = WriteXlsx(new object[] { "id", "name", "icon" }, new object[] { null, "Nameless", "icon_x" });

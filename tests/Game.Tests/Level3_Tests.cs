@@ -158,6 +158,7 @@ public class Level3_Tests
         Assert.True(data.isGameOver);
         PassCommonService common = SceneService.instance.getPassCommonService();
         Assert.True(Host.RunUntil(() => common.resultObj.activeInHierarchy, 5), "result panel");
+        Assert.False(common.juqingObj.activeSelf);
         Tap(common.nextBT.gameObject);
         Assert.True(Host.RunUntil(() => TestGame.Level() is Pass4Service four && four.mainObj.activeInHierarchy, 5), "level 4 opens");
         Assert.Equal(4, DeskService.instance.mainData.curLeave);

@@ -74,26 +74,6 @@ public class ProgramRulesTests
     }
 
     [Fact]
-    public void GameOver_FirstRun_ResultPanelLeadsToTheNextLevel_Level8EndsTheFirstRunIntoLevel9()
-    {
-        PassManageService level = EnterBare(false, 3, 4);
-        level.gameOver();
-        Host.Run(3);
-        PassCommonService common = SceneService.instance.getPassCommonService();
-        Assert.True(common.mainObj.activeSelf && common.resultObj.activeSelf && !common.juqingObj.activeSelf);
-        Assert.Equal(2, DeskService.instance.mainData.passStateDic[3]);
-        TestGame.Click(common.nextBT, 2);
-        Assert.True(TestGame.Level().level == 4 && TestGame.Level().mainObj.activeInHierarchy && !common.mainObj.activeSelf);
-        Assert.Equal(4, DeskService.instance.mainData.curLeave);
-
-        EnterBare(false, 8, 9).gameOver();
-        Host.Run(2);
-        Assert.True(DeskService.instance.mainData.oneWeekOver);
-        Assert.True(TestGame.Level().level == 9 && TestGame.Level().mainObj.activeInHierarchy);
-        Assert.Equal(ViewType.PassView, DeskService.instance.desk.curViewType);
-    }
-
-    [Fact]
     public void GameOver_SecondRun_Level9EndingOpensTheMap_RoomEntered_ItsPaintingLeadsBackWithTheNextRoomUnlocked()
     {
         EnterBare(false, 9, 10);

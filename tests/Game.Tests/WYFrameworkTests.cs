@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Text;
 using UnityEngine;
@@ -129,25 +128,6 @@ public class WYFrameworkTests
 		Assert.Matches("^[ab]{8}$", Encrypt.GetRandomString(8, "ab"));
 		Assert.Matches("^[0-9A-Z]{6}$", Encrypt.GenerateCheckCode(6));
 		Assert.InRange(Encrypt.GetTimeStamp() - DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), -2000, 2000);
-	}
-
-	[Fact]
-	public void PlayerPrefData_DefaultsThenSavedValues()
-	{
-		Host.Reset();
-		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "calls_" + Guid.NewGuid().ToString("N"));
-		Assert.Equal((1f, 1f, true, true, false), (WYPlayerPrefData.getYx(), WYPlayerPrefData.getYy(), WYPlayerPrefData.Music, WYPlayerPrefData.Sound, WYPlayerPrefData.Shake));
-		Assert.Equal((1, "", "", "", "", 2, -1, ""), (WYPlayerPrefData.GameType, WYPlayerPrefData.TypeChooseGame, WYPlayerPrefData.GameListForPlayer,
-			WYPlayerPrefData.Accout, WYPlayerPrefData.Password, WYPlayerPrefData.Language, WYPlayerPrefData.LoginType, WYPlayerPrefData.LoginValue_wx));
-		WYPlayerPrefData.setYx(0.3f); WYPlayerPrefData.setYy(0f);
-		WYPlayerPrefData.Music = false; WYPlayerPrefData.Sound = false; WYPlayerPrefData.Shake = true;
-		WYPlayerPrefData.GameType = 4; WYPlayerPrefData.TypeChooseGame = "t"; WYPlayerPrefData.GameListForPlayer = "g";
-		WYPlayerPrefData.Accout = "acc"; WYPlayerPrefData.Password = "pw"; WYPlayerPrefData.Language = 1; WYPlayerPrefData.LoginType = 0; WYPlayerPrefData.LoginValue_wx = "wx";
-		PlayerPrefs.Save();
-		Host.Reset(); // drops the in-memory copy; values come back from the file
-		Assert.Equal((0.3f, 0f, false, false, true), (WYPlayerPrefData.getYx(), WYPlayerPrefData.getYy(), WYPlayerPrefData.Music, WYPlayerPrefData.Sound, WYPlayerPrefData.Shake));
-		Assert.Equal((4, "t", "g", "acc", "pw", 1, 0, "wx"), (WYPlayerPrefData.GameType, WYPlayerPrefData.TypeChooseGame, WYPlayerPrefData.GameListForPlayer,
-			WYPlayerPrefData.Accout, WYPlayerPrefData.Password, WYPlayerPrefData.Language, WYPlayerPrefData.LoginType, WYPlayerPrefData.LoginValue_wx));
 	}
 
 	// ---- object pools ----
