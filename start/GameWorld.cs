@@ -49,8 +49,7 @@ public static partial class GameWorld
         checkService.checkApp.CheckUrl = checkUrl;
         checkService.testTween.enabled = false;
         // The begin button sits on the start picture shown after the intro.
-        beginButton = new GameObject("BeginButton");
-        beginButton.transform.SetParent(checkService.dryadDiObj.transform, false);
+        beginButton = Kit.Child(checkService.dryadDiObj.transform, "BeginButton");
         Wire(beginButton, checkService, "CkeckAppVersion");
         Wire(checkService.checkApp.updateBtObj, checkService.checkApp, "ButtonClick_UpdataVersion");
         Wire(checkService.gameLoadingService.mainObj, checkService.gameLoadingService, "buttonClick_skip");
@@ -90,8 +89,8 @@ public static partial class GameWorld
         InventoyUIManager inventoryUI = Add<InventoyUIManager>(root);
         foreach (InventoryItemUI slot in inventoryUI.itemUIs)
         {
-            new GameObject("inventory").AddComponent<UISprite>().transform.SetParent(slot.transform, false);
-            new GameObject("bg_choose").transform.SetParent(slot.transform, false);
+            Kit.Child(slot.transform, "inventory").AddComponent<UISprite>();
+            Kit.Child(slot.transform, "bg_choose");
         }
         inventoryUI.mainObj.SetActive(false);
 
@@ -103,10 +102,9 @@ public static partial class GameWorld
         SceneService scene = Add<SceneService>(root);
         MainViewService mainView = Host.Prefab<MainViewService>();
         Wire(mainView.state1, mainView, "buttonClick_startGame");
-        newGameButton = new GameObject("NewGameButton");
-        newGameButton.transform.SetParent(mainView.state1.transform.parent, false);
+        newGameButton = Kit.Child(mainView.state1.transform.parent, "NewGameButton");
         Wire(newGameButton, mainView, "buttonClick_newGame");
-        Wire(Part(mainView.dashang.transform, "enter"), mainView, "Click_EnterPass");
+        Kit.Button(mainView.dashang.transform, "enter", mainView, "Click_EnterPass");
         scene.mainViewObjPref = mainView.gameObject;
         Host.DefaultCount = 9; // the level map: nine rooms and their colour tweens, an introduction each
         ChosePassService chosePass = Host.Prefab<ChosePassService>();
@@ -116,7 +114,7 @@ public static partial class GameWorld
         chosePass.hua_uv.lie = chosePass.hua_uv.hang = 1; // the flower's sheet: one frame
         foreach (ChosePassModel room in chosePass.chosePassModels) Wire(room.btn_unLockObj, room, "buttonClick_unLock");
         Wire(chosePass.enterBT.gameObject, chosePass, "buttonClick_enter");
-        Wire(Part(chosePass.introductionObj.transform, "enter"), chosePass, "buttonClick_enter");
+        Kit.Button(chosePass.introductionObj.transform, "enter", chosePass, "buttonClick_enter");
         scene.chosePassObjPref = chosePass.gameObject;
         scene.soundObjPref = Host.Prefab<SettingSoundTCService>().gameObject;
         scene.passTishiObjPref = Host.Prefab<PassTishiTCService>().gameObject;
@@ -131,32 +129,30 @@ public static partial class GameWorld
         // look, open look with the picture); two page arrows (an active and an inactive look each).
         ItemInfoCallOtherService album = Host.Prefab<ItemInfoCallOtherService>();
         ItemInfoPalService pages = album._IteminfoMainPal._ItemInfoPalService;
-        GameObject Part(Transform parent, string name) { GameObject go = new GameObject(name); go.transform.SetParent(parent, false); return go; }
         pages._ItemInfoBtnService.transform.SetParent(pages.transform.parent, false);
         pages._ItemInfoShowPalService.transform.SetParent(pages.transform.parent, false);
-        Wire(Part(album._IteminfoMainPal.transform, "close"), album._IteminfoMainPal, "ClosePalCall");
+        Kit.Button(album._IteminfoMainPal.transform, "close", album._IteminfoMainPal, "ClosePalCall");
         Wire(pages._ItemInfoShowPalService.gameObject, pages._ItemInfoShowPalService, "CloseShowPal");
         ItemInfoBtnService arrows = pages._ItemInfoBtnService;
-        arrows._BtnR = Part(arrows.transform, "next").AddComponent<ItemInfoBtn>();
+        arrows._BtnR = Kit.Child(arrows.transform, "next").AddComponent<ItemInfoBtn>();
         arrows._BtnR._Id = 1;
         Host.Fill(arrows);
         Host.Fill(pages._ItemInfoShowPalService);
-        foreach (ItemInfoBtn arrow in new[] { arrows._BtnL, arrows._BtnR }) { Part(arrow.transform, "on").AddComponent<UIButton>(); Part(arrow.transform, "off"); }
-        ItemInfoPagePalService page = Part(Host.Assets, "page").AddComponent<ItemInfoPagePalService>();
+        foreach (ItemInfoBtn arrow in new[] { arrows._BtnL, arrows._BtnR }) { Kit.Child(arrow.transform, "on").AddComponent<UIButton>(); Kit.Child(arrow.transform, "off"); }
+        ItemInfoPagePalService page = Kit.Child(Host.Assets, "page").AddComponent<ItemInfoPagePalService>();
         page._list_ItemInfos = new List<ItemInfoService>();
         for (int i = 0; i < ItemInfoPalService._MaxCount; i++)
         {
-            GameObject slot = Part(page.transform, "slot" + i);
-            Part(slot.transform, "closed");
-            GameObject open = Part(slot.transform, "open");
+            GameObject slot = Kit.Child(page.transform, "slot" + i);
+            Kit.Child(slot.transform, "closed");
+            GameObject open = Kit.Child(slot.transform, "open");
             open.AddComponent<UIButton>();
-            Part(Part(open.transform, "frame").transform, "picture").AddComponent<UISprite>();
+            Kit.Child(Kit.Child(open.transform, "frame").transform, "picture").AddComponent<UISprite>();
             page._list_ItemInfos.Add(slot.AddComponent<ItemInfoService>());
         }
         pages._ItemInfoPageObj = page.gameObject;
         scene._IteminfoPref = album.gameObject;
-        typeof(SceneService).GetField("skipMiniGameObjPref", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-            .SetValue(scene, Host.Prefab<SkipMiniGameSercive>().gameObject);
+        Kit.SetField(scene, "skipMiniGameObjPref", Host.Prefab<SkipMiniGameSercive>().gameObject);
         root.SetActive(true);
     }
 
