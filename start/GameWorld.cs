@@ -164,9 +164,7 @@ public static partial class GameWorld
     /// <summary>A scene's button wiring: a click on go runs target's method.</summary>
     public static UIButton Wire(GameObject go, MonoBehaviour target, string method)
     {
-        UIButton button = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();
-        EventDelegate.Add(button.onClick, new EventDelegate(target, method));
-        return button;
+        return Kit.Button(go.transform, null, target, method).GetComponent<UIButton>();
     }
 
     /// <summary>The item table, made from the shipped spreadsheet by the game's own importer.</summary>
