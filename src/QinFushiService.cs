@@ -44,9 +44,9 @@ public class QinFushiService : ViewWindowService
         }
 
 
-        // Runs after showQinxian, so a finished play hides the play button even when both strings
-        // are restored.
-        enterTanqinBtObj.SetActive(!data.isGameOver_tanqin);
+        // Runs after showQinxian: the play button shows only while both strings are whole and the
+        // tune is not yet played.
+        enterTanqinBtObj.SetActive(useQinxianCount >= 2 && !data.isGameOver_tanqin);
     }
     /// <summary>
     /// 进琴弦的按钮事件

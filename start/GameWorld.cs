@@ -81,7 +81,11 @@ public static partial class GameWorld
         pools.qinqipaoModelPool.componentName = "QinqipaoModel";
         WYTishiManageService tishi = Add<WYTishiManageService>(root);
         WYTishiTCService dialog = Host.Prefab<WYTishiTCService>();
-        for (int i = 0; i < dialog.buttons.Length; i++) dialog.buttons[i] = Host.Build<WYTishiButtonModel>("button" + i, dialog.mainObj.transform);
+        for (int i = 0; i < dialog.buttons.Length; i++)
+        {
+            dialog.buttons[i] = Host.Build<TishiButtonModel>("button" + i, dialog.mainObj.transform);
+            Wire(dialog.buttons[i].gameObject, dialog.buttons[i], "clickButton");
+        }
         tishi.tishiTCPref = dialog.gameObject;
         tishi.tishiFCPref = Host.Prefab<WYTishiFCService>().gameObject;
         Add<TishiManageService>(root).tishiNewGamePref = Host.Prefab<NewGameTCService>().gameObject;
@@ -97,7 +101,9 @@ public static partial class GameWorld
         DeskService desk = Add<DeskService>(root);
         desk.overEvent_changeView.overEvent.AddListener(desk.ChangeView_now);
         desk.isOpneFPFunction = true; // the scene's setting: a focus loss saves the progress and the level
-        Add<TestEnterPass>(root).mainObj.SetActive(false);
+        TestEnterPass picker = Add<TestEnterPass>(root);
+        Kit.MethodButtons(picker.mainObj.transform, picker, "buttonClick_last", "buttonClick_next", "buttonClick_enter");
+        picker.mainObj.SetActive(false);
 
         SceneService scene = Add<SceneService>(root);
         MainViewService mainView = Host.Prefab<MainViewService>();

@@ -86,7 +86,7 @@ public static partial class GameWorld
         Wire(safe._close, safe, "Enter_minigame");
         safe.propButtons = Kit1012.Props(safe.propButtons, safe._open.transform, 1016, 1017);
         GameControl_pass10_1 tiles = safe._gamecontrol;
-        tiles._jump = Kit1012.Ani<JumpGameDely>(tiles.transform, "jump");
+        tiles._jump = Kit.Skip(tiles.transform, tiles, "JumpGame");
         tiles._curstring = new List<int>(Pass10SafeAnswer);
         Kit.Drop(tiles._list_items);
         tiles._list_items = new List<Pass10Hezi3_Item>();
@@ -102,7 +102,7 @@ public static partial class GameWorld
         Pass10XLgameService xl = pass._Pass10XLgameService;
         Kit.Window(xl, nest: true);
         GameControl_pass10xlgame pillars = xl._gamecontrol;
-        pillars._jump = Kit1012.Ani<JumpGameDely>(pillars.transform, "jump");
+        pillars._jump = Kit.Skip(pillars.transform, pillars, "JumpGame");
         RopeBridge line = Host.Prefab<RopeBridge>("line");
         line.gameObject.AddComponent<LineRenderer>();
         pillars._lineObj = line.gameObject;

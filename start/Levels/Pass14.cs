@@ -43,7 +43,7 @@ public static partial class GameWorld
         // JM1: the flowers go in the order of their arrows (0 left, 1 right).
         PassJD1_FengService feng = pass._JD1_fengService;
         Kit.Window(feng, nest: true);
-        feng._jump = Host.Build<JumpGameDely>("jump", feng.mainObj.transform);
+        feng._jump = Kit.Skip(feng.mainObj.transform, feng, "JumpGmme");
         GameControl_JD1_Fneg flowers = feng._game;
         flowers._list_smallFlowers.Add(Kit.Child(flowers.transform, "flower3"));
         flowers._curstrngs.AddRange(new[] { 0, 1, 1, 0 });
@@ -53,7 +53,7 @@ public static partial class GameWorld
         // JM2: four rows of four places; the foot climbs a row each time it stands under the heart.
         PassJD1_JM2_Service jm2 = pass._JD1_jm2Service;
         Kit.Window(jm2, nest: true);
-        jm2._jump = Host.Build<JumpGameDely>("jump", jm2.mainObj.transform);
+        jm2._jump = Kit.Skip(jm2.mainObj.transform, jm2, "JumpGame");
         GameControl_JD1_Jm2 climb = jm2._game;
         var rows = new[] { climb._group0, climb._group1, climb._group2, climb._group3 };
         for (int row = 0; row < 4; row++)

@@ -164,6 +164,7 @@ public static partial class GameWorld
         tanqin.tanButtons = new UIButton[8];
         for (int i = 0; i < 8; i++)
             tanqin.tanButtons[i] = Kit.SelfButton(tanqin.mainObj.transform, (i + 1).ToString(), tanqin, "buttonClick_tan").GetComponent<UIButton>();
+        Wire(tanqin.jump.gameObject, tanqin, "Click_jump");
         Kit.SetField(pass, "tanqinObjPref", tanqin.gameObject);
 
         BookcaseService_passTwo bookcase = Kit.Window(Host.Prefab<BookcaseService_passTwo>(), nest: true, closed: true);
@@ -200,6 +201,7 @@ public static partial class GameWorld
         tiles.endValues = new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8 };
         tiles.closeShowId = new[] { 6, 7 };
         Kit.Use(tiles.propUseService_suipian.gameObject, tiles.finishEvent_successUseSuipian, tiles.finishEvent_failureUseSuipian, 207, 208);
+        Wire(tiles.jump.gameObject, tiles, "Click_jump");
         Kit.SetField(pass, "suipianPTObjPref", tiles.gameObject);
 
         BigDeskService_passTwo desk = Kit.Window(Host.Prefab<BigDeskService_passTwo>(), nest: true, closed: true);
@@ -212,6 +214,7 @@ public static partial class GameWorld
         doll.endValue_QinganStr = "0,2,2,1,1";
         doll.endValue_xiaoStr = "2,1,1,0,0";
         Wire(doll.dollQuedingBtObj, doll, "buttonClick_sure");
+        Wire(doll.jump.gameObject, doll, "Click_jump");
         DollModel[] limbs = { doll.dollModel_Head, doll.dollModel_RightHand, doll.dollModel_LeftHand, doll.dollModel_RightLeg, doll.dollModel_LeftLeg };
         string[] limbNames = { "dollHead", "dollRHand", "dollLHand", "dollRLeg", "dollLLeg" };
         for (int i = 0; i < 5; i++)

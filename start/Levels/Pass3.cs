@@ -131,7 +131,7 @@ public static partial class GameWorld
         t.propQzUseBtService.successEvent.AddListener(t.finishEvent_successUseQizi);
         t.propQzUseBtService.failureEvent.AddListener(t.finishEvent_failureUseQizi);
         Kit.SetField(t, "endValues", new[] { 1, 9, 17, 18, 26, 34 });
-        t._btn_Jumpgame = Lv34.Skip(board, t, "Btn_JumpGame");
+        t._btn_Jumpgame = Kit.Skip(board, t, "Btn_JumpGame");
         return t;
     }
 
@@ -157,7 +157,7 @@ public static partial class GameWorld
             Kit.Child(view, "path0").transform, Kit.Child(view, "path1", new Vector3(300, 0, 0)).transform,
             Kit.Child(view, "path2", new Vector3(300, -200, 0)).transform,
         });
-        f._btn_jumpgame = Lv34.Skip(view, f, "Btn_JumpGame");
+        f._btn_jumpgame = Kit.Skip(view, f, "Btn_JumpGame");
         return f;
     }
 
@@ -184,7 +184,7 @@ public static partial class GameWorld
             locks[i] = l;
         }
         Kit.SetField(m, "moveLockModels", locks);
-        m._btn_jumpgame = Lv34.Skip(m.mainObj.transform, m, "Btn_JumpGame");
+        m._btn_jumpgame = Kit.Skip(m.mainObj.transform, m, "Btn_JumpGame");
         return m;
     }
 
@@ -216,7 +216,7 @@ public static partial class GameWorld
             Wire(rod.downButton.gameObject, rod, "buttonClick_down");
             a.suanZhouModels[i] = rod;
         }
-        a._btn_jumpgame = Lv34.Skip(a.mainObj.transform, a, "Btn_JumpGame");
+        a._btn_jumpgame = Kit.Skip(a.mainObj.transform, a, "Btn_JumpGame");
         return a;
     }
 
@@ -234,7 +234,7 @@ public static partial class GameWorld
         Kit.Button(b.openObj.transform, "lid", b, "buttonClick_close");
         b.propHzzBtService = Kit.Prop(b.openObj.transform, 304);
         b.propQzBtService = Kit.Prop(b.openObj.transform, 300);
-        b._btn_JumpGame = Lv34.Skip(b.mainObj.transform, b, "Btn_JumpGame");
+        b._btn_JumpGame = Kit.Skip(b.mainObj.transform, b, "Btn_JumpGame");
         return b;
     }
 
@@ -282,7 +282,7 @@ public static partial class GameWorld
             piece.rightLimLPos = new Vector2(6, 0.5f);
             z.zitieModels[i] = piece;
         }
-        z._jump = Lv34.Skip(z.mainObj.transform, z, "JumpGame");
+        z._jump = Kit.Skip(z.mainObj.transform, z, "JumpGame");
         return z;
     }
 
@@ -343,7 +343,7 @@ public static partial class GameWorld
         s.qipanObjs = new[] { Kit.Child(s.gameObj[0].transform, "qipan").gameObject, Kit.Child(s.gameObj[1].transform, "qipan").gameObject };
         s.secondSplitTpModels = Tiles3(s.qipanObjs[0].transform, 16);
         s.thirdSplitTpModels = Tiles3(s.qipanObjs[1].transform, 25);
-        s._Btns = new ItemsAni[] { Lv34.Skip(view, s, "Btn_JumpGame1"), Lv34.Skip(view, s, "Btn_JumpGame2") };
+        s._Btns = new ItemsAni[] { Kit.Skip(view, s, "Btn_JumpGame1"), Kit.Skip(view, s, "Btn_JumpGame2") };
         s._lables = new[] { Kit.Part<pass3thinlGameLableAni>(view, "lable0"), Kit.Part<pass3thinlGameLableAni>(view, "lable1") };
         s._overBtns = new System.Collections.Generic.List<GameObject>
         {
@@ -376,15 +376,5 @@ static partial class Lv34
         PropUseButtonService use = GameWorld.Kit.Part<PropUseButtonService>(parent, name);
         use.needPropList.AddRange(ids);
         return use;
-    }
-
-    /// <summary>A skip button (shown only where the game allows skipping) that runs the mini-game's skip.</summary>
-    public static JumpGameDely Skip(Transform parent, MonoBehaviour game, string method)
-    {
-        JumpGameDely skip = GameWorld.Kit.Part<JumpGameDely>(parent, "skip");
-        GameWorld.Wire(skip.gameObject, game, method);
-        skip._delayTime = 0.3f;
-        skip.gameObject.SetActive(false);
-        return skip;
     }
 }

@@ -156,7 +156,7 @@ public static partial class GameWorld
             for (int k = 0; k < 4; k++) ring._list_moveing.Add(Kit.Child(rings.transform, "place" + i + k, new Vector3(i, k, 0)));
             rings._list_Clicks.Add(ring);
         }
-        think._jump = Lv34.Skip(think._minigame.transform, think, "JumpGame");
+        think._jump = Kit.Skip(think._minigame.transform, think, "JumpGame");
 
         // the family register in the box
         Pass4ZupuService register = pass._ZupuService;
@@ -189,7 +189,7 @@ public static partial class GameWorld
                 model.curIndex = b;
                 group.bookModels[b] = model;
             }
-            p._Jumps[g] = Lv34.Skip(p.mainObj.transform, group, "JumpGame");
+            p._Jumps[g] = Kit.Skip(p.mainObj.transform, group, "JumpGame");
             p.bookGroups[g] = group;
         }
         p.outlineSprites = new UISprite[4];
@@ -246,7 +246,7 @@ public static partial class GameWorld
             duck.gameObject.AddComponent<UIButton>();
             duck.number = i.ToString();
         }
-        p._jump = Lv34.Skip(p.mainObj.transform, p, "JumpGame");
+        p._jump = Kit.Skip(p.mainObj.transform, p, "JumpGame");
         return p;
     }
 
@@ -313,7 +313,7 @@ public static partial class GameWorld
         paper._aa.AddComponent<Rigidbody>().isKinematic = true;
         paper._list_cur = new List<BreakPapersDrag>(paper._list_suipian);
         p._gamecontrol_pass4BreakPaper = paper;
-        p._Jump = Lv34.Skip(view, paper, "JumpGame");
+        p._Jump = Kit.Skip(view, paper, "JumpGame");
         return p;
     }
 }

@@ -74,7 +74,8 @@ public static partial class GameWorld
 		bookcase.propLtBtService = Kit.PropOnItself(bookcase.drawerModel.drawer_OpenObj.transform, 501);
 		BookcaseLockService_Bigboy bookLock = pass.bookcaseLockService;
 		Kit.Window(bookLock, closed: true);
-		bookLock.jump = Kit.Part<JumpGameDely>(bookLock.mainObj.transform, "jump");
+		Kit.Drop(bookLock.jump);
+		bookLock.jump = Kit.Skip(bookLock.mainObj.transform, bookLock, "Click_Jump");
 		bookLock.endValues = (int[])Pass5LockValues.Clone();
 		bookLock.rollerLockServices = new RollerLockService[4];
 		for (int i = 0; i < 4; i++)
@@ -83,7 +84,7 @@ public static partial class GameWorld
 		// the sliding blocks over the cabinet: block 9 (the young master) leaves at the bottom through cell 3
 		HrdGameService_BigBoy hrd = pass.hrdGameService;
 		Kit.Window(hrd, closed: true);
-		hrd.Jump = Kit.Part<JumpGameDely>(hrd.mainObj.transform, "jump");
+		hrd.Jump = Kit.Skip(hrd.mainObj.transform, hrd, "Click_Jump");
 		hrd._init_str = Pass5HrdStart;
 		bool[] vertical = { false, false, true, false, true, false, true, true, false, true };
 		int[] size = { 2, 3, 2, 2, 2, 2, 2, 2, 2, 2 };
@@ -146,7 +147,7 @@ public static partial class GameWorld
 		// the stone door: a herb on each tongue; the four right ones open it
 		BigStoneDoorService_Bigboy door = pass.shidongService;
 		Kit.Window(door, closed: true);
-		door.jump = Kit.Part<JumpGameDely>(door.mainObj.transform, "jump");
+		door.jump = Kit.Skip(door.mainObj.transform, door, "Click_Jump");
 		door.valus = (int[])Pass5DoorHerbs.Clone();
 		door.shetou = new UISprite[4];
 		door.propUses = new PropUseButtonService[4];

@@ -108,7 +108,7 @@ public static partial class GameWorld
 		altar._texiaos[1].AddComponent<ParticleSystem>();
 		altar._texiaos[2].AddComponent<MeshRenderer>();
 		altar._texiaos[3].AddComponent<MeshRenderer>();
-		altar._jump = Kit.Part<JumpGameDely>(altar.mainObj.transform, "jump");
+		altar._jump = Kit.Skip(altar.mainObj.transform, altar, "A_JumpGame");
 		Kit.Drop(altar._gamecontol, altar._gamecontrol2);
 		GameControl_Pass6tongjing runes = altar._gamecontol = altar._tongjingjiemi.AddComponent<GameControl_Pass6tongjing>();
 		runes._curString = new List<int>(Pass6Runes);
@@ -175,7 +175,6 @@ public static partial class GameWorld
 		// the first box: three rings; inside, the blood stone (609), a talisman (607) and a book
 		Jinhe1Service box1 = pass._Jinhe1Service;
 		Kit.Window(box1, closed: true);
-		box1._jump = Kit.Part<JumpGameDely>(box1.mainObj.transform, "jump");
 		box1._bookservice = Lv56.Book(box1.mainObj.transform, "maoshan");
 		box1.propButtons = new[] { Kit.PropOnItself(box1._open.transform, 609), Kit.PropOnItself(box1._open.transform, 607) };
 		Wire(box1._close, box1, "Btn_Enter_minigame");
@@ -184,6 +183,7 @@ public static partial class GameWorld
 		Kit.Drop(box1._gamecontrol);
 		box1._minigamebody.SetActive(false);
 		GameControl_Pass6jinhe1 rings1 = box1._gamecontrol = box1._minigamebody.AddComponent<GameControl_Pass6jinhe1>();
+		box1._jump = Kit.Skip(box1.mainObj.transform, rings1, "JumpGame");
 		rings1._list_falseString = new List<int> { 1, 1, 1 };
 		rings1._list_Curstring = new List<float>();
 		rings1._list_huan = new List<Pass6huan>();
@@ -199,13 +199,13 @@ public static partial class GameWorld
 		// the second box: four rings of two parts; inside, a talisman (606)
 		Jinhe2Service box2 = pass._Jinhe2Service;
 		Kit.Window(box2, closed: true);
-		box2._jump = Kit.Part<JumpGameDely>(box2.mainObj.transform, "jump");
 		box2._close.transform.SetParent(Kit.Child(box2.mainObj.transform, "box").transform, false);
 		box2._open.transform.SetParent(box2._close.transform.parent, false);
 		box2._btn_enterminigame = Wire(box2._close, box2, "Btn_Enter_minigame");
 		box2.propButton = Kit.PropOnItself(box2._open.transform, 606);
 		Kit.Drop(box2._ganmecontrol);
 		GameControl_pass6jinhe2 rings2 = box2._ganmecontrol = box2._minigame.AddComponent<GameControl_pass6jinhe2>();
+		box2._jump = Kit.Skip(box2.mainObj.transform, rings2, "JumpGame");
 		rings2._fumo = Kit.Child(box2.mainObj.transform, "fumo");
 		rings2._bagua = Kit.Child(box2.mainObj.transform, "bagua");
 		rings2._bagua.AddComponent<MeshRenderer>();

@@ -66,7 +66,7 @@ public static partial class GameWorld
 		Kit.Drop(cakes.select);
 		cakes.select = null;
 		Kit.Drop(cakes.jump);
-		cakes.jump = Kit.Part<JumpGameDely>(cakes.mainObj.transform, "skip");
+		cakes.jump = Kit.Skip(cakes.mainObj.transform, cakes, "Click_Jump");
 		cakes.items = new GameObject[16];
 		for (int i = 0; i < 16; i++)
 		{
@@ -131,7 +131,7 @@ public static partial class GameWorld
 		pass8baihua flowers = pass.baihuaService;
 		Kit.Window(flowers, backButton: "back");
 		Kit.Drop(flowers.jump);
-		flowers.jump = Kit.Part<JumpGameDely>(flowers.mainObj.transform, "skip");
+		flowers.jump = Kit.Skip(flowers.mainObj.transform, flowers, "Click_Jump");
 		Kit.Button(flowers.hua[0], null, flowers, "Click_hua0");
 		Kit.Button(flowers.hua[1], null, flowers, "Click_hua1");
 

@@ -107,7 +107,7 @@ public static partial class GameWorld
 		Pass9jiemi pattern = pass.jiemiService;
 		Kit.Drop(pattern.jump);
 		foreach (Pass9jiemiItem stray in pattern.items) Kit.Drop(stray);
-		pattern.jump = Kit.Part<JumpGameDely>(pattern.mainObj.transform, "skip");
+		pattern.jump = Kit.Skip(pattern.mainObj.transform, pattern, "Click_jump");
 		pattern.items = new Pass9jiemiItem[64];
 		for (int i = 0; i < 64; i++)
 		{

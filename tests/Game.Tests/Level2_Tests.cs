@@ -120,6 +120,7 @@ public class Level2_Tests
 		Tap(pass.getQingshuService().qingshuZhezhaoBtObj, 2);
 		Tap(pass.getBigGirlViewService().returnObj);
 		Tap(Room(pass, "zither"));
+		Assert.False(pass.getQinFushiService().enterTanqinBtObj.activeSelf, "no play button with both strings broken");
 		Tap(pass.getQinFushiService().enterSuipianBtObj);
 		QinAngeService_Biggril compartment = pass.getQinAngeService();
 		for (int i = 0; i < 4; i++) Turn(compartment.rollerLockServices[i], compartment.endValues[i]);

@@ -110,6 +110,7 @@ public class Level5_Tests
 	{
 		pass = TestGame.EnterLevel<PassFiveService>(5);
 		TapShown(pass.hrdGaibanObj);
+		Assert.False(pass.hrdGameService.Jump.gameObject.activeSelf, "no skip in a first run");
 		int[] at = Data.qiPosIds_hrd;
 		Slide(9, 0, 0.3f);
 		Assert.Equal(27, at[9]);
@@ -174,7 +175,15 @@ public class Level5_Tests
 	public void CabinetHoldsFourHerbsAndTheStoneDoorOpensOnlyForTheRightFour()
 	{
 		pass = TestGame.EnterLevel<PassFiveService>(5);
-		Data.isGameOver_hrd = true;
+		// a player who has finished a run skips the sliding blocks: the skip asks first
+		PlayerPrefs.SetInt("finish", 1);
+		TapShown(pass.hrdGaibanObj);
+		TapShown(pass.hrdGameService.Jump.gameObject);
+		SkipMiniGameSercive ask = SceneService.instance.getSkipMiniGameService();
+		Assert.Equal("确定要跳过这个小游戏吗?", ask.contentLabel.text);
+		Assert.False(Data.isGameOver_hrd);
+		Tap(ask.sureBT, 3);
+		Assert.True(Data.isGameOver_hrd && !pass.hrdGameService.mainObj.activeSelf);
 		Data.zadiCount = 6;
 		pass = Reenter<PassFiveService>(5);
 

@@ -240,6 +240,11 @@ public class ProgramJobsTests
         Assert.Equal(new[] { false, true, false, true }, dialog.buttons.Select(b => b.gameObject.activeSelf));
         Assert.Equal("确定", dialog.buttons[1].tishiButtonText.text);
         Assert.Equal("取消", dialog.buttons[3].tishiButtonText.text);
+        TestGame.Click(dialog.buttons[3]);
+        Assert.True(!dialog.mainObj.activeSelf && !Host.QuitRequested, "取消 closes the question");
+        Play.Back();
+        TestGame.Click(dialog.buttons[1]);
+        Assert.True(Host.QuitRequested, "确定 quits");
 
         WYTishiManageService.instance.analytical("{\"type\":\"F\",\"info\":\"网络连接失败\"}");
         WYTishiFCService notice = WYTishiManageService.instance.getTishiFCService();
@@ -255,10 +260,7 @@ public class ProgramJobsTests
     public void Job8_Endings_CreditsScrollDonateAndCopy_BackToTheHallEndsTheRun()
     {
         Pass13Service pass = TestGame.EnterLevel<Pass13Service>(13);
-        EndingWindow ending = Play.Credits(pass.mainObj.transform);
-        GameObject donate = new GameObject("donate"), copy = new GameObject("copy");
-        GameWorld.Wire(donate, ending, "DSBtn");
-        GameWorld.Wire(copy, ending, "CopyBtn");
+        EndingWindow ending = pass.ending;
         ending.Play(3);
         Assert.True(ending.mainObj.activeSelf && ending.iGrid.transform.GetChild(3).gameObject.activeSelf && !ending.iGrid.transform.GetChild(1).gameObject.activeSelf);
         Assert.Equal("返回大厅", ending.QNBtn.GetComponentInChildren<UILabel>().text);
@@ -271,9 +273,9 @@ public class ProgramJobsTests
         ending.scrollBar.value = 0;
         Assert.Equal(0.1f, ending.scrollBar.value);
 
-        TestGame.Click(donate.transform);
+        TestGame.Click(ending.mainObj.transform.Find("DSBtn"));
         Assert.Contains("https://www.studio.example/manage/donation", Host.OpenedUrls);
-        TestGame.Click(copy.transform);
+        TestGame.Click(ending.mainObj.transform.Find("CopyBtn"));
         Assert.Contains(AndroidJavaObject.CallLog, call => call.Contains("copyTextToClipboard") && call.EndsWith("123456789)"));
         Assert.Equal("群号复制到剪切板成功！", TestGame.Note());
 
@@ -316,21 +318,6 @@ public static class Play
         TestGame.Click(props[i].button);
         Assert.True(props[i].isPickUp);
         return i;
-    }
-
-    /// <summary>Ending credits as their prefab holds them: a list per ending, the back button's label.</summary>
-    public static EndingWindow Credits(Transform parent)
-    {
-        EndingWindow ending = Host.Build<EndingWindow>("ending", parent);
-        for (int i = 0; i < 4; i++)
-        {
-            GameObject list = new GameObject("ending" + i);
-            list.transform.SetParent(ending.iGrid.transform, false);
-            list.AddComponent<UIGrid>();
-            list.AddComponent<UIDragScrollView>();
-        }
-        new GameObject("label").AddComponent<UILabel>().transform.SetParent(ending.QNBtn.transform, false);
-        return ending;
     }
 
     /// <summary>A painting ending as its prefab holds it: child 0 holds the painting's button and the mask.</summary>
