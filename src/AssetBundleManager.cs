@@ -33,7 +33,7 @@ public class AssetBundleManager : MonoBehaviour
 
         for (int i = 0; i < dps.Length; i++)
         {
-            AssetBundleCreateRequest AByinai = AssetBundle.LoadFromFileAsync("StreamingAssets/" + dps[i]);
+            AssetBundleCreateRequest AByinai = AssetBundle.LoadFromFileAsync(Application.streamingAssetsPath + "/" + dps[i]);
             yield return AByinai;
             AssetBundle bundle = AByinai.assetBundle;
             yield return new WaitForEndOfFrame();
