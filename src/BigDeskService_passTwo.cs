@@ -55,9 +55,8 @@ public class BigDeskService_passTwo : ViewWindowService {
     public void sureDollState(bool _isGameOver) {
         SetPress();
         if (_isGameOver) {
-            // A finished doll puzzle sends the desk back to the prop-use state, so the next prop
-            // can be placed.
-            setShowDesk(-1);
+            // A finished doll puzzle moves the desk on to showing the letter.
+            setShowDesk(showHuixin);
         }
     }
 }
