@@ -88,11 +88,21 @@ public class BigStoneDoorService_Bigboy : ViewWindowService
         base.OpenInit();
         service = PassFiveService.instance;
         data = service.data;
-        // The door is put back at the origin on every open, because Over lifts it upward from
-        // here.
-        meng.transform.position = Vector3.zero;
+        // The door is put back at the origin on every open while unsolved, because Over lifts it
+        // upward from here; once solved it is shown already raised.
+        meng.transform.position = data.isGameOver ? new Vector3(0, 450, 0) : Vector3.zero;
         init_useprop(true);
         InitJump();
+        if (data.isGameOver)
+        {
+            init_useprop(false);
+            for (int i = 0; i < shetou.Length; i++)
+            {
+                shetou[i].spriteName = "shetou1";
+                particleSystems[i].Stop();
+                shetou[i].MakePixelPerfect();
+            }
+        }
     }
     public void useprop_true(int i)
     {
