@@ -44,6 +44,7 @@ public class BiggirlKpGameService : ViewWindowService {
     private int clickCount;
     private int nextShowPaiId;
     private bool isCanChupai;
+    private bool isPaiMoving;
     private Sequence seq_bipai;
     private Sequence seq_mokuai;
 
@@ -101,7 +102,7 @@ public class BiggirlKpGameService : ViewWindowService {
             }
         }
         if (seq_bipai!= null) {
-            seq_bipai.Kill(true);
+            seq_bipai.Kill(false);
         }
         setShowOlderHand(2);
         // The older player's card back stays until all six cards are out.
@@ -118,6 +119,7 @@ public class BiggirlKpGameService : ViewWindowService {
         curChoseId = -1;
         clickCount = 0;
         isCanChupai = true;
+        isPaiMoving = false;
     }
 
     public void buttonClick_clickDesk() {
@@ -135,6 +137,9 @@ public class BiggirlKpGameService : ViewWindowService {
     /// on the same card plays it.
     /// </summary>
     public void setNowChoseKp(int _index, int _clickCount) {
+        if (isPaiMoving) {
+            return;
+        }
         clickCount = _clickCount;
         if (curChoseId == -1) {
             curChoseId = _index;
@@ -174,7 +179,9 @@ public class BiggirlKpGameService : ViewWindowService {
                 showPaiObjs[nextShowPaiId - 1].transform.DOScale(new Vector3(0.7f, 0.7f, 0.7f), 0.3f);
                 // Hand layout and the reply run only after the card reaches the play spot, so the
                 // older player never answers over a moving card.
+                isPaiMoving = true;
                 showPaiObjs[nextShowPaiId - 1].transform.DOLocalMove(bipaiPos_girl, 0.3f).OnComplete(() => {
+                    isPaiMoving = false;
                     setGirlHandPos();
                     setGirlPaiPos();
                     changeToOlderChupai();

@@ -190,7 +190,13 @@ public class Level2_Tests
 		TapGirl(pass);
 		Tap(pass.tishiThink_biggirlHx.enterSixuObj);
 		BiggirlKpGameService cards = pass.getKapaiGameService();
-		for (int round = 0; round < 3; round++)
+		// taps on the other cards while the played one still moves pick nothing
+		AnimalPaiModel[] hand = cards.animalPaiModels;
+		Tap(hand[0].button, 0.2f);
+		Tap(hand[0].button, 0.1f);
+		Tap(hand[2].button, 0.05f);
+		Tap(hand[1].button, 4);
+		for (int round = 1; round < 3; round++)
 		{
 			AnimalPaiModel card = cards.animalPaiModels.First(c => c.mainObj.activeSelf);
 			Tap(card.button, 0.2f);
