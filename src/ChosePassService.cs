@@ -77,6 +77,7 @@ public class ChosePassService : MonoBehaviour
             finishPassCount++;
             chosePassModels[roomID[emotionID, i]].init(2);
         }
+        finishPassCount = Mathf.Min(finishPassCount, 3);
         if (finishPassCount >= 2)    //打开了两个房间及以上
         {
             // Every finished room except the latest gets a black flower shown at once; the latest
