@@ -37,13 +37,15 @@ public class ExcelTool
     {
         // Opens the file with read sharing so it can be read while open elsewhere; only the first
         // sheet is returned.
-        FileStream stream = File.Open(filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
-        IExcelDataReader excelReader = ExcelReaderFactory.CreateOpenXmlReader(stream);
-        Debug.Log( excelReader == null);
-        DataSet result = excelReader.AsDataSet();
-        Debug.Log(result == null);
-        columNum = result.Tables[0].Columns.Count;
-        rowNum = result.Tables[0].Rows.Count;
-        return result.Tables[0].Rows;
+        using (FileStream stream = File.Open(filePath, FileMode.Open, FileAccess.Read, FileShare.Read))
+        using (IExcelDataReader excelReader = ExcelReaderFactory.CreateOpenXmlReader(stream))
+        {
+            Debug.Log( excelReader == null);
+            DataSet result = excelReader.AsDataSet();
+            Debug.Log(result == null);
+            columNum = result.Tables[0].Columns.Count;
+            rowNum = result.Tables[0].Rows.Count;
+            return result.Tables[0].Rows;
+        }
     }
 }
