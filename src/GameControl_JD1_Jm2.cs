@@ -126,8 +126,8 @@ public class GameControl_JD1_Jm2 : GameControl_ {
     {
         if (_foot_lie == _xin_lie)
         {
-            // The foot moves up a row at once; the game-over check runs next, even though the row
-            // is not set until the tween starts.
+            // The foot moves up a row at once; the game-over check runs next, with the row
+            // already set.
             MoveFoot(_foot_hang - 1, _foot_lie);
             if (IsGameOver())
             {
@@ -147,14 +147,13 @@ public class GameControl_JD1_Jm2 : GameControl_ {
 
     private void MoveFoot(int _hang,int _lie, UnityEngine.Events.UnityAction _action = null)
     {
-        // Does nothing on row 0. _foot_hang and _foot_lie change in OnStart, which runs after the
-        // call returns, not right away.
-        if (_foot_hang > 0)
+        // Does nothing for a row below 0. _foot_hang and _foot_lie change right away, before the
+        // tween runs.
+        if (_hang >= 0)
         {
-            _Foot.transform.DOMove(_list_trna[_hang][_lie].transform.position, .4f).OnStart(()=> {
-                _foot_hang = _hang;
-                _foot_lie = _lie;
-            }).OnComplete(() => {
+            _foot_hang = _hang;
+            _foot_lie = _lie;
+            _Foot.transform.DOMove(_list_trna[_hang][_lie].transform.position, .4f).OnComplete(() => {
                 if (_action != null)
                     _action();
                 });

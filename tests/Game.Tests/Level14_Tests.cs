@@ -40,9 +40,9 @@ public class Level14_Tests
         GameControl_JD1_Jm2 game = pass._JD1_jm2Service._game;
         GameObject left = pass._JD1_jm2Service.mainObj.transform.Find("left").gameObject;
         GameObject right = pass._JD1_jm2Service.mainObj.transform.Find("right").gameObject;
-        for (int steps = 0; steps < 30 && !pass.data._is_JM2_Over; steps++)
+        for (int steps = 0; steps < 30 && game._foot_hang > 0; steps++)
             Tap(game._foot_lie < game._xin_lie ? right : left, 0.6f);
-        Assert.True(pass.data._is_JM2_Over, "climbed");
+        Assert.True(pass.data._is_JM2_Over, "the foot reaching the heart's row under it ends the game");
         Host.Run(5);
     }
 
