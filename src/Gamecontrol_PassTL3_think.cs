@@ -134,9 +134,22 @@ public class Gamecontrol_PassTL3_think : GameControl_
     /// </summary>
     protected override void DataInit()
     {
-        ReadData(_Data_New._pointscokiiesY);
-        ReadData(_Data_New._pointscokiiesB);
-        ReadData(_Data_New._pointscokiiesG);
+        List<int> _unfinished = null;
+        foreach (var _li in new List<int>[] { _Data_New._pointscokiiesY, _Data_New._pointscokiiesB, _Data_New._pointscokiiesG })
+        {
+            ReadData(_li);
+            // A colour left selected is unfinished; it is undone here and replayed after the others.
+            if (_curCoolr != -1)
+            {
+                _unfinished = new List<int>(_li);
+                ClearAllLines();
+                Init();
+            }
+        }
+        if (_unfinished != null)
+        {
+            ReadData(_unfinished);
+        }
         _is_can_playSound = true;
     }
 
