@@ -74,9 +74,9 @@ public class InventoryManager : MonoBehaviour
 
     public void RemoveInventoryItem(int _propId)
     {
-        // Throws when nothing is chosen; if the chosen item has this id, that exact instance is
+        // If the chosen item has this id, that exact instance is
         // removed, otherwise the first match.
-        if (!(curChooseItem.Inventory.Id == _propId))
+        if (curChooseItem == null || !(curChooseItem.Inventory.Id == _propId))
         {
             for (int i = 0; i < inventoryItemList.Count; i++)
             {
