@@ -16,6 +16,8 @@ public class MoveLockGameService : ViewWindowService {
 
     bool[] isMoveEnds;
 
+    bool isLockSolved;
+
     PassThreeData data;
 
     Sequence seq_over;
@@ -31,6 +33,7 @@ public class MoveLockGameService : ViewWindowService {
 
         // Always four flags, whatever the model count. checkResult needs all four set.
         isMoveEnds = new bool[4];
+        isLockSolved = false;
         for (int i = 0; i < moveLockModels.Length; i++) {
             isMoveEnds[i] = false;
             moveLockModels[i].init(this);
@@ -43,7 +46,8 @@ public class MoveLockGameService : ViewWindowService {
         isMoveEnds[index] = isMoveEnd;
         // Each piece reports here. The first report that completes the set starts the transition
         // and the finish.
-        if (checkResult()) {
+        if (!isLockSolved && checkResult()) {
+            isLockSolved = true;
 
 
             PassThreeService.instance._zc.PlayShow(()=> {
