@@ -123,6 +123,7 @@ public class Pass10Data_New : MonoBehaviour
         // Three slots per character, all starting at -1.
         this._sichou_data_yn = new int[]{ -1,-1,-1};
         this._sichou_data_fr = new int[] { -1, -1, -1};
+        this._is_sichou_over = false;
 
 
         //酥饼
