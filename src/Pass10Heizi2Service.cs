@@ -36,7 +36,7 @@ public class Pass10Heizi2Service : ViewWindowService, IInit
     /// </summary>
     public override void CloseShow(bool isReturnRoLastView = true)
     {
-        base.CloseShow();
+        base.CloseShow(isReturnRoLastView);
         this.data_New = Pass10Service_New.instance.data;
         if(this.data_New._is_getfive_1010)
         {
@@ -137,6 +137,10 @@ public class Pass10Heizi2Service : ViewWindowService, IInit
     /// </summary>
     public void Btn_GetItem_1010()
     {
+        if (data_New._is_getfive_1010)
+        {
+            return;
+        }
         data_New._is_getfive_1010 = true;
         data_New._chatState = 3;
         // Rises 100 units above the start height.
