@@ -26,7 +26,7 @@ public class Pass13shizhuo : ViewWindowService
 
         // Closing is the only point where completion is checked. Placing the fifth item does not
         // end the level until the popup closes.
-        if (data.useLZL && data.useLZR && data.use1302 && data.use1303 && data.use1304)
+        if (data != null && data.useLZL && data.useLZR && data.use1302 && data.use1303 && data.use1304)
         {
             data.isGameOver = true;
             service.Over();
