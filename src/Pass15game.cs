@@ -100,6 +100,8 @@ public class Pass15game : ViewWindowService
     /// </summary>
     void CheckOver()
     {
+        if (data.gameLV < 0 || data.gameLV >= 3)
+            return;
         for (int i = 0; i < 12; i++)
         {
             if (data.gamedata[i] != correct[data.gameLV, i])

@@ -116,6 +116,10 @@ public class Level15_Tests
         Assert.Equal(3, pass.data.gameLV);
         Assert.False(pass.gameService.mainObj.activeSelf);
         Assert.True(pass.scene3Service.npc[3].activeSelf, "the plague is over");
+        // the pins opened again after the last board: a tap on one is harmless
+        Tap(pass.scene3Service.mainObj.transform.Find("next").gameObject, 1.5f);
+        Tap(pass.gameService.buttons[0].gameObject, 0.1f);
+        Close(pass.gameService);
         Close(pass.scene3Service);
         Close(pass.scene2Service);
         Close(pass.scene1Service);
