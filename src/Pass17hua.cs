@@ -79,6 +79,8 @@ public class Pass17hua : ViewWindowService {
 		// The flag is set before the animation runs, so closing mid-animation still counts the
 		// flower as cut.
 		data.huaL = true;
+		useL.SetActive(false);
+		useR.SetActive(false);
 
 		// UseL and UseR share one sequence; starting one kills the other without completing it,
 		// leaving its remaining steps unplayed.
@@ -108,6 +110,8 @@ public class Pass17hua : ViewWindowService {
 	}
 	public void UseR(){
 		data.huaR = true;
+		useL.SetActive(false);
+		useR.SetActive(false);
 
 		if(seq!=null){
 			seq.Kill(false);
