@@ -35,6 +35,8 @@ public class Pass7Xing : ViewWindowService
             i = 0;
         }
          GameSoundManager.instance.playOneShot(GameSoundManager.instance.audioDic.audioClip_one_fanshu, false, 1);
+        tex.transform.parent.DOKill();
+        tex.transform.parent.localPosition = Vector3.zero;
         if(i==1)
         {
             // Slides 72 units and back over 0.6 s; the texture and arrows change only when the

@@ -319,6 +319,19 @@ namespace DG.Tweening
 
 		public static Sequence Sequence() { return new Sequence(); }
 
+		// Kills the running tweens of one target (the Transform shortcuts' DOKill); returns how many.
+		internal static int Kill(object target, bool complete)
+		{
+			int count = 0;
+			foreach (Tween t in tweens.ToArray())
+			{
+				if (!t.active || t.sequenceParent != null || !ReferenceEquals(t.target, target)) continue;
+				t.Kill(complete);
+				count++;
+			}
+			return count;
+		}
+
 		public static TweenerCore<float, float, FloatOptions> To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
 		{
 			return new TweenerCore<float, float, FloatOptions>(getter, setter, endValue, duration, (a, b, t) => a + (b - a) * t);

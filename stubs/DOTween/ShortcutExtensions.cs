@@ -1,4 +1,4 @@
-// Working replacement for DOTween: the Transform shortcuts the game calls (move, scale, rotate,
+// Working replacement for DOTween: the Transform shortcuts the game calls (move, scale, rotate, kill,
 // shake, path) and the DOTweenPath component. Each tween has the Transform as its target, so it
 // dies with it. Shakes are a deterministic oscillation that starts and ends on the start value and
 // fades out; paths run at constant speed through the current position and the waypoints, straight
@@ -37,6 +37,8 @@ namespace DG.Tweening
 				set(v);
 			}, end, duration, (a, b, t) => a + (b - a) * t) { target = tr };
 		}
+
+		public static int DOKill(this Component target, bool complete = false) { return DOTween.Kill(target, complete); }
 
 		public static TweenerCore<Vector3, Vector3, VectorOptions> DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
 		{ return V3(target, () => target.position, v => target.position = v, endValue, duration, snapping); }
