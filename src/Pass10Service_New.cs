@@ -73,7 +73,7 @@ public class Pass10Service_New : PassManageService
     public override void pickupProp(int _propId, bool _isAddToPropColmn = false)
     {
         base.pickupProp(_propId, _isAddToPropColmn);
-        if (!data._propList.Contains(_propId))
+        if (_isAddToPropColmn && !data._propList.Contains(_propId))
         {
             data._propList.Add(_propId);
         }

@@ -62,7 +62,7 @@ public class Pass11Service_New : PassManageService
         base.pickupProp(_propId,_isAddToPropColmn);
         // The list avoids duplicates when the same prop is picked up twice; the dictionary flag
         // keeps the prop from showing again.
-        if (!data._propList.Contains(_propId)) {
+        if (_isAddToPropColmn && !data._propList.Contains(_propId)) {
             data._propList.Add(_propId);
         }
         data._propHandPicDic[_propId] = true;

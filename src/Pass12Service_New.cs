@@ -54,7 +54,7 @@ public class Pass12Service_New : PassManageService
     }
     public override void pickupProp(int _propId, bool _isAddToPropColmn = false) {
         base.pickupProp(_propId,_isAddToPropColmn);
-        if (!data._propList.Contains(_propId)) {
+        if (_isAddToPropColmn && !data._propList.Contains(_propId)) {
             data._propList.Add(_propId);
         }
         data._propHandPicDic[_propId] = true;

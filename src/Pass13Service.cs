@@ -70,7 +70,7 @@ public class Pass13Service : PassManageService
     {
         base.pickupProp(_propId, _isAddToPropColumn);
         // A guard against duplicates, so picking up the same item twice leaves only one entry.
-        if (!data.propList.Contains(_propId))
+        if (_isAddToPropColumn && !data.propList.Contains(_propId))
             data.propList.Add(_propId);
         data.propHadPickupDic[_propId] = true;
     }

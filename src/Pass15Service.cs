@@ -68,7 +68,7 @@ public class Pass15Service : PassManageService
     public override void pickupProp(int _propId, bool _isAddToPropColumn = true)
     {
         base.pickupProp(_propId, _isAddToPropColumn);
-        if (!data.propList.Contains(_propId))
+        if (_isAddToPropColumn && !data.propList.Contains(_propId))
         {
             data.propList.Add(_propId);
         }

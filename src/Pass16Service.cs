@@ -47,7 +47,7 @@ public class Pass16Service : PassManageService
         base.pickupProp(_propId, _isAddToPropColumn);
 
         // The check keeps duplicates out of the inventory list on repeated pickups.
-        if (!data.propList.Contains(_propId)) data.propList.Add(_propId);
+        if (_isAddToPropColumn && !data.propList.Contains(_propId)) data.propList.Add(_propId);
         data.propHadPickupDic[_propId] = true;
     }
     public override void useProp(int _propId)

@@ -51,7 +51,7 @@ public class Pass17Service : PassManageService
     public override void pickupProp(int _propId, bool _isAddToPropColumn)
     {
         base.pickupProp(_propId, _isAddToPropColumn);
-        if (!data.propList.Contains(_propId)) data.propList.Add(_propId);
+        if (_isAddToPropColumn && !data.propList.Contains(_propId)) data.propList.Add(_propId);
         data.propHadPickupDic[_propId] = true;
     }
 

@@ -100,7 +100,7 @@ public class Pass19Service : PassManageService
         base.pickupProp(_propId, _isAddToPropColumn);
         // The id is added only once, so picking up the same prop twice never duplicates it in the
         // saved inventory list.
-        if (!data.dataInfo.propList.Contains(_propId))
+        if (_isAddToPropColumn && !data.dataInfo.propList.Contains(_propId))
         {
             data.dataInfo.propList.Add(_propId);
         }

@@ -202,7 +202,7 @@ public class Pass4Service : PassManageService
     {
         base.pickupProp(_propId, _isAddToPropColmn);
         // The check stops the same prop being listed twice if it is picked up again.
-        if (!data.propList.Contains(_propId))
+        if (_isAddToPropColmn && !data.propList.Contains(_propId))
         {
             data.propList.Add(_propId);
         }

@@ -92,7 +92,7 @@ public class Pass6_NewService : PassManageService {
     {
         base.pickupProp(_propId, _isAddToPropColmn);
         // Keeps _propList free of duplicates. The picked-up flag is set either way.
-        if (!data._propList.Contains(_propId))
+        if (_isAddToPropColmn && !data._propList.Contains(_propId))
         {
             data._propList.Add(_propId);
         }

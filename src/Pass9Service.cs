@@ -78,7 +78,7 @@ public class Pass9Service : PassManageService
         base.pickupProp(_propId,_isAddToPropColumn);
         // The Contains check keeps propList free of duplicates when the same prop is picked up
         // twice.
-        if (!data.propList.Contains(_propId))
+        if (_isAddToPropColumn && !data.propList.Contains(_propId))
         {
             data.propList.Add(_propId);
         }

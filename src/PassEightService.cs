@@ -177,7 +177,7 @@ public class PassEightService : PassManageService
     {
         base.pickupProp(_propId, _isAddToPropColumn);
         //玩家数据添加该道具
-        if (!data.propList.Contains(_propId))
+        if (_isAddToPropColumn && !data.propList.Contains(_propId))
         {
             data.propList.Add(_propId);
         }

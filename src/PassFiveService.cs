@@ -94,7 +94,7 @@ public class PassFiveService : PassManageService
 
         // The Contains check keeps the inventory list free of duplicates when the same prop is
         // picked up again.
-        if (!data.propList.Contains(_propId))
+        if (_isAddToPropColumn && !data.propList.Contains(_propId))
         {
             data.propList.Add(_propId);
         }

@@ -91,7 +91,7 @@ public class PassJD1_Service_New : PassManageService
     public override void pickupProp(int _propId, bool _isAddToPropColmn = false) {
         base.pickupProp(_propId, _isAddToPropColmn);
         // The Contains check keeps _propList free of duplicates when an item is picked up again.
-        if (!data._propList.Contains(_propId)) {
+        if (_isAddToPropColmn && !data._propList.Contains(_propId)) {
             data._propList.Add(_propId);
         }
         data._propHandPicDic[_propId] = true;

@@ -272,7 +272,7 @@ public class PassOneService : PassManageService
         // Marks the prop as picked even if it is already in propList; the Contains check keeps
         // propList free of duplicates.
         data.propHadPickupDic[_propId] = true;
-        if (!data.propList.Contains(_propId))
+        if (_isAddToPropColmn && !data.propList.Contains(_propId))
         {
             data.propList.Add(_propId);
         }

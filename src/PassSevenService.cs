@@ -171,7 +171,7 @@ public class PassSevenService : PassManageService
     {
         base.pickupProp(_propId, _isAddToPropColumn);
         // A second pickup of the same id does not add a duplicate entry.
-        if (!data.propList.Contains(_propId))
+        if (_isAddToPropColumn && !data.propList.Contains(_propId))
         {
             data.propList.Add(_propId);
         }

@@ -73,7 +73,7 @@ public class PassTL4_Service_New : PassManageService
     {
         base.pickupProp(_propId, _isAddToPropColmn);
         // The Contains check keeps each id in the list only once, even if picked up twice.
-        if (!data._propList.Contains(_propId))
+        if (_isAddToPropColmn && !data._propList.Contains(_propId))
         {
             data._propList.Add(_propId);
         }

@@ -185,7 +185,7 @@ public class PassThreeService : PassManageService
         base.pickupProp(_propId,_isAddToPropColmn);
         // Guards against duplicates when the same prop is picked up twice; the picked-up flag
         // stays true even after the prop is used.
-        if (!data.propList.Contains(_propId))
+        if (_isAddToPropColmn && !data.propList.Contains(_propId))
         {
             data.propList.Add(_propId);
         }

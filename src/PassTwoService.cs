@@ -174,7 +174,7 @@ public class PassTwoService : PassManageService
         base.pickupProp(_propId, _isAddToPropColumn);
         // Guards against duplicates when the same prop is picked up twice; the picked-up flag
         // stays true even after the prop is used.
-        if (!data.propList.Contains(_propId))
+        if (_isAddToPropColumn && !data.propList.Contains(_propId))
         {
             data.propList.Add(_propId);
         }
