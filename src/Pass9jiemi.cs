@@ -43,7 +43,7 @@ public class Pass9jiemi : ViewWindowService
             service.zhenfaService.init();
         }
         base.ChangeView_close();
-        if (data.iszhenfa)
+        if (data != null && data.iszhenfa)
         {
             service.changeTween();
         }
