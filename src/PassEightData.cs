@@ -111,6 +111,7 @@ public class PassEightData:MonoBehaviour {
         useExj = false;
 
         isJumpYB = false;
+        isJumpHua = false;
 
         // Saving straight away creates the file, so path and settings must already be set when
         // this is called.
