@@ -125,5 +125,6 @@ public class PearlHairpinModel : MonoBehaviour {
 		}
 		seq= DOTween.Sequence();
 		seq.AppendInterval(0.2f);
+		seq.AppendCallback(openButton);
 	}
 }
