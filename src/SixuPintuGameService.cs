@@ -361,8 +361,8 @@ public class SixuPintuGameService : ViewWindowService
     }
 
     /// <summary>
-    /// Skip: sets every tile to 0 through setCurRotationID, so the completion logic runs as if
-    /// solved by hand.
+    /// Skip: sets every tile to 0, the last through setCurRotationID, so the completion logic runs
+    /// once, as if solved by hand.
     /// </summary>
     public void Btn_JumpGame1()
     {
@@ -371,7 +371,14 @@ public class SixuPintuGameService : ViewWindowService
         {
             secondSplitTpModels[i].init(0, this);
 
-            setCurRotationID(secondSplitTpModels[i].index, 0);
+            if (i < secondSplitTpModels.Length - 1)
+            {
+                curValue[secondSplitTpModels[i].index] = 0;
+            }
+            else
+            {
+                setCurRotationID(secondSplitTpModels[i].index, 0);
+            }
         }
     }
 
@@ -382,7 +389,15 @@ public class SixuPintuGameService : ViewWindowService
         for (int i = 0; i < thirdSplitTpModels.Length; i++)
         {
             thirdSplitTpModels[i].init(0, this);
-            setCurRotationID(thirdSplitTpModels[i].index, 0);
+
+            if (i < thirdSplitTpModels.Length - 1)
+            {
+                curValue[thirdSplitTpModels[i].index] = 0;
+            }
+            else
+            {
+                setCurRotationID(thirdSplitTpModels[i].index, 0);
+            }
         }
     }
 }
