@@ -54,17 +54,16 @@ public class TishiAnimation_Think : MonoBehaviour
     /// </summary>
     public void init(bool _isNotClose, UnityEvent _event = null)
     {
+        // While a bubble is still running the whole call is ignored, style and close flag included.
+        if (this.isCanAddNew == false)
+        {
+            return;
+        }
         this.showType = ShowType.Sixu;
         this.isNotClose = _isNotClose;
         if (_event != null)
         {
             this.pressEvent = _event;
-        }
-        // The style and close flag are already overwritten before this early return, even though
-        // the new content is dropped.
-        if (this.isCanAddNew == false)
-        {
-            return;
         }
         this.setBeginShow();
         this.playAnimation();
@@ -76,15 +75,15 @@ public class TishiAnimation_Think : MonoBehaviour
     /// </summary>
     public void init(NGUIAtlas _uiAtlas, string _spriteName, bool _isNotClose = false, UnityEvent _event = null)
     {
+        if (this.isCanAddNew == false)
+        {
+            return;
+        }
         this.showType = ShowType.Sprite;
         this.isNotClose = _isNotClose;
         if (_event != null)
         {
             this.pressEvent = _event;
-        }
-        if (this.isCanAddNew == false)
-        {
-            return;
         }
         this.showSprite.atlas = _uiAtlas;
         this.showSprite.spriteName = _spriteName;
@@ -100,12 +99,12 @@ public class TishiAnimation_Think : MonoBehaviour
     /// <param name="_content"></param>
     public void init(string _content, ShowType _showType = ShowType.Dubai, bool _isNotClose = false)
     {
-        this.showType = _showType;
-        this.isNotClose = _isNotClose;
         if (this.isCanAddNew == false)
         {
             return;
         }
+        this.showType = _showType;
+        this.isNotClose = _isNotClose;
         this.label.text = _content;
 
         this.setBeginShow();
@@ -117,12 +116,12 @@ public class TishiAnimation_Think : MonoBehaviour
     /// </summary>
     public void initDuihua(string _content)
     {
-        this.showType = ShowType.Duihua;
-        this.isNotClose = true;
         if (this.isCanAddNew == false)
         {
             return;
         }
+        this.showType = ShowType.Duihua;
+        this.isNotClose = true;
         this.label.text = _content;
 
         this.setBeginShow();
@@ -153,10 +152,8 @@ public class TishiAnimation_Think : MonoBehaviour
             alphaValues[i] = 0;
         }
 
-        //设置展示的样式
-        this.setShowStyle();
-
         isCanAddNew = false;
+        this.finishAni = null;
 
         // When a bubble is already showing, slots already at full alpha get a zero-length fade-in
         // and partly faded slots resume from their current alpha, so the bubble does not flicker
@@ -220,6 +217,9 @@ public class TishiAnimation_Think : MonoBehaviour
             // First show only marks playing; the alphas stay at 0 for a full fade-in.
             this.isPlay = true;
         }
+
+        //设置展示的样式
+        this.setShowStyle();
     }
 
     /// <summary>
@@ -515,8 +515,7 @@ public class TishiAnimation_Think : MonoBehaviour
     {
         this.isPlay = false;
         this.mainObj.SetActive(false);
-        // finishAni runs only while overEvent is non-null, and stays set after PlaySay for later
-        // bubbles.
+        // finishAni runs only while overEvent is non-null; each new bubble clears it.
         if (overEvent != null)
         {
             overEvent.Invoke();
