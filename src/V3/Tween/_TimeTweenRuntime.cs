@@ -167,6 +167,11 @@ namespace V3.Tween
             TimeTween c = _pool.Find(v => v.IsDead);
             if (c != null)
             {
+                List<TimeTween> old;
+                if (_runtime.TryGetValue(c.GroupId, out old))
+                {
+                    old.Remove(c);
+                }
                 c.Reset();
                 return c;
             }
