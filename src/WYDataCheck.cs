@@ -165,7 +165,14 @@ public class WYDataCheck
          }
          if (n == 3)
          {
-
+             foreach (string part in ss.Split('.'))
+             {
+                 string v = part.TrimStart('0');
+                 if (part.Length == 0 || v.Length > 3 || (v.Length > 0 && int.Parse(v) > 255))
+                 {
+                     return false;
+                 }
+             }
              return true;
          }
 
