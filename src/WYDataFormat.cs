@@ -89,7 +89,7 @@ public class WYDataFormat
     {
         // Widening a float to double brings back binary noise: 0.1f prints as a long decimal
         // expansion.
-        return ((double)f).ToString();
+        return ((double)f).ToString("0." + new string('#', 339));
     }
 
 
@@ -100,7 +100,7 @@ public class WYDataFormat
     /// <returns></returns>
     public static string scientificNotationToDecimal(string f)
     {
-        return ((double)WYDataConversion.stringToFloat(f)).ToString();
+        return ((double)WYDataConversion.stringToFloat(f)).ToString("0." + new string('#', 339));
     }
 
 
