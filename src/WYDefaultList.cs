@@ -122,7 +122,7 @@ public class WYDefaultList : MonoBehaviour
                 tempAttributeModel.dataModel[i % oneItemHaveDate].stringData = itemDataStringArr[i];
                 if (i % oneItemHaveDate == oneItemHaveDate - 1 || i == itemLength - 1)
                 {
-                    tempAttributeModel.position = (movement == Movement.Vertical) ? new Vector3(0, -itemHeight * datas.Count, 0) : new Vector3(itemHeight * datas.Count, 0, 0);
+                    tempAttributeModel.position = (movement == Movement.Vertical) ? new Vector3(0, firstItemBeginPosition.y - itemHeight * datas.Count, 0) : new Vector3(firstItemBeginPosition.x + itemHeight * datas.Count, 0, 0);
                     datas.Add(tempAttributeModel);
                 }
             }

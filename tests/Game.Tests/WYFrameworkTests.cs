@@ -243,7 +243,7 @@ public class WYFrameworkTests
 		list.initData("a;b;c;d;e;f;g;h;i");
 		Assert.Equal((3, 2, 2), (list.dataCount, list.listView_FitCount, list.items.Count));
 		Assert.Equal("d", list.items[1].models[0].data.stringData);
-		Assert.Equal(-100f, list.items[1].transform.localPosition.y);
+		Assert.Equal(-25f, list.items[1].transform.localPosition.y);
 	}
 
 	[Fact]
@@ -254,14 +254,14 @@ public class WYFrameworkTests
 		list.gameObject.AddComponent<WYRepeatUseMove>().wList = list;
 		list.initData(string.Join(";", Enumerable.Range(0, 60))); // 20 rows
 		Assert.Equal(7, list.items.Count); // rows that fit (2) + 5
-		Assert.Equal((0, 19, -1900f), (list.firstItem.dataIndex, list.lastItem.dataIndex, list.lastItem.transform.localPosition.y));
+		Assert.Equal((0, 19, -1850f), (list.firstItem.dataIndex, list.lastItem.dataIndex, list.lastItem.transform.localPosition.y));
 		Assert.Equal(new[] { 1, 2, 3, 4, 5 }, list.variable_items.Select(i => i.dataIndex));
-		list.parents_scrollView.MoveRelative(new Vector3(0, 400, 0)); // row 1 leaves the top of the view
+		list.parents_scrollView.MoveRelative(new Vector3(0, 350, 0)); // row 1 leaves the top of the view
 		Host.Step(2);
 		Assert.Equal(new[] { 6, 2, 3, 4, 5 }, list.variable_items.Select(i => i.dataIndex));
-		Assert.Equal(-600f, list.variable_items[0].transform.localPosition.y);
+		Assert.Equal(-550f, list.variable_items[0].transform.localPosition.y);
 		Assert.Equal("18", list.variable_items[0].models[0].data.stringData);
-		list.parents_scrollView.MoveRelative(new Vector3(0, -400, 0));
+		list.parents_scrollView.MoveRelative(new Vector3(0, -350, 0));
 		Host.Step(2);
 		Assert.Equal(new[] { 1, 2, 3, 4, 5 }, list.variable_items.Select(i => i.dataIndex));
 		list.initData("x;y;z"); // one row: the rest are hidden
