@@ -92,6 +92,9 @@ public class WYPoolModelForGameObject : MonoBehaviour {
 
 	protected void wDestroyNow(GameObject obj){
 		// Objects beyond poolMaxCount are destroyed; with poolMaxCount 0 nothing is ever kept.
+		if (poolList.Contains (obj)) {
+			return;
+		}
 		if (poolList.Count >= poolMaxCount) {
 			Destroy (obj.gameObject);
 		} else {
