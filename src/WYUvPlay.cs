@@ -158,7 +158,6 @@ public class WYUvPlay : MonoBehaviour
                 if (nowCount == 0)
                 {
                     isStop = true;
-                    allEvent();
                 }
                 else
                 {
@@ -175,6 +174,15 @@ public class WYUvPlay : MonoBehaviour
                 if (runModel.isExpand && runModel.isJiangePlay)
                 {
                     lastTime += getJiangeTime();
+                }
+                if (isStop)
+                {
+                    allEvent();
+                    return;
+                }
+                if (runModel.isExpand && runModel.isStopRunShow)
+                {
+                    return;
                 }
             }
             if (frame == runModel.endFrame)
@@ -222,8 +230,11 @@ public class WYUvPlay : MonoBehaviour
                         lastTime += getJiangeTime();
                     }
                     frame = runModel.beginFrame;
-                    setAnimationgUvRect(frame);
-                    frame += inc;
+                    if (!(runModel.isExpand && runModel.isStopRunShow))
+                    {
+                        setAnimationgUvRect(frame);
+                        frame += inc;
+                    }
                     countEvent();
                 }
             }
@@ -256,6 +267,10 @@ public class WYUvPlay : MonoBehaviour
                     lastTime += getJiangeTime();
                 }
                 countEvent();
+                if (runModel.isExpand && runModel.isStopRunShow)
+                {
+                    return;
+                }
             }
 
             if (frame == runModel.endFrame)
@@ -312,8 +327,8 @@ public class WYUvPlay : MonoBehaviour
                 {
                     setAnimationgUvRect(lie * hang);
                 }
-                allEvent();
                 countEvent();
+                allEvent();
             }
             else
             {
