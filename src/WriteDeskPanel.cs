@@ -159,6 +159,12 @@ public class WriteDeskPanel : ViewWindowService
             waterTweenA.PlayForward();
         }
 
+        if (curItem.Inventory.Id == normalBrushId)
+        {
+            GameSoundManager.instance.playOneShot(GameSoundManager.instance.audioDic.audioClip_yx_usePropError);
+            return;
+        }
+
         // Removed from both the live inventory and the saved prop list, so the item does not come
         // back on reload.
         InventoryManager.instance.RemoveInventoryItem(curItem);
