@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Job 32: YMMgr and SLYmPoint events reach the Umeng stand-in (Umeng.Analytics.Events).
+// YMMgr and SLYmPoint events reach the Umeng stand-in (Umeng.Analytics.Events).
 [Collection("engine")]
 public class AnalyticsTests
 {

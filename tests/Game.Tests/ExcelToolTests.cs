@@ -4,7 +4,7 @@ using System.IO.Compression;
 using System.Text;
 using Xunit;
 
-// Job 29: ExcelTool reads a real .xlsx (written here as minimal SpreadsheetML) into ExcelData rows.
+// ExcelTool reads a real .xlsx (written here as minimal SpreadsheetML) into ExcelData rows.
 public class ExcelToolTests
 {
 	// rows of cells; a null cell is left out of the sheet (a blank cell)

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static TestGame;
 
-// Job 18: level 10 (Pass10Service_New) — the people's items, the silk tables, the boxes, the safe's
+// Level 10 (Pass10Service_New) — the people's items, the silk tables, the boxes, the safe's
 // tile game, the pillar links and the painting.
 [Collection("engine")]
 public class Level10_Tests

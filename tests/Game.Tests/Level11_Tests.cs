@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static TestGame;
 
-// Job 19: level 11 (Pass11Service_New) — the three threads, the thread game, the stool game, the
+// Level 11 (Pass11Service_New) — the three threads, the thread game, the stool game, the
 // people's talk, the jewellery and the painting.
 [Collection("engine")]
 public class Level11_Tests

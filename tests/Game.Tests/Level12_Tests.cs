@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static TestGame;
 
-// Job 20: level 12 (Pass12Service_New) — DXJ's bubble rounds and toys, the bookshelf's roller lock,
+// Level 12 (Pass12Service_New) — DXJ's bubble rounds and toys, the bookshelf's roller lock,
 // the bolt game, LFR's talisman and the painting.
 [Collection("engine")]
 public class Level12_Tests

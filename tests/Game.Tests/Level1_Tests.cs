@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static TestGame;
 
-// Job 9: level 1 (PassOneService) — the stove, the tea, the shield and the letter, with its guide.
+// Level 1 (PassOneService) — the stove, the tea, the shield and the letter, with its guide.
 [Collection("engine")]
 public class Level1_Tests
 {

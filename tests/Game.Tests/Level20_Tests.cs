@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static TestGame;
 
-// Job 27: level 20 (PassTL3_Service_New) — the talk, the box lock, the hairpins, the worms and the bird,
+// Level 20 (PassTL3_Service_New) — the talk, the box lock, the hairpins, the worms and the bird,
 // the butler, the colour-dot game and the painting.
 [Collection("engine")]
 public class Level20_Tests

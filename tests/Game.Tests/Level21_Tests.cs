@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static TestGame;
 
-// Job 28: level 21 (PassTL4_Service_New) — the chase, the talks, the axe and the shovel, the container
+// Level 21 (PassTL4_Service_New) — the chase, the talks, the axe and the shovel, the container
 // shuffle and the credits that end the run.
 [Collection("engine")]
 public class Level21_Tests

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using static TestGame;
 
-// Job 10: level 2 (PassTwoService) — the doll, the gem box, the two wheel locks, the sliding tiles, the
+// Level 2 (PassTwoService) — the doll, the gem box, the two wheel locks, the sliding tiles, the
 // zither, the card game and the reply for the pigeon.
 [Collection("engine")]
 public class Level2_Tests

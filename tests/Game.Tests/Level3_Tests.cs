@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static TestGame;
 
-// Job 11: level 3 (PassThreeService) — the six-queens board, the dials and ball, the sliding lock, the
+// Level 3 (PassThreeService) — the six-queens board, the dials and ball, the sliding lock, the
 // abacus, the code box, the tile picture, the copybook fragments and the bed.
 [Collection("engine")]
 public class Level3_Tests

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static TestGame;
 
-// Job 12: level 4 (Pass4Service) — the curtains, the torn paper, the antiques, the book order, the
+// Level 4 (Pass4Service) — the curtains, the torn paper, the antiques, the book order, the
 // rotating lock, the mandarin ducks, the writing desk, the small box, the lady and the family.
 [Collection("engine")]
 public class Level4_Tests

@@ -4,7 +4,7 @@ using Xunit;
 using static Moves789;
 using static TestGame;
 
-// Job 15: level 7 (PassSevenService), played with the player's moves on its prefab (start/Levels/Pass7.cs).
+// Level 7 (PassSevenService), played with the player's moves on its prefab (start/Levels/Pass7.cs).
 [Collection("engine")]
 public class Level7_Tests
 {

@@ -5,7 +5,7 @@ using Xunit;
 using static Moves789;
 using static TestGame;
 
-// Job 16: level 8 (PassEightService), played with the player's moves on its prefab (start/Levels/Pass8.cs).
+// Level 8 (PassEightService), played with the player's moves on its prefab (start/Levels/Pass8.cs).
 [Collection("engine")]
 public class Level8_Tests
 {

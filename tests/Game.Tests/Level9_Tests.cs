@@ -5,7 +5,7 @@ using Xunit;
 using static Moves789;
 using static TestGame;
 
-// Job 17: level 9 (Pass9Service), played with the player's moves on its prefab (start/Levels/Pass9.cs).
+// Level 9 (Pass9Service), played with the player's moves on its prefab (start/Levels/Pass9.cs).
 [Collection("engine")]
 public class Level9_Tests
 {

@@ -11,7 +11,7 @@ using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
-// Job 31: WYDataService's requests and WYSocketService with WYMessageProcessing, against listeners on
+// WYDataService's requests and WYSocketService with WYMessageProcessing, against listeners on
 // 127.0.0.1 that the tests start. Both services are bases a game service derives from; the classes
 // below are such callers, with the address as their setting.
 public class CallsDataService : WYDataService

@@ -3,9 +3,10 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The rules jobs 1-8 rest on: DeskService's view changes and playthrough branches, the level map's room
-// keys, CheckApp's version check and the demo limit. Levels here are bare PassManageService prefabs under
-// the real level numbers, so DeskService's rules are seen apart from each level's own puzzles.
+// The rules the program's features rest on: DeskService's view changes and playthrough branches, the
+// level map's room keys, CheckApp's version check and the demo limit. Levels here are bare
+// PassManageService prefabs under the real level numbers, so DeskService's rules are seen apart from
+// each level's own puzzles.
 [Collection("engine")]
 public class ProgramRulesTests
 {

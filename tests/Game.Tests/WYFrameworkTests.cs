@@ -7,7 +7,7 @@ using UnityEngine;
 using V3.Tween;
 using Xunit;
 
-// Job 30: the WY framework's helpers, pools, list views, screen adapter, UV animation and timers, as
+// The WY framework's helpers, pools, list views, screen adapter, UV animation and timers, as
 // their callers use them.
 [Collection("engine")]
 public class WYFrameworkTests

@@ -3,13 +3,13 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1-8 of the program, each from the start program's boot (logo, intro, begin button, version check,
-// game scene, menu) to the result the game shows or saves, driven by the player's input.
+// The program's own features, each from the start program's boot (logo, intro, begin button, version
+// check, game scene, menu) to the result the game shows or saves, driven by the player's input.
 [Collection("engine")]
-public class ProgramJobsTests
+public class ProgramFeaturesTests
 {
     [Fact]
-    public void Job1_Start_IntroSkippedBeginButtonPassesTheVersionCheck_MenuOnANewSave()
+    public void Start_IntroSkippedBeginButtonPassesTheVersionCheck_MenuOnANewSave()
     {
         TestGame.Boot();
         CheckService check = GameWorld.checkService;
@@ -31,7 +31,7 @@ public class ProgramJobsTests
     }
 
     [Fact]
-    public void Job2_Views_StartResetReturnLevelSelectAndTheBackKeyOnEach()
+    public void Views_StartResetReturnLevelSelectAndTheBackKeyOnEach()
     {
         TestGame.Boot();
         MainViewService menu = TestGame.ToMenu();
@@ -78,7 +78,7 @@ public class ProgramJobsTests
     }
 
     [Fact]
-    public void Job3_SaveAndRestore_ProgressAndLevelRecordSurviveARestart_NewGameAndNewVersionClearThem()
+    public void SaveAndRestore_ProgressAndLevelRecordSurviveARestart_NewGameAndNewVersionClearThem()
     {
         string save = TestGame.NewSaveFolder();
         TestGame.Boot(save: save);
@@ -116,7 +116,7 @@ public class ProgramJobsTests
     }
 
     [Fact]
-    public void Job4_LevelSelect_ThreeRoomsDone_FlowerAnimationShowsTheEnterButton_EntersTheLastRoom()
+    public void LevelSelect_ThreeRoomsDone_FlowerAnimationShowsTheEnterButton_EntersTheLastRoom()
     {
         TestGame.Boot();
         MainViewService menu = TestGame.ToMenu();
@@ -138,7 +138,7 @@ public class ProgramJobsTests
     }
 
     [Fact]
-    public void Job5_Inventory_PickUpChooseAndUse_WrongTargetFailsTheRightOneTakesTheItem()
+    public void Inventory_PickUpChooseAndUse_WrongTargetFailsTheRightOneTakesTheItem()
     {
         TestGame.Boot();
         TestGame.ToMenu();
@@ -181,7 +181,7 @@ public class ProgramJobsTests
     }
 
     [Fact]
-    public void Job6_Hud_VolumesKeptAfterARestart_AlbumMarksWhatWasPickedAndShowsItsDetail()
+    public void Hud_VolumesKeptAfterARestart_AlbumMarksWhatWasPickedAndShowsItsDetail()
     {
         string save = TestGame.NewSaveFolder();
         TestGame.Boot(save: save);
@@ -229,7 +229,7 @@ public class ProgramJobsTests
     }
 
     [Fact]
-    public void Job7_Dialogs_QuitQuestionWithTwoButtons_ServerNoticeRisesFadesAndHides()
+    public void Dialogs_QuitQuestionWithTwoButtons_ServerNoticeRisesFadesAndHides()
     {
         TestGame.Boot();
         TestGame.ToMenu();
@@ -257,7 +257,7 @@ public class ProgramJobsTests
     }
 
     [Fact]
-    public void Job8_Endings_CreditsScrollDonateAndCopy_BackToTheHallEndsTheRun()
+    public void Endings_CreditsScrollDonateAndCopy_BackToTheHallEndsTheRun()
     {
         Pass13Service pass = TestGame.EnterLevel<Pass13Service>(13);
         EndingWindow ending = pass.ending;
