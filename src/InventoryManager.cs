@@ -74,8 +74,7 @@ public class InventoryManager : MonoBehaviour
 
     public void RemoveInventoryItem(int _propId)
     {
-        // If the chosen item has this id, that exact instance is
-        // removed, otherwise the first match.
+        // If the chosen item has this id, that exact instance is removed, otherwise the first match.
         if (curChooseItem == null || !(curChooseItem.Inventory.Id == _propId))
         {
             for (int i = 0; i < inventoryItemList.Count; i++)
