@@ -21,7 +21,7 @@ public class TanQinService : ViewWindowService
     /// Each character is a button name; matching compares whole strings, so only the order of
     /// presses counts.
     /// </summary>
-    public string endValueStr = "23450167";
+    public string endValueStr = "13468";
     private string tanStr = "";
     int nextClickId;
     Tween beginAnimationTween = null;

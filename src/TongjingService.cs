@@ -110,18 +110,18 @@ public class TongjingService : ViewWindowService, IInit
 
         if (data._is_useitem600)
         {
-            Btn_Useitem_600_end();
+            _nitus.SetActive(true);
             // After 600 is used, button 1 is switched to the used state.
             propUseButtonServices[1].init(1);
 
         }
         if (data._is_useitem603)
         {
-            Btn_Useitem_603_end();
+            _shuis.SetActive(true);
             propUseButtonServices[0].init(1);
         }
         // Both items used means the altar is lit, so the lighting loop and the skip button are
-        // restored.
+        // restored here once, without the use handlers' Isend and its sound.
         if (data._is_useitem600 && data._is_useitem603)
         {
             

@@ -47,6 +47,8 @@ public class UseItemAni : MonoBehaviour
     /// </summary>
     public void PlayShow(UnityAction _action = null, float _anitime = 0.3f, float _Delytime = 0.15f)
     {
+        // Hidden before the new sequence exists, so OnDisable kills only an earlier play.
+        Init();
         if (_type== AniType.Scale)
         {
             _seq = DOTween.Sequence();

@@ -22,6 +22,7 @@ public class WYSocketService : MonoBehaviour
 	protected int socketPort;
 	protected string stringData="";
 	protected byte[] readData = new byte[1024];
+	protected Decoder readDecoder = Encoding.UTF8.GetDecoder();
 	protected Socket mSocket;
 	protected bool isCanSendMessage;
 	protected bool ReceiveFlag=true;
@@ -90,7 +91,7 @@ public class WYSocketService : MonoBehaviour
 	/// messages go out.
 	/// </summary>
 	public void connectCallback(IAsyncResult asyncConnect){
-		if(!mSocket.Connected){isReconnShibai=true;return;}
+		try{ ((Socket)asyncConnect.AsyncState).EndConnect(asyncConnect); }catch(Exception){ isReconnShibai=true; return; }
 		UnityEngine.Debug.Log("connectSuccess1");
 		loginSocket();
 		heartbeatLastTime = WYTimeChange.getNowTimeMilliseconds();
@@ -173,7 +174,9 @@ public class WYSocketService : MonoBehaviour
 				connThread.Join();
 			}
 			sendMesStr.Clear();
-			receiveMesStr.Clear();
+			lock(receiveMesStr){
+				receiveMesStr.Clear();
+			}
 		}catch(Exception ex){
 			Debug.LogError(ex.ToString());
 		}
@@ -192,9 +195,12 @@ public class WYSocketService : MonoBehaviour
 		Socket remote = (Socket)iar.AsyncState;
 		int recv; try{ recv = remote.EndReceive(iar); }catch(Exception){ return; }
 		if (recv > 0){
-			// A 1024-byte read can end inside a message or a multi-byte UTF-8 character; message
-			// splitting happens in WYMessageProcessing.
-			stringData=Encoding.UTF8.GetString(readData, 0, recv);
+			// A 1024-byte read can end inside a message or a multi-byte UTF-8 character; the decoder
+			// keeps a split character's first bytes for the next read, and message splitting
+			// happens in WYMessageProcessing.
+			char[] chars=new char[readDecoder.GetCharCount(readData, 0, recv)];
+			readDecoder.GetChars(readData, 0, recv, chars, 0);
+			stringData=new string(chars);
 			lock(receiveMesStr){
 				receiveMesStr.Add(stringData);
 			}
@@ -206,8 +212,11 @@ public class WYSocketService : MonoBehaviour
 		// One received chunk is handled per physics step, and any incoming data delays the next
 		// heartbeat.
 		if(receiveMesStr.Count>0){
-			string s=receiveMesStr[0];
-			receiveMesStr.RemoveAt(0);
+			string s;
+			lock(receiveMesStr){
+				s=receiveMesStr[0];
+				receiveMesStr.RemoveAt(0);
+			}
 			wMessageProcessing.dealMessage(s);
 			heartbeatLastTime = WYTimeChange.getNowTimeMilliseconds();
 		}

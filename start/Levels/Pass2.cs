@@ -158,7 +158,6 @@ public static partial class GameWorld
         Kit.SetField(pass, "qinLockObjPref", compartment.gameObject);
 
         TanQinService tanqin = Kit.Window(Host.Prefab<TanQinService>(), nest: true, closed: true);
-        tanqin.endValueStr = "13468";
         tanqin.ziStrs = new[] { "托", "劈", "挑", "抹", "踢", "勾", "摘", "打" };
         tanqin.figerObjs = Kit.Objects(tanqin.mainObj.transform, "finger", 9);
         tanqin.tanButtons = new UIButton[8];

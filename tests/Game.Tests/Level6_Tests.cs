@@ -243,8 +243,14 @@ public class Level6_Tests
 		Assert.False(pass._WaterService.propUseButton.gameObject.activeSelf);
 		OpenAltar();
 		Assert.True(altar._nitus.activeSelf && altar._shuis.activeSelf);
-		// the lit altar's bagua turns on, loop after loop (4 s each)
+		// closed at once, the bagua stands still: the reopened altar started its spin only once
+		Close(altar);
 		float angle = altar._bagua.transform.localEulerAngles.z;
+		Host.Run(1);
+		Assert.Equal(angle, altar._bagua.transform.localEulerAngles.z);
+		TapShown(Find("bt_tongjing", pass._ShujiaService));
+		// the lit altar's bagua turns on, loop after loop (4 s each)
+		angle = altar._bagua.transform.localEulerAngles.z;
 		for (int i = 0; i < 14; i++)
 		{
 			Host.Run(1);

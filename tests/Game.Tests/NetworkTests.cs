@@ -177,6 +177,13 @@ public class NetworkTests
 		Assert.True(Until(() => frames.Count >= 4));
 		Assert.Equal("-100@", frames.Last());
 		Assert.Equal(new[] { "5:金钗", "-100:" }, ((CallsMessageProcessing)svc.wMessageProcessing).got);
+		// a character split between two 1024-byte reads arrives whole
+		byte[] longReply = Encoding.UTF8.GetBytes("6@" + new string('a', 1021) + "金&");
+		stream.Write(longReply, 0, 1024);
+		Thread.Sleep(200);
+		stream.Write(longReply, 1024, longReply.Length - 1024);
+		Assert.True(Until(() => ((CallsMessageProcessing)svc.wMessageProcessing).got.Count >= 3));
+		Assert.Equal("6:" + new string('a', 1021) + "金", ((CallsMessageProcessing)svc.wMessageProcessing).got[2]);
 		svc.closeConn();
 		Host.Step();
 		Assert.Equal((0, 0), (svc.errors, Host.Errors.Count));
